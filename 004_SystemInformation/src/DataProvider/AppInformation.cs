@@ -10,7 +10,6 @@ using Android.Content.PM;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
-using AndroidUtilities.Decorators;
 using AndroidUtilities.Utilities;
 using NorvoNex.Extensions;
 using SystemInformation.Entities;
@@ -362,7 +361,7 @@ namespace SystemInformation.DataProvider {
                     .AddRangeSafe(appDetails.Services);
                 frameworks.AddRange(combinedManifestEntries2
                     .Select(o => AppFrameworkUtilities.GetAppFrameworkByEntityName(o))
-                    .Where(o => o != AppFramework.None));
+                    .Where(o => o != AppFramework.Unknown));
                 // Distinct removes frameworks found both in the APK and in the manifest entries.
                 appDetails.AppFrameworks = frameworks.Distinct().ToList();
 

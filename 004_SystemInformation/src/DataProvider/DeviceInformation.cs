@@ -148,7 +148,7 @@ namespace SystemInformation.DataProvider
             }
 
             // Device's HW serial code, tablets and smartphones
-            AllDeviceInfo.Serial = SystemInformation.Utilities.DeviceUtilities.GetSerial();
+            AllDeviceInfo.Serial = DeviceUtilities.GetSerial();
 
             // Developers defined configuration name. Generic name of overall configuration of Device hardware
             try

@@ -11,7 +11,6 @@ using Android.OS;
 using System.Net.NetworkInformation;
 using Android.Content;
 using Android.Provider;
-using Android.Nfc;
 using Android.Media;
 using Android.Runtime;
 using Android.Content.PM;

@@ -326,7 +326,7 @@ namespace SystemInformation.Utilities
 			{
 				using( var webClient = new WebClient() )
 				{
-					var json = await webClient.DownloadStringTaskAsync( new Uri( "http://ip-api.com/json" ) );
+					var json = await webClient.DownloadStringTaskAsync( new System.Uri( "http://ip-api.com/json" ) );
 
 					if( !string.IsNullOrWhiteSpace( json ) )
 					{

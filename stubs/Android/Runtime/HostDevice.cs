@@ -1,0 +1,72 @@
+// Stand-in for the Android host: the phone itself. The host loads a device file (JSON) and every
+// service of this stand-in answers from it; nothing here is canned.
+using System;
+using System.IO;
+using System.Linq;
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+
+namespace Android.Runtime
+{
+    public static class HostDevice
+    {
+        public static JObject Data { get; private set; } = new JObject();
+        public static string FilesDir { get; set; } = Path.Combine(Path.GetTempPath(), "ixbebex-files");
+        public static string DeviceFileDirectory { get; private set; } = ".";
+
+        public static void Load(string deviceFile)
+        {
+            Data = JObject.Parse(File.ReadAllText(deviceFile));
+            DeviceFileDirectory = Path.GetDirectoryName(Path.GetFullPath(deviceFile));
+        }
+
+        public static void Set(JObject data, string directory = ".")
+        {
+            Data = data ?? new JObject();
+            DeviceFileDirectory = directory;
+        }
+
+        /// <summary>A dotted path such as "build.version.sdkInt"; missing parts give the default.</summary>
+        public static JToken Token(string path)
+        {
+            JToken t = Data;
+            foreach (var part in path.Split('.'))
+            {
+                t = (t as JObject)?.Properties().FirstOrDefault(p => string.Equals(p.Name, part, StringComparison.OrdinalIgnoreCase))?.Value;
+                if (t == null) return null;
+            }
+            return t.Type == JTokenType.Null ? null : t;
+        }
+
+        public static T Get<T>(string path, T fallback = default)
+        {
+            var t = Token(path);
+            return t == null ? fallback : t.ToObject<T>();
+        }
+
+        public static IEnumerable<JObject> List(string path) => (Token(path) as JArray)?.OfType<JObject>() ?? Enumerable.Empty<JObject>();
+
+        public static T Get<T>(this JToken token, string path, T fallback = default)
+        {
+            JToken t = token;
+            foreach (var part in path.Split('.'))
+            {
+                t = (t as JObject)?.Properties().FirstOrDefault(p => string.Equals(p.Name, part, StringComparison.OrdinalIgnoreCase))?.Value;
+                if (t == null) return fallback;
+            }
+            return t.Type == JTokenType.Null ? fallback : t.ToObject<T>();
+        }
+
+        /// <summary>A path in the device file, relative to the file's folder.</summary>
+        public static string ResolvePath(string path) => path == null ? null : Path.GetFullPath(Path.Combine(DeviceFileDirectory, path));
+
+        public static bool IsGranted(string permission) => Get<string[]>("permissions", new string[0]).Contains(permission);
+
+        public static void Grant(string permission)
+        {
+            var list = Token("permissions") as JArray;
+            if (list == null) { list = new JArray(); Data["permissions"] = list; }
+            if (!IsGranted(permission)) list.Add(permission);
+        }
+    }
+}

@@ -1,0 +1,90 @@
+// Stand-in for the Android host's main looper: one UI queue, run by the host in due-time order on a
+// clock that the host advances.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+
+namespace Android.Runtime
+{
+    public static class UiQueue
+    {
+        private class Item { public long Due; public long Order; public Action Action; }
+
+        private static readonly object gate = new object();
+        private static readonly List<Item> items = new List<Item>();
+        private static long order;
+        [ThreadStatic] private static bool onUiThread;
+
+        /// <summary>The host's clock in milliseconds; the queue runs what is due by it.</summary>
+        public static long Now { get; private set; }
+        public static bool IsUiThread => onUiThread;
+
+        /// <summary>Called by the host on the thread that plays the UI thread.</summary>
+        public static void BecomeUiThread() { onUiThread = true; }
+
+        public static void Post(Action action, long delayMillis)
+        {
+            lock (gate)
+            {
+                items.Add(new Item { Due = Now + Math.Max(0, delayMillis), Order = order++, Action = action });
+                Monitor.PulseAll(gate);
+            }
+        }
+
+        public static void Reset()
+        {
+            lock (gate) { items.Clear(); Now = 0; }
+        }
+
+        /// <summary>Runs everything due now, including work it posts with no delay.</summary>
+        public static void RunDue()
+        {
+            while (true)
+            {
+                Item next;
+                lock (gate)
+                {
+                    next = items.Where(i => i.Due <= Now).OrderBy(i => i.Due).ThenBy(i => i.Order).FirstOrDefault();
+                    if (next == null) return;
+                    items.Remove(next);
+                }
+                next.Action();
+            }
+        }
+
+        /// <summary>
+        /// Advances the clock by the given time in steps of due work; background work (Task.Run)
+        /// that posts back is given a short real wait to land.
+        /// </summary>
+        public static void Advance(long millis, int settleMillis = 20)
+        {
+            var end = Now + millis;
+            while (true)
+            {
+                Settle(settleMillis);
+                RunDue();
+                long? due;
+                lock (gate) { due = items.Where(i => i.Due <= end).Select(i => (long?)i.Due).Min(); }
+                if (due == null) break;
+                Now = Math.Max(Now, due.Value);
+            }
+            Now = end;
+            Settle(settleMillis);
+            RunDue();
+        }
+
+        private static void Settle(int millis)
+        {
+            var deadline = DateTime.UtcNow.AddMilliseconds(millis);
+            lock (gate)
+            {
+                while (!items.Any(i => i.Due <= Now))
+                {
+                    var left = deadline - DateTime.UtcNow;
+                    if (left <= TimeSpan.Zero || !Monitor.Wait(gate, left)) break;
+                }
+            }
+        }
+    }
+}

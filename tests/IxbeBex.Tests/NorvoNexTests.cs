@@ -1,0 +1,52 @@
+using System;
+using System.Globalization;
+using NorvoNex.Types;
+using NorvoNex.Utilities;
+using Xunit;
+
+namespace IxbeBex.Tests
+{
+    public class NorvoNexTests
+    {
+        [Flags]
+        private enum Access { Read = 1, Write = 2 }
+
+        private enum Plain { One = 1, Two = 2 }
+
+        [Fact]
+        public void RangeStringShowsOneEndWhenBothAgreeAndHonoursTheEmptyCheck()
+        {
+            Assert.Equal("5 kg", new Range<int>(5, 5).ToRangeString(unit: "kg"));
+            Assert.Equal("3 - 7 kg", new Range<int>(3, 7).ToRangeString(unit: "kg"));
+            Assert.Equal("1.50 - 2.00", new Range<double>(1.5, 2).ToRangeString(format: "0.00"));
+            Assert.Equal("", new Range<int>(0, 0).ToRangeString(doEmptyCheck: true));
+            Assert.Equal("0", new Range<int>(0, 0).ToRangeString());
+        }
+
+        [Fact]
+        public void BytesToStringPicksTheUnitAndRoundsToOneDecimal()
+        {
+            CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
+            Assert.Equal("0 b", NumberUtilities.BytesToString(-5));
+            Assert.Equal("1.5 kb.", NumberUtilities.BytesToString(1536));
+            Assert.Equal("3 gb.", NumberUtilities.BytesToString(3L * 1024 * 1024 * 1024));
+        }
+
+        [Fact]
+        public void IntToEnumAcceptsCombinationsOnlyForFlags()
+        {
+            Assert.Equal(Plain.Two, IntUtilities.IntToEnum(typeof(Plain), 2));
+            Assert.Null(IntUtilities.IntToEnum(typeof(Plain), 3));
+            Assert.Equal(Access.Read | Access.Write, IntUtilities.IntToEnum(typeof(Access), 3));
+        }
+
+        [Fact]
+        public void MacAndIpAddressesAreFormatted()
+        {
+            Assert.Equal("0a:1b:ff:00:02:03", NetUtilities.FormatMacAddress(new byte[] { 0x0a, 0x1b, 0xff, 0, 2, 3 }));
+            Assert.Null(NetUtilities.FormatMacAddress(null));
+            Assert.Equal("192.168.1.20", NetUtilities.FormatIpAddress(new byte[] { 192, 168, 1, 20 }));
+            Assert.Equal("192.168.1.20", NetUtilities.IntToIp(BitConverter.ToUInt32(new byte[] { 192, 168, 1, 20 }, 0)).ToString());
+        }
+    }
+}

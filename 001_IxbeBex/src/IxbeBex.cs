@@ -8,7 +8,6 @@ using Google.Android.Material.AppBar;
 using IxbeBex.Tabs;
 using AndroidUtilities;
 using Java.Lang;
-using Java.Lang.Ref;
 using Java.Util;
 using SystemInformation;
 using Console = System.Console;

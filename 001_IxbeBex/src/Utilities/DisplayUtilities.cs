@@ -5,7 +5,6 @@ using Android.Content.Res;
 using Android.Hardware;
 using Android.Media;
 using Android.Telephony;
-using Android.Views.Accessibility;
 
 namespace IxbeBex.Utilities;
 

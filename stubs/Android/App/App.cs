@@ -30,6 +30,7 @@ namespace Android.App
         public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
         public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
         public Android.Content.PM.LaunchMode LaunchMode { get; set; }
+        public bool NoHistory { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -39,6 +40,7 @@ namespace Android.App
         public string[] Actions { get; }
         public string[] Categories { get; set; }
         public string DataMimeType { get; set; }
+        public string DataScheme { get; set; }
         public string[] DataMimeTypes { get; set; }
         public string Label { get; set; }
         public string Icon { get; set; }

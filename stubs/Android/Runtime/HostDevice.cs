@@ -62,6 +62,14 @@ namespace Android.Runtime
 
         public static bool IsGranted(string permission) => Get<string[]>("permissions", new string[0]).Contains(permission);
 
+        /// <summary>A denied permission is one whose rationale Android then asks the app to show.</summary>
+        public static void Deny(string permission)
+        {
+            var list = Token("deniedPermissions") as JArray;
+            if (list == null) { list = new JArray(); Data["deniedPermissions"] = list; }
+            if (!list.Any(t => (string)t == permission)) list.Add(permission);
+        }
+
         public static void Grant(string permission)
         {
             var list = Token("permissions") as JArray;

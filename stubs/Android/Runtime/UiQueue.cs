@@ -20,8 +20,33 @@ namespace Android.Runtime
         public static long Now { get; private set; }
         public static bool IsUiThread => onUiThread;
 
-        /// <summary>Called by the host on the thread that plays the UI thread.</summary>
-        public static void BecomeUiThread() { onUiThread = true; }
+        private static int pendingOperations;
+
+        /// <summary>
+        /// Called by the host on the thread that plays the UI thread. As on Android, awaits that
+        /// start there come back to it through the queue.
+        /// </summary>
+        public static void BecomeUiThread()
+        {
+            onUiThread = true;
+            SynchronizationContext.SetSynchronizationContext(new UiSynchronizationContext());
+        }
+
+        private class UiSynchronizationContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => UiQueue.Post(() => d(state), 0);
+            public override void Send(SendOrPostCallback d, object state) => d(state);
+            public override SynchronizationContext CreateCopy() => this;
+
+            // async void methods tell their context when they start and end, so the host knows
+            // background loads are still on their way back.
+            public override void OperationStarted() => Interlocked.Increment(ref pendingOperations);
+            public override void OperationCompleted()
+            {
+                Interlocked.Decrement(ref pendingOperations);
+                lock (gate) { Monitor.PulseAll(gate); }
+            }
+        }
 
         public static void Post(Action action, long delayMillis)
         {
@@ -34,7 +59,7 @@ namespace Android.Runtime
 
         public static void Reset()
         {
-            lock (gate) { items.Clear(); Now = 0; }
+            lock (gate) { items.Clear(); Now = 0; pendingOperations = 0; }
         }
 
         /// <summary>Runs everything due now, including work it posts with no delay.</summary>
@@ -74,15 +99,19 @@ namespace Android.Runtime
             RunDue();
         }
 
+        /// <summary>Waits a short while for background work to post back, longer while async loads are open.</summary>
         private static void Settle(int millis)
         {
             var deadline = DateTime.UtcNow.AddMilliseconds(millis);
+            var cap = DateTime.UtcNow.AddSeconds(30);
             lock (gate)
             {
                 while (!items.Any(i => i.Due <= Now))
                 {
-                    var left = deadline - DateTime.UtcNow;
-                    if (left <= TimeSpan.Zero || !Monitor.Wait(gate, left)) break;
+                    var until = Volatile.Read(ref pendingOperations) > 0 ? cap : deadline;
+                    var left = until - DateTime.UtcNow;
+                    if (left <= TimeSpan.Zero) break;
+                    Monitor.Wait(gate, left < TimeSpan.FromMilliseconds(50) ? left : TimeSpan.FromMilliseconds(50));
                 }
             }
         }

@@ -35,72 +35,72 @@ namespace IxbeBex
 			// and the menu handlers that use them.
 			dataTabs.Add(new DataTabDevice(context)
 			             {
-				             Caption = context.GetString(Resource.String.Device),
-				             Icon = context.GetDrawable(Resource.Mipmap.kindle_fire_96)
+				             Caption = context.GetString(Resource.String.tab_title_device),
+				             Icon = context.GetDrawable(Resource.Drawable.ic_perm_device_information_white_48dp)
 			             });
 					
 			dataTabs.Add(new DataTabSystem(context)
 			             {
-				             Caption = context.GetString(Resource.String.System),
-				             Icon = context.GetDrawable(Resource.Mipmap.android_96)
+				             Caption = context.GetString(Resource.String.tab_title_system),
+				             Icon = context.GetDrawable(Resource.Drawable.ic_android_white_48dp)
 			             });
 					
 			dataTabs.Add(new DataTabApps(context)
 			             {
-				             Caption = context.GetString(Resource.String.Apps),
-				             Icon = context.GetDrawable(Resource.Mipmap.apps_96),
-				             CheckboxCaption = context.GetString(Resource.String.SorrowProtection)
+				             Caption = context.GetString(Resource.String.tab_title_apps),
+				             Icon = context.GetDrawable(Resource.Drawable.ic_apps_white_48dp),
+				             CheckboxCaption = context.GetString(Resource.String.tab_checkbox_label_apps)
 			             });
 					
 			dataTabs.Add(new DataTabCpu(context)
 			             {
-				             Caption = context.GetString(Resource.String.Cpu),
-				             Icon = context.GetDrawable(Resource.Mipmap.processor_96)
+				             Caption = context.GetString(Resource.String.tab_title_cpu),
+				             Icon = context.GetDrawable(Resource.Drawable.ic_memory_white_48dp)
 			             });
 					
 			dataTabs.Add(new DataTabNetwork(context)
 			             {
-				             Caption = context.GetString(Resource.String.Network),
-				             Icon = context.GetDrawable(Resource.Mipmap.network_96)
+				             Caption = context.GetString(Resource.String.tab_title_network),
+				             Icon = context.GetDrawable(Resource.Drawable.ic_wifi_white_48dp)
 			             });
 					
 			dataTabs.Add(new DataTabCameras(context)
 			             {
-				             Caption = context.GetString(Resource.String.Cameras),
-				             Icon = context.GetDrawable(Resource.Mipmap.camera_96)
+				             Caption = context.GetString(Resource.String.tab_title_cameras),
+				             Icon = context.GetDrawable(Resource.Drawable.ic_camera_alt_white_48dp)
 			             });
 		
 			dataTabs.Add(new DataTabBattery(context)
 			             {
-				             Caption = context.GetString(Resource.String.Battery),
-				             Icon = context.GetDrawable(Resource.Mipmap.battery_96)
+				             Caption = context.GetString(Resource.String.tab_title_battery),
+				             Icon = context.GetDrawable(Resource.Drawable.ic_battery_charging_full_white_48dp)
 			             });
 			
 			dataTabs.Add(new DataTabThermal(context)
 			             {
-				             Caption = context.GetString(Resource.String.Thermal),
-				             Icon = context.GetDrawable(Resource.Mipmap.thermometer_96)
+				             Caption = context.GetString(Resource.String.tab_title_thermal),
+				             Icon = context.GetDrawable(Resource.Drawable.ic_ac_unit_white_48dp)
 			             });
 					
 			// Only the sensors tab receives the sensor provider, which is the retained fragment's
 			// listener and keeps receiving events across recreation.
 			dataTabs.Add(new DataTabSensors(context, sensorValuesProvider)
 			             {
-				             Caption = context.GetString(Resource.String.Sensors),
-				             Icon = context.GetDrawable(Resource.Mipmap.sensor_96)
+				             Caption = context.GetString(Resource.String.tab_title_sensors),
+				             Icon = context.GetDrawable(Resource.Drawable.ic_track_changes_white_48dp)
 			             });
 					
 			dataTabs.Add(new DataTabCodecs(context)
 			             {
-				             Caption = context.GetString(Resource.String.Codecs),
-				             Icon = context.GetDrawable(Resource.Mipmap.codec_96)
+				             Caption = context.GetString(Resource.String.tab_title_codecs),
+				             Icon = context.GetDrawable(Resource.Drawable.baseline_movie_note_white_48)
 			             });
 					
 			// This tab reuses the codec icon.
 			dataTabs.Add(new DataTabDirectoriesAndFiles(context)
 			             {
-				             Caption = context.GetString(Resource.String.Files),
-				             Icon = context.GetDrawable(Resource.Mipmap.codec_96)
+				             Caption = context.GetString(Resource.String.tab_title_directories_and_files),
+				             Icon = context.GetDrawable(Resource.Drawable.baseline_movie_note_white_48)
 			             }); 
 
 			// The list is assigned only when complete, so DataTabs is never seen partly filled.

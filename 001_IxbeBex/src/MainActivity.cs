@@ -41,9 +41,9 @@ namespace IxbeBex
 			base.OnCreate(savedInstanceState);
 			SetContentView(Resource.Layout.Main);
 			
-			var toolbarTop = FindViewById<Toolbar>(Resource.Id.toolbarTop);
-			toolbarTop.Title = " " + Resources.GetString(Resource.String.AppName);
-			toolbarTop.SetLogo(Resource.Mipmap.icon);
+			var toolbarTop = FindViewById<Toolbar>(Resource.Id.toolbar);
+			toolbarTop.Title = " " + Resources.GetString(Resource.String.app_name);
+			toolbarTop.SetLogo(Resource.Mipmap.iconv2);
 			// Setting the title margin can throw on some platform versions; the title still shows
 			// without it.
 			try
@@ -55,13 +55,13 @@ namespace IxbeBex
 			}
 			SetActionBar(toolbarTop);
 			
-			var toolbarBottom = FindViewById<Toolbar>(Resource.Id.toolbarBottom);
-			toolbarBottom.InflateMenu(Resource.Menu.button_menu);
+			var toolbarBottom = FindViewById<Toolbar>(Resource.Id.bottom_toolbar);
+			toolbarBottom.InflateMenu(Resource.Menu.bottom_menus);
 			toolbarBottom.MenuItemClick += OnBottomMenuItemClick;
 			
 			ViewPager = FindViewById<ViewPager>(Resource.Id.viewpager);
 
-			LoadingScreen = FindViewById<TextView>(Resource.Id.loadingScreen);
+			LoadingScreen = FindViewById<TextView>(Resource.Id.loadingTextView);
 			
 			// A non-null result means the fragment survived recreation and already holds data, so
 			// the delayed first-time load is skipped.
@@ -95,17 +95,17 @@ namespace IxbeBex
 			
 			switch (e.Item.ItemId)
 			{
-				case Resource.Id.action_tab_device: ChangeTab(DataTabCatalog.TAB_INDEX_DEVICE); break;
-				case Resource.Id.action_tab_system: ChangeTab(DataTabCatalog.TAB_INDEX_SYSTEM); break;
-				case Resource.Id.action_tab_apps: ChangeTab(DataTabCatalog.TAB_INDEX_APPS); break;
-				case Resource.Id.action_tab_cpu: ChangeTab(DataTabCatalog.TAB_INDEX_CPU); break;
-				case Resource.Id.action_tab_network: ChangeTab(DataTabCatalog.TAB_INDEX_NETWORK); break;
-				case Resource.Id.action_tab_camera: ChangeTab(DataTabCatalog.TAB_INDEX_CAMERA); break;
-				case Resource.Id.action_tab_battery: ChangeTab(DataTabCatalog.TAB_INDEX_BATTERY); break;
-				case Resource.Id.action_tab_thermal: ChangeTab(DataTabCatalog.TAB_INDEX_THERMAL); break;
-				case Resource.Id.action_tab_sensors: ChangeTab(DataTabCatalog.TAB_INDEX_SENSORS); break;
-				case Resource.Id.action_tab_codecs: ChangeTab(DataTabCatalog.TAB_INDEX_CODECS); break;
-				case Resource.Id.action_tab_files: ChangeTab(DataTabCatalog.TAB_INDEX_FILES); break;
+				case Resource.Id.menu_tab_device: ChangeTab(DataTabCatalog.TAB_INDEX_DEVICE); break;
+				case Resource.Id.menu_tab_system: ChangeTab(DataTabCatalog.TAB_INDEX_SYSTEM); break;
+				case Resource.Id.menu_tab_apps: ChangeTab(DataTabCatalog.TAB_INDEX_APPS); break;
+				case Resource.Id.menu_tab_cpu: ChangeTab(DataTabCatalog.TAB_INDEX_CPU); break;
+				case Resource.Id.menu_tab_network: ChangeTab(DataTabCatalog.TAB_INDEX_NETWORK); break;
+				case Resource.Id.menu_tab_cameras: ChangeTab(DataTabCatalog.TAB_INDEX_CAMERA); break;
+				case Resource.Id.menu_tab_battery: ChangeTab(DataTabCatalog.TAB_INDEX_BATTERY); break;
+				case Resource.Id.menu_tab_thermal: ChangeTab(DataTabCatalog.TAB_INDEX_THERMAL); break;
+				case Resource.Id.menu_tab_sensors: ChangeTab(DataTabCatalog.TAB_INDEX_SENSORS); break;
+				case Resource.Id.menu_tab_codecs: ChangeTab(DataTabCatalog.TAB_INDEX_CODECS); break;
+				case Resource.Id.menu_tab_directories_and_files: ChangeTab(DataTabCatalog.TAB_INDEX_FILES); break;
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace IxbeBex
 		
 		public override bool OnCreateOptionsMenu(Android.Views.IMenu menu)
 		{
-			MenuInflater.Inflate(Resource.Menu.main_menu, menu);
+			MenuInflater.Inflate(Resource.Menu.top_menus, menu);
 
 			// Added subgroup separators by API level
 			if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.P)
@@ -138,20 +138,20 @@ namespace IxbeBex
 		{
 			switch (item.ItemId)
 			{
-				case Resource.Id.action_about: AboutDialog.ShowAboutDialog(this); break;
-				case Resource.Id.action_refresh: MainActivityFragment.Refresh(); break;
-				case Resource.Id.action_export: InitializeExport(); break;
-				case Resource.Id.action_tab_device: ChangeTab(DataTabCatalog.TAB_INDEX_DEVICE); break;
-				case Resource.Id.action_tab_system: ChangeTab(DataTabCatalog.TAB_INDEX_SYSTEM); break;
-				case Resource.Id.action_tab_apps: ChangeTab(DataTabCatalog.TAB_INDEX_APPS); break;
-				case Resource.Id.action_tab_cpu: ChangeTab(DataTabCatalog.TAB_INDEX_CPU); break;
-				case Resource.Id.action_tab_network: ChangeTab(DataTabCatalog.TAB_INDEX_NETWORK); break;
-				case Resource.Id.action_tab_camera: ChangeTab(DataTabCatalog.TAB_INDEX_CAMERA); break;
-				case Resource.Id.action_tab_battery: ChangeTab(DataTabCatalog.TAB_INDEX_BATTERY); break;
-				case Resource.Id.action_tab_thermal: ChangeTab(DataTabCatalog.TAB_INDEX_THERMAL); break;
-				case Resource.Id.action_tab_sensors: ChangeTab(DataTabCatalog.TAB_INDEX_SENSORS); break;
-				case Resource.Id.action_tab_codecs: ChangeTab(DataTabCatalog.TAB_INDEX_CODECS); break;
-				case Resource.Id.action_tab_files: ChangeTab(DataTabCatalog.TAB_INDEX_FILES); break;
+				case Resource.Id.menu_about: AboutDialog.ShowAboutDialog(this); break;
+				case Resource.Id.menu_refresh: MainActivityFragment.Refresh(); break;
+				case Resource.Id.menu_export: InitializeExport(); break;
+				case Resource.Id.topmenu_tab_device: ChangeTab(DataTabCatalog.TAB_INDEX_DEVICE); break;
+				case Resource.Id.topmenu_tab_system: ChangeTab(DataTabCatalog.TAB_INDEX_SYSTEM); break;
+				case Resource.Id.topmenu_tab_apps: ChangeTab(DataTabCatalog.TAB_INDEX_APPS); break;
+				case Resource.Id.topmenu_tab_cpu: ChangeTab(DataTabCatalog.TAB_INDEX_CPU); break;
+				case Resource.Id.topmenu_tab_network: ChangeTab(DataTabCatalog.TAB_INDEX_NETWORK); break;
+				case Resource.Id.topmenu_tab_cameras: ChangeTab(DataTabCatalog.TAB_INDEX_CAMERA); break;
+				case Resource.Id.topmenu_tab_battery: ChangeTab(DataTabCatalog.TAB_INDEX_BATTERY); break;
+				case Resource.Id.topmenu_tab_thermal: ChangeTab(DataTabCatalog.TAB_INDEX_THERMAL); break;
+				case Resource.Id.topmenu_tab_sensors: ChangeTab(DataTabCatalog.TAB_INDEX_SENSORS); break;
+				case Resource.Id.topmenu_tab_codecs: ChangeTab(DataTabCatalog.TAB_INDEX_CODECS); break;
+				case Resource.Id.topmenu_tab_directories_and_files: ChangeTab(DataTabCatalog.TAB_INDEX_FILES); break;
 			}
 
 			// Calling base keeps the default handling for items not matched above.
@@ -193,7 +193,7 @@ namespace IxbeBex
 		private void LoadFirstTime()
 		{
 			// Show loading screen
-			ShowLoadingScreen(Resources.GetString(Resource.String.DataLoading));
+			ShowLoadingScreen(Resources.GetString(Resource.String.loading_text));
 			
 			// Load interface on new UI thread event, after showing loading screen
 			var handler = new Handler();
@@ -221,7 +221,7 @@ namespace IxbeBex
 		private void InitializeExport()
 		{
 			// Show loading screen
-			string statusText = Resources.GetString(Resource.String.ExportStatusText).Replace("%message%", Resources.GetString(Resource.String.ExportStatusExporting));
+			string statusText = Resources.GetString(Resource.String.exporting_text).Replace("%message%", Resources.GetString(Resource.String.export_status_preparing));
 			ShowLoadingScreen(statusText);
 
 			// Retry export on another UI thread event, after showing loading screen
@@ -241,7 +241,7 @@ namespace IxbeBex
 			var dataTab = MainActivityFragment.DataTabsAdapter.DataTabCatalog.DataTabs.FirstOrDefault(o => o is DataTabApps) as DataTabApps;
 			string statusText = "";
 			
-			statusText = Resources.GetString(Resource.String.ExportStatusText).Replace("%message%", Resources.GetString(Resource.String.ExportStatusExportingHtml));
+			statusText = Resources.GetString(Resource.String.exporting_text).Replace("%message%", Resources.GetString(Resource.String.export_status_calculating));
 			
 			// Update UI thread again and wait 500 ms - to be sure UI is updated
 			var handler = new Handler();
@@ -265,14 +265,14 @@ namespace IxbeBex
 			// document; both update views, so they are expected to run on the UI thread.
 			DataExportUtilities.GatherDataForExport(this, MainActivityFragment.DataTabsAdapter.DataTabCatalog, (statusText) =>
 			{
-				string statusTextX = Resources.GetString(Resource.String.ExportStatusText).Replace("%message%", statusText);
+				string statusTextX = Resources.GetString(Resource.String.exporting_text).Replace("%message%", statusText);
 				ShowLoadingScreen(statusTextX);
 			}, (exportData) =>
 			{
 				// Data ready to export
 				
 				// Show another message: PDF export started
-				string statusText = Resources.GetString(Resource.String.ExportStatusText).Replace("%message%", Resources.GetString(Resource.String.ExportStatusExportingPdf));
+				string statusText = Resources.GetString(Resource.String.exporting_text).Replace("%message%", Resources.GetString(Resource.String.export_status_creating));
 				ShowLoadingScreen(statusText);
 				
 				// Update UI thread again and wait 500 ms
@@ -288,16 +288,16 @@ namespace IxbeBex
 		private void ExportCreatePdf(Document exportData)
 		{
 			// Generate PDF
-			exportData.Title = Resources.GetString(Resource.String.ExportDocTitle);
+			exportData.Title = Resources.GetString(Resource.String.export_document_title);
 			
 			// Write PDF to local file
-			var pdfFileLocal = FileUtilities.DataFilePath(this, Resources.GetString(Resource.String.AppName).ToLower() + "_export_" + DateTime.UtcNow.Ticks + ".pdf");
+			var pdfFileLocal = FileUtilities.DataFilePath(this, Resources.GetString(Resource.String.app_name).ToLower() + "_export_" + DateTime.UtcNow.Ticks + ".pdf");
 			
 			// Build export document
 			IxbeBex.Export.Report report = new Export.Report(this);
 			report.CreateAndSaveDocument(this, exportData, pdfFileLocal, (statusText) =>
 			{
-				string statusTextFull = Resources.GetString(Resource.String.ExportStatusText).Replace("%message%", statusText);
+				string statusTextFull = Resources.GetString(Resource.String.exporting_text).Replace("%message%", statusText);
 				ShowLoadingScreen(statusTextFull);
 			}, () =>
 			{
@@ -307,9 +307,9 @@ namespace IxbeBex
 				HideLoadingScreen();
 				// Sharing starts only after the file is written, in the completion callback.
 				FileShareUtilities.ShareFile(this, pdfFileLocal, 
-					Resources.GetString(Resource.String.ExportShareTitle),
+					Resources.GetString(Resource.String.export),
 					"application/pdf",
-					Resources.GetString(Resource.String.ExportShareSubject));
+					Resources.GetString(Resource.String.export_subject));
 			});
 		}
 	}

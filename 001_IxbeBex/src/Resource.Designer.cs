@@ -1292,6 +1292,9 @@ namespace IxbeBex
 			// aapt resource value: 0x7f0b0008
 			public const int internet_black_36dp = 2131427336;
 			
+			// aapt resource value: 0x7f0b0009
+			public const int baseline_videocam_black_36 = 2131427337;
+			
 			static Raw()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1421,6 +1424,15 @@ namespace IxbeBex
 			
 			// aapt resource value: 0x7f0c0026
 			public const int text_copied_to_clipboard = 2131492902;
+			
+			// aapt resource value: 0x7f0c0027
+			public const int NO = 2131492903;
+			
+			// aapt resource value: 0x7f0c0028
+			public const int YES = 2131492904;
+			
+			// aapt resource value: 0x7f0c0029
+			public const int content = 2131492905;
 			
 			static String()
 			{

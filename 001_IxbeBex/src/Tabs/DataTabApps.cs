@@ -259,7 +259,7 @@ namespace IxbeBex.Tabs
             {
                 buttonSettings.SetColorFilter(Color.SlateGray);
             }
-            buttonSettings.SetImageResource(Resource.Drawable.ic_settings_black_24dp);
+            buttonSettings.SetImageResource(Resource.Drawable.ic_settings_applications_black_24dp);
             buttonSettings.Click += (sender, e) => OpenAppSettings(appSection);
             operationsRow.AddView(buttonSettings);
 
@@ -271,7 +271,7 @@ namespace IxbeBex.Tabs
                 {
                     buttonUninstall.SetColorFilter(Color.SlateGray);
                 }
-                buttonUninstall.SetImageResource(Resource.Drawable.ic_delete_black_24dp);
+                buttonUninstall.SetImageResource(Resource.Drawable.ic_delete_forever_white_48dp);
                 buttonUninstall.Click += (sender, e) => UninstallApp(appSection);
                 operationsRow.AddView(buttonUninstall);
             }
@@ -281,7 +281,7 @@ namespace IxbeBex.Tabs
             {
                 buttonStart.SetColorFilter(Color.SlateGray);
             }
-            buttonStart.SetImageResource(Resource.Drawable.ic_play_arrow_black_24dp);
+            buttonStart.SetImageResource(Resource.Drawable.ic_play_circle_filled_white_48dp);
             buttonStart.Click += (sender, e) => StartApp(appSection);
             operationsRow.AddView(buttonStart);
 
@@ -290,7 +290,7 @@ namespace IxbeBex.Tabs
             {
                 buttonOpenPlaystore.SetColorFilter(Color.SlateGray);
             }
-            buttonOpenPlaystore.SetImageResource(Resource.Drawable.ic_shop_black_24dp);
+            buttonOpenPlaystore.SetImageResource(Resource.Drawable.playstore_icon);
             buttonOpenPlaystore.Click += (sender, e) => OpenPlayStore(appSection);
             operationsRow.AddView(buttonOpenPlaystore);
 
@@ -299,7 +299,7 @@ namespace IxbeBex.Tabs
             {
                 buttonShowManifest.SetColorFilter(Color.SlateGray);
             }
-            buttonShowManifest.SetImageResource(Resource.Drawable.ic_code_black_24dp);
+            buttonShowManifest.SetImageResource(Resource.Drawable.manifest_48dp);
             buttonShowManifest.Click += (sender, e) => ShowManifest(appSection);
             operationsRow.AddView(buttonShowManifest);
 
@@ -440,7 +440,7 @@ namespace IxbeBex.Tabs
             CreateAppDetailsRowOnDemand(appSection);
             appSection.DetailsRow.Visibility = appSection.Expanded ? ViewStates.Gone : ViewStates.Visible;
             appSection.Expanded = !appSection.Expanded;
-            appSection.IconHeaderRow.SetBackgroundColor(appSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Attribute.colorClickableRowActiveBackground)) : Color.White);
+            appSection.IconHeaderRow.SetBackgroundColor(appSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)) : Color.White);
             if (appSection.Expanded && !appSection.Filled)
             {
                 await FillAppDetails(false, appSection);
@@ -678,7 +678,7 @@ namespace IxbeBex.Tabs
             }
             if (string.IsNullOrEmpty(outManifest))
             {
-                Toast.MakeText(Context, Resource.String.manifest_not_found, ToastLength.Short).Show();
+                Toast.MakeText(Context, Resource.String.file_not_found, ToastLength.Short).Show();
                 return;
             }
             PopupTextDialog.ShowTextPopup(TabView, "AndroidManifest.xml", outManifest);

@@ -177,12 +177,12 @@ namespace IxbeBex.Tabs
             // When LensFacing is unknown, the header falls back to the plain word "Camera" and no
             // facing is named.
             string cameraFacing = camera.LensFacing != null ? CameraUtilities.LensFacingToString((Android.Hardware.Camera2.LensFacing)camera.LensFacing) + " camera" : "Camera";
-            cameraSection.HeaderRow = DataTabTable.CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.ic_list_item_expand), null, cameraFacing, null, false);
+            cameraSection.HeaderRow = DataTabTable.CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.ic_photo_camera_black_36dp), null, cameraFacing, null, false);
             // Headers of sections created already expanded get the selected background, the same
             // one OnCameraClick sets.
             if (cameraSection.Expanded)
             {
-                cameraSection.HeaderRow.SetBackgroundColor(new Android.Graphics.Color(Context.GetColorWrapper(AttributeResource.ColorListItemBackgroundSelected)));
+                cameraSection.HeaderRow.SetBackgroundColor(new Android.Graphics.Color(Context.GetColorWrapper(Resource.Color.appDetailsBackground)));
             }
 
             cameraSection.DetailsRow = CreateCameraDetailsView(cameraSection, camera);
@@ -422,7 +422,7 @@ namespace IxbeBex.Tabs
                     // activity's permission result. The current activity comes from the
                     // application's lifecycle handler, and it is passed on as null if none is
                     // known.
-                    PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, 1001, Android.Manifest.Permission.Camera, Context.Resources.GetString(Resource.String.PERMISSION_CAMERA_REQ));
+                    PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, 1001, Android.Manifest.Permission.Camera, Context.Resources.GetString(Resource.String.permissionrationale_message));
                 };
             });
         }
@@ -651,7 +651,7 @@ namespace IxbeBex.Tabs
             cameraSection.Expanded = !cameraSection.Expanded;
             cameraSection.DetailsRow.Visibility = cameraSection.Expanded ? ViewStates.Visible : ViewStates.Gone;
             // A collapsed header goes back to plain white rather than to a themed color.
-            cameraSection.HeaderRow.SetBackgroundColor(cameraSection.Expanded ? new Android.Graphics.Color(Context.GetColorWrapper(AttributeResource.ColorListItemBackgroundSelected)) : Android.Graphics.Color.White);
+            cameraSection.HeaderRow.SetBackgroundColor(cameraSection.Expanded ? new Android.Graphics.Color(Context.GetColorWrapper(Resource.Color.appDetailsBackground)) : Android.Graphics.Color.White);
 
             if (cameraSection.Expanded)
             {
@@ -674,7 +674,7 @@ namespace IxbeBex.Tabs
 
             var page = DataExportUtilities.ExportMultiTable(Caption, DataView);
             // Every exported section gets the camera icon, whatever icon the export utility set.
-            page.Sections.ForEach(o => o.IconResourceId = Resource.Drawable.ic_camera);
+            page.Sections.ForEach(o => o.IconResourceId = Resource.Raw.ic_photo_camera_black_36dp);
             return page;
         }
     }

@@ -72,7 +72,7 @@ namespace IxbeBex.Tabs
 			int audioCodecsAliasesCount = audioCodecs?.Count(codec => !string.IsNullOrEmpty(codec.AliasForName)) ?? 0;
 
 			LinearLayout result = new LinearLayout(Context);
-			result.SetBackgroundColor(new Color(ColorUtilities.GetColorWrapper(Context, Resource.Attribute.colorListSelectorBackground)));
+			result.SetBackgroundColor(new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.choiceheaderBackground)));
 
 			TextView btnVideoCodecsSelect = new Button(Context).SetTextFromHtml($"Video codecs ({videoCodecsCount})<br/><small>({videoCodecsAliasesCount} aliases)</small>");
 			btnVideoCodecsSelect.SetWeight(0.5f);
@@ -119,7 +119,7 @@ namespace IxbeBex.Tabs
 		{
 			CodecSection codecSection = new CodecSection();
 			codecSection.HeaderRow = DataTabTable.CreateIconHeaderRow(Context,
-			                                                          Context.GetDrawable(isVideo ? Resource.Drawable.video : Resource.Drawable.audio),
+			                                                          Context.GetDrawable(isVideo ? Resource.Drawable.baseline_videocam_black_36 : Resource.Drawable.baseline_volume_up_black_36),
 			                                                          null,
 			                                                          codec.Name,
 			                                                          !string.IsNullOrEmpty(codec.AliasForName) ? $"Alias for: {codec.AliasForName}" : null,
@@ -129,7 +129,7 @@ namespace IxbeBex.Tabs
 			// colour and the details row visibility both follow it, so they start consistent with
 			// OnCodecClick's toggling.
 			if(codecSection.Expanded)
-				codecSection.HeaderRow.SetBackgroundColor(new Color(ColorUtilities.GetColorWrapper(Context, Resource.Attribute.colorListSelectorBackgroundAlternate)));
+				codecSection.HeaderRow.SetBackgroundColor(new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)));
 
 			codecSection.DetailsRow = CreateCodecDetailsTable(codecSection, codec);
 
@@ -335,7 +335,7 @@ namespace IxbeBex.Tabs
 			codecSection.DetailsRow.Visibility = codecSection.Expanded ? ViewStates.Visible : ViewStates.Gone;
 			// Collapsed headers are reset to plain white, not to the theme background colour used
 			// by the selector row.
-			codecSection.HeaderRow.SetBackgroundColor(codecSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Attribute.colorListSelectorBackgroundAlternate)) : Color.White);
+			codecSection.HeaderRow.SetBackgroundColor(codecSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)) : Color.White);
 		}
 
 		public override Page Export()
@@ -352,7 +352,7 @@ namespace IxbeBex.Tabs
 
 			for (int i = 0; i < result.Sections.Count; i++)
 			{
-				result.Sections[i].IconResourceId = i < codeTypeVideoCount ? Resource.Drawable.video : Resource.Drawable.audio;
+				result.Sections[i].IconResourceId = i < codeTypeVideoCount ? Resource.Raw.baseline_videocam_black_36 : Resource.Raw.baseline_volume_up_black_36;
 			}
 
 			return result;

@@ -79,9 +79,9 @@ namespace IxbeBex.Tabs
         /// </summary>
         private View CreateDirectoriesView(ExpandableSection expandableSection)
         {
-            TableRow directoriesRow = DataTabTable.CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.icon_folder), null,
+            TableRow directoriesRow = DataTabTable.CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.ic_folder_black_36dp), null,
                 "Directories");
-            if (expandableSection.Expanded) directoriesRow.SetBackgroundColor(new Color(ColorUtilities.GetColorWrapper(Context, Resource.Attribute.LightSilver)));
+            if (expandableSection.Expanded) directoriesRow.SetBackgroundColor(new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)));
             TableRow directoriesDetailsRow = CreateDirectoriesDetailsView(expandableSection);
 
             // Map row click to expand input
@@ -156,9 +156,9 @@ namespace IxbeBex.Tabs
 
         private View CreateFileView(ExpandableSectionFile expandableSectionFile)
         {
-            TableRow fileRow = DataTabTable.CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.icon_file), null,
+            TableRow fileRow = DataTabTable.CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.ic_baseline_insert_drive_file_black_36dp), null,
                 expandableSectionFile.Filename);
-            if (expandableSectionFile.Expanded) fileRow.SetBackgroundColor(new Color(ColorUtilities.GetColorWrapper(Context, Resource.Attribute.LightSilver)));
+            if (expandableSectionFile.Expanded) fileRow.SetBackgroundColor(new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)));
             TableRow fileDetailsRow = CreateFileDetailsView(expandableSectionFile);
 
             // Map row click to expand input
@@ -209,7 +209,7 @@ namespace IxbeBex.Tabs
             TableRow tableRow = new TableRow(Context);
             ImageButton copyButton = new ImageButton(Context);
             copyButton.SetColorFilter(Color.SlateGray);
-            copyButton.SetImageResource(Resource.Drawable.icon_copy);
+            copyButton.SetImageResource(Resource.Drawable.ic_clipboard_white_48dp);
             copyButton.Click += (sender, e) => CopyToClipboard(expandableSectionFile);
             tableRow.AddView(copyButton);
             result.AddView(tableRow);
@@ -228,14 +228,14 @@ namespace IxbeBex.Tabs
             // Content is loaded on expand only, never on collapse. FillFileDetails does nothing
             // once the row has been filled.
             if (expandableSection.Expanded) await FillFileDetails(false, expandableSection);
-            headerRow.SetBackgroundColor(expandableSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Attribute.LightSilver)) : Color.White);
+            headerRow.SetBackgroundColor(expandableSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)) : Color.White);
         }
 
         private void OnSectionDirectoriesClick(ExpandableSection expandableSection, View headerRow, View detailsSection)
         {
             expandableSection.Expanded = !expandableSection.Expanded;
             detailsSection.Visibility = expandableSection.Expanded ? ViewStates.Visible : ViewStates.Gone;
-            headerRow.SetBackgroundColor(expandableSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Attribute.LightSilver)) : Color.White);
+            headerRow.SetBackgroundColor(expandableSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)) : Color.White);
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace IxbeBex.Tabs
                 expandableSection.Filled = true;
                 await FilesInformation.LoadFileDetails(blockThread, expandableSection.Filename, fileInformation =>
                 {
-                    expandableSection.Cell.Text = fileInformation != null && fileInformation.Exists ? fileInformation.Content : Context.Resources.GetString(Resource.String.could_not_find_file);
+                    expandableSection.Cell.Text = fileInformation != null && fileInformation.Exists ? fileInformation.Content : Context.Resources.GetString(Resource.String.file_not_found);
                 });
             }
         }
@@ -266,7 +266,7 @@ namespace IxbeBex.Tabs
             {
                 ClipboardUtilities.CopyStringToClipboard(Context,
                     expandableSectionFile.Filename, expandableSectionFile.Cell.Text);
-                Toast.MakeText(Context, Context.Resources.GetString(Resource.String.copied_clipboard), ToastLength.Short).Show();
+                Toast.MakeText(Context, Context.Resources.GetString(Resource.String.text_copied_to_clipboard), ToastLength.Short).Show();
             }
             catch (Exception) { }
         }
@@ -287,7 +287,7 @@ namespace IxbeBex.Tabs
                 DirectoriesAndFilesInformation.FileInformation fileInformation = allFileInformation.FirstOrDefault(o => o.Filename == expandableSectionFile.Filename);
                 // Filled is left unchanged here. A row that was never expanded still reloads its
                 // file the first time it is opened, and that load overwrites this text.
-                expandableSectionFile.Cell.Text = fileInformation != null && fileInformation.Exists ? fileInformation.Content : Context.Resources.GetString(Resource.String.could_not_find_file);
+                expandableSectionFile.Cell.Text = fileInformation != null && fileInformation.Exists ? fileInformation.Content : Context.Resources.GetString(Resource.String.file_not_found);
             }
         }
 
@@ -324,10 +324,10 @@ namespace IxbeBex.Tabs
             // it to DataView before any file row. Every later section is one file. Its first
             // subsection holds the content, so it is printed in a monospace font like the
             // on-screen cell.
-            page.Sections[0].IconResourceId = Resource.Drawable.export_section_drawable;
+            page.Sections[0].IconResourceId = Resource.Raw.ic_folder_black_36dp;
             foreach (Section fileSection in page.Sections.Skip(1))
             {
-                fileSection.IconResourceId = Resource.Drawable.export_medium_drawable;
+                fileSection.IconResourceId = Resource.Raw.ic_baseline_insert_drive_file_black_36dp;
                 fileSection.Sections[0].UseMonospaceFont = true;
             }
             return page;

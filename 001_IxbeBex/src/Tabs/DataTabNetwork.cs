@@ -188,11 +188,11 @@ namespace IxbeBex.Tabs
         private View CreateWifiView()
         {
             TableRow wifiRow =
-                CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.cell_wifi_24_dp), null, "Wifi");
+                CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.ic_wifi_black_36dp), null, "Wifi");
 
             if (SectionWifi.Expanded)
             {
-                wifiRow.SetBackgroundColor(new Color(Context.GetColorWrapper(Resource.Attribute.tableCellActive)));
+                wifiRow.SetBackgroundColor(new Color(Context.GetColorWrapper(Resource.Color.appDetailsBackground)));
             }
 
             TableRow wifiDetailsRow = CreateWifiDetailsView();
@@ -320,13 +320,13 @@ namespace IxbeBex.Tabs
 
             ImageButton openWifiSettingsButton = new ImageButton(Context);
             openWifiSettingsButton.SetColorFilter(Color.SlateGray);
-            openWifiSettingsButton.SetImageResource(Resource.Drawable.wifi_refresh_24_dp);
+            openWifiSettingsButton.SetImageResource(Resource.Drawable.ic_wifi_tethering_white_48dp);
             openWifiSettingsButton.Click += (sender, e) => { OpenWifiSettings(); };
             operationsRow.AddView(openWifiSettingsButton);
 
             ImageButton openWifiIpSettingsButton = new ImageButton(Context);
             openWifiIpSettingsButton.SetColorFilter(Color.SlateGray);
-            openWifiIpSettingsButton.SetImageResource(Resource.Drawable.cog_24_dp);
+            openWifiIpSettingsButton.SetImageResource(Resource.Drawable.ic_settings_applications_black_24dp);
             openWifiIpSettingsButton.Click += (sender, e) => { OpenWifiIpSettings(); };
             operationsRow.AddView(openWifiIpSettingsButton);
 
@@ -338,11 +338,11 @@ namespace IxbeBex.Tabs
         private View CreateCellularView(AllNetworkInfo allNetworkInformation)
         {
             TableRow cellularRow =
-                CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.cell_tower_24_dp), null, "Cellular");
+                CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.cellular_black_36dp), null, "Cellular");
 
             if (SectionCellular.Expanded)
             {
-                cellularRow.SetBackgroundColor(new Color(Context.GetColorWrapper(Resource.Attribute.tableCellActive)));
+                cellularRow.SetBackgroundColor(new Color(Context.GetColorWrapper(Resource.Color.appDetailsBackground)));
             }
 
             TableRow cellularDetailsRow = CreateCellularDetailsView(allNetworkInformation);
@@ -490,7 +490,7 @@ namespace IxbeBex.Tabs
             phoneNumberCells.AddRangeSafe(CellCellularSimMeids);
             // The request goes through the current activity, which may be null if the context is
             // not a MainApplication or no activity is tracked.
-            phoneNumberCells.ForEach(o => o.Click += (sender, e) => { PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, 1000, Android.Manifest.Permission.ReadPhoneState, Context.Resources.GetString(Resource.String.phone_permission_reason_access_cellular)); });
+            phoneNumberCells.ForEach(o => o.Click += (sender, e) => { PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, 1000, Android.Manifest.Permission.ReadPhoneState, Context.Resources.GetString(Resource.String.permissionrationale_message)); });
 
             return row;
         }
@@ -503,7 +503,7 @@ namespace IxbeBex.Tabs
 
             ImageButton openWirelessSettingsButton = new ImageButton(Context);
             openWirelessSettingsButton.SetColorFilter(Color.SlateGray);
-            openWirelessSettingsButton.SetImageResource(Resource.Drawable.cog_24_dp);
+            openWirelessSettingsButton.SetImageResource(Resource.Drawable.ic_settings_applications_black_24dp);
             openWirelessSettingsButton.Click += (sender, e) => { OpenWirelessSettings(); };
             operationsRow.AddView(openWirelessSettingsButton);
 
@@ -515,11 +515,11 @@ namespace IxbeBex.Tabs
         private View CreateCurrentConnectionView()
         {
             TableRow currentConnectionRow = CreateIconHeaderRow(Context,
-                Context.GetDrawable(Resource.Drawable.lan2_24_dp), null, "Current Connection");
+                Context.GetDrawable(Resource.Drawable.internet_black_36dp), null, "Current Connection");
 
             if (SectionCurrentConnection.Expanded)
             {
-                currentConnectionRow.SetBackgroundColor(new Color(Context.GetColorWrapper(Resource.Attribute.tableCellActive)));
+                currentConnectionRow.SetBackgroundColor(new Color(Context.GetColorWrapper(Resource.Color.appDetailsBackground)));
             }
 
             TableRow currentConnectionDetailsRow = CreateCurrentConnectionDetailsView();
@@ -610,11 +610,11 @@ namespace IxbeBex.Tabs
         private View CreateBluetoothView(AllNetworkInfo allNetworkInformation)
         {
             TableRow bluetoothRow = CreateIconHeaderRow(Context,
-                Context.GetDrawable(Resource.Drawable.bluetooth_24_dp), null, "Bluetooth");
+                Context.GetDrawable(Resource.Drawable.ic_bluetooth_black_36dp), null, "Bluetooth");
 
             if (SectionBluetooth.Expanded)
             {
-                bluetoothRow.SetBackgroundColor(new Color(Context.GetColorWrapper(Resource.Attribute.tableCellActive)));
+                bluetoothRow.SetBackgroundColor(new Color(Context.GetColorWrapper(Resource.Color.appDetailsBackground)));
             }
 
             TableRow bluetoothDetailsRow = CreateBluetoothDetailsView(allNetworkInformation);
@@ -703,7 +703,7 @@ namespace IxbeBex.Tabs
 
             ImageButton openBluetoothSettingsButton = new ImageButton(Context);
             openBluetoothSettingsButton.SetColorFilter(Color.SlateGray);
-            openBluetoothSettingsButton.SetImageResource(Resource.Drawable.cog_24_dp);
+            openBluetoothSettingsButton.SetImageResource(Resource.Drawable.ic_settings_applications_black_24dp);
             openBluetoothSettingsButton.Click += (sender, e) => { OpenBluetoothSettings(); };
             operationsRow.AddView(openBluetoothSettingsButton);
 
@@ -724,7 +724,7 @@ namespace IxbeBex.Tabs
             // update UI
             detailsSection.Visibility = expandableSection.Expanded ? ViewStates.Visible : ViewStates.Gone;
             // A collapsed header returns to plain white rather than to a theme color.
-            headerRow.SetBackgroundColor(expandableSection.Expanded ? new Color(Context.GetColorWrapper(Resource.Attribute.tableCellActive)) : Color.White);
+            headerRow.SetBackgroundColor(expandableSection.Expanded ? new Color(Context.GetColorWrapper(Resource.Color.appDetailsBackground)) : Color.White);
 
             // update data
             UpdateUI(false);

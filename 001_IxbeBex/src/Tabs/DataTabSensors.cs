@@ -289,7 +289,7 @@ namespace IxbeBex.Tabs
 
 			sensorSection.Expanded = !sensorSection.Expanded;
 			sensorSection.DetailsRow.Visibility = sensorSection.Expanded ? ViewStates.Visible : ViewStates.Gone;
-			sensorSection.IconHeaderRow.SetBackgroundColor(sensorSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.s300)) : Color.White);
+			sensorSection.IconHeaderRow.SetBackgroundColor(sensorSection.Expanded ? new Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)) : Color.White);
 		}
 				
 		/// <summary>
@@ -297,61 +297,61 @@ namespace IxbeBex.Tabs
 		/// </summary>
 		private static int GetSensorIconResource(SensorType sensorType)
 		{
-			int iResource = Resource.Drawable.ic_perm_device_information_24dp;
+			int iResource = Resource.Drawable.ic_perm_device_information_white_48dp;
 
 			switch (sensorType)
 			{
 				case SensorType.Temperature:
 				case SensorType.AmbientTemperature:
-					iResource = Resource.Drawable.ic_thermostat_24dp;
+					iResource = Resource.Drawable.ic_ac_unit_black_36dp;
 					break;
 				case SensorType.Light:
-					iResource = Resource.Drawable.ic_light_mode_24dp;
+					iResource = Resource.Drawable.ic_wb_sunny_black_36dp;
 					break;
 				case SensorType.RotationVector:
 				case SensorType.GameRotationVector:
 				case SensorType.GeomagneticRotationVector:
-					iResource = Resource.Drawable.ic_3d_rotation_24dp;
+					iResource = Resource.Drawable.ic_screen_rotation_black_36dp;
 					break;
 				case SensorType.Orientation:
-					iResource = Resource.Drawable.ic_explore_24dp;
+					iResource = Resource.Drawable.ic_explore_black_36dp;
 					break;
 				case SensorType.Gravity:
-					iResource = Resource.Drawable.ic_public_24dp;
+					iResource = Resource.Drawable.ic_public_black_36dp;
 					break;
 				case SensorType.SignificantMotion:
 				case SensorType.StationaryDetect:
 				case SensorType.MotionDetect:
 				case SensorType.LowLatencyOffbodyDetect:
-					iResource = Resource.Drawable.ic_device_experimental_24dp;
+					iResource = Resource.Drawable.ic_transfer_within_a_station_black_36dp;
 					break;
 				case SensorType.RelativeHumidity:
-					iResource = Resource.Drawable.ic_waves_24dp;
+					iResource = Resource.Drawable.ic_opacity_black_36dp;
 					break;
 				case SensorType.HeartRate:
 				case SensorType.HeartBeat:
-					iResource = Resource.Drawable.ic_favorite_24dp;
+					iResource = Resource.Drawable.ic_favorite_black_36dp;
 					break;
 				case SensorType.StepDetector:
 				case SensorType.StepCounter:
-					iResource = Resource.Drawable.ic_steps_24dp;
+					iResource = Resource.Drawable.ic_directions_walk_black_36dp;
 					break;
 				case SensorType.Accelerometer:
 				case SensorType.Pressure:
 				case SensorType.LinearAcceleration:
 				case SensorType.AccelerometerUncalibrated:
-					iResource = Resource.Drawable.ic_speed_24dp;
+					iResource = Resource.Drawable.speedometer;
 					break;
 				case SensorType.Gyroscope:
 				case SensorType.GyroscopeUncalibrated:
-					iResource = Resource.Drawable.ic_data_exploration_24dp;
+					iResource = Resource.Drawable.gyroscope;
 					break;
 				case SensorType.MagneticField:
 				case SensorType.MagneticFieldUncalibrated:
-					iResource = Resource.Drawable.ic_visibility_24dp;
+					iResource = Resource.Drawable.magnet;
 					break;
 				case SensorType.Proximity:
-					iResource = Resource.Drawable.ic_visibility_off_24dp;
+					iResource = Resource.Drawable.proximity;
 					break;
 			}
 
@@ -393,7 +393,7 @@ namespace IxbeBex.Tabs
 				// name get the first one's icon. Unmatched sections get the generic icon.
 				SensorSection sensorSection = sensorSections.FirstOrDefault(sensor => sensor.Sensor.Name == pdfSection.Title);
 
-				pdfSection.IconResourceId = sensorSection?.Sensor?.SensorType is SensorType sensorType ? GetSensorIconResource(sensorType) : Resource.Drawable.ic_perm_device_information_24dp;
+				pdfSection.IconResourceId = sensorSection?.Sensor?.SensorType is SensorType sensorType ? GetSensorIconResource(sensorType) : Resource.Drawable.ic_perm_device_information_white_48dp;
 			});
 
 			#endregion

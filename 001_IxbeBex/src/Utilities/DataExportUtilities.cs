@@ -67,7 +67,7 @@ public class DataExportUtilities
         {
             // The status names the tab just exported, not the one about to start; the last tab
             // reports no status before onDone.
-            onStatusChange(context.Resources.GetString(Resource.String.data_export_loading_status).Replace("%tab%", dataTab.Caption));
+            onStatusChange(context.Resources.GetString(Resource.String.export_tab).Replace("%tab%", dataTab.Caption));
 
             // new Handler() binds to the calling thread's looper, so this must run on a thread
             // that has one, normally the UI thread.

@@ -109,7 +109,7 @@ namespace IxbeBex.Tabs
             }
             if (this.CellCurrentNow != null)
             {
-                DataTabTable.SetValueCellValue(this.CellCurrentNow, $"{this.LatestAllBatteryInformation?.BatteryCurrentNow} mA");
+                DataTabTable.SetValueCellValue(this.CellCurrentNow, $"{this.LatestAllBatteryInformation?.BatteryCurrentNow / 1000d:0.#} mA");
             }
             if (this.CellEnergyCounter != null)
             {
@@ -117,7 +117,7 @@ namespace IxbeBex.Tabs
             }
             if (this.CellChargeCounter != null)
             {
-                DataTabTable.SetValueCellValue(this.CellChargeCounter, $"{this.LatestAllBatteryInformation?.BatteryChargeCounter} mAh");
+                DataTabTable.SetValueCellValue(this.CellChargeCounter, $"{this.LatestAllBatteryInformation?.BatteryChargeCounter / 1000d:0.#} mAh");
             }
         }
 

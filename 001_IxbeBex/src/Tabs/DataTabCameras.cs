@@ -439,7 +439,7 @@ namespace IxbeBex.Tabs
         {
             // Nothing is written until the data source marks its permission-free part as loaded.
             // The permission-bound part is only looked at after that.
-            if (camera.FilledNoPermissionRequired)
+            if (camera?.FilledNoPermissionRequired == true)
             {
                 if (!cameraSection.HasFilledNoPermissionRequired)
                 {
@@ -500,7 +500,7 @@ namespace IxbeBex.Tabs
                 // permission is granted.
                 if (!cameraSection.HasFilledPermissionRequired)
                 {
-                    if (camera.FilledPermissionRequired)
+                    if (camera?.FilledPermissionRequired == true)
                     {
                         // The same list pattern as above is used here through SetValueCellValue,
                         // which also takes the cell out of the "missing permission" state.

@@ -269,7 +269,7 @@ namespace IxbeBex.Tabs
 			if (supportedType.AudioSampleRatesRanges != null && supportedType.AudioSampleRatesRanges.Any())
 				DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Sample rates", supportedType.AudioSampleRatesRanges != null ? string.Join("\n", supportedType.AudioSampleRatesRanges.Select(o => new Range<double>((double)o.From / 1000, (double)o.To / 1000).ToRangeString(format: "0.###", postFix: "kbps") ?? "")) : null));
 			else
-				DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Sample rates", supportedType.AudioSampleRatesDiscreteValues != null ? string.Join("\n", supportedType.AudioSampleRatesDiscreteValues.Select(o => $"{(double)o / 1000:0.###} kpbs")) : null));
+				DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Sample rates", supportedType.AudioSampleRatesDiscreteValues != null ? string.Join("\n", supportedType.AudioSampleRatesDiscreteValues.Select(o => $"{(double)o / 1000:0.###} kHz")) : null));
 
 			return result;
 		}

@@ -809,10 +809,7 @@ namespace IxbeBex.Tabs
                 SetValueCellValue(CellWifiDhcpServer, networkInformation?.WifiInformation?.DhcpInformation?.ServerIpv4Address);
                 SetValueCellValue(CellWifiDhcpClient, networkInformation?.WifiInformation?.DhcpInformation?.ClientIp4Address);
                 SetValueCellValue(CellWifiDhcpGateway, networkInformation?.WifiInformation?.DhcpInformation?.GatewayIpv4Address);
-                // The IPv4 and IPv6 lists are joined one after the other with no separator between
-                // them. The last IPv4 entry and the first IPv6 entry therefore run together on one
-                // line.
-                SetValueCellValue(CellWifiDhcpDnsServers, $"{(networkInformation?.WifiInformation?.DhcpInformation?.DnsIpv4Addresses != null ? string.Join(System.Environment.NewLine, networkInformation.WifiInformation.DhcpInformation.DnsIpv4Addresses) : "")}{(networkInformation?.WifiInformation?.DhcpInformation?.DnsIpv6Addresses != null ? string.Join(System.Environment.NewLine, networkInformation.WifiInformation.DhcpInformation.DnsIpv6Addresses) : "")}".Trim());
+                SetValueCellValue(CellWifiDhcpDnsServers, $"{(networkInformation?.WifiInformation?.DhcpInformation?.DnsIpv4Addresses != null ? string.Join(System.Environment.NewLine, networkInformation.WifiInformation.DhcpInformation.DnsIpv4Addresses) : "")}{System.Environment.NewLine}{(networkInformation?.WifiInformation?.DhcpInformation?.DnsIpv6Addresses != null ? string.Join(System.Environment.NewLine, networkInformation.WifiInformation.DhcpInformation.DnsIpv6Addresses) : "")}".Trim());
                 SetValueCellValue(CellWifiDhcpNetmask, networkInformation?.WifiInformation?.DhcpInformation?.NetMask);
                 // Byte counters are shown only when positive. A zero counter and a missing counter
                 // both leave the cell empty.
@@ -901,7 +898,7 @@ namespace IxbeBex.Tabs
 
                 SetValueCellValue(CellCellularIpV4Addresses, ipV4Addresses.ToString().Trim());
                 SetValueCellValue(CellCellularIpV6Addresses, ipV6Addresses.ToString().Trim());
-                SetValueCellValue(CellCellularDhcpDnsServers, $"{(networkInformation?.CellularInformation?.DhcpInformation?.DnsIpv4Addresses != null ? string.Join(System.Environment.NewLine, networkInformation.CellularInformation.DhcpInformation.DnsIpv4Addresses) : "")}{(networkInformation?.CellularInformation?.DhcpInformation?.DnsIpv6Addresses != null ? string.Join(System.Environment.NewLine, networkInformation.CellularInformation.DhcpInformation.DnsIpv6Addresses) : "")}".Trim());
+                SetValueCellValue(CellCellularDhcpDnsServers, $"{(networkInformation?.CellularInformation?.DhcpInformation?.DnsIpv4Addresses != null ? string.Join(System.Environment.NewLine, networkInformation.CellularInformation.DhcpInformation.DnsIpv4Addresses) : "")}{System.Environment.NewLine}{(networkInformation?.CellularInformation?.DhcpInformation?.DnsIpv6Addresses != null ? string.Join(System.Environment.NewLine, networkInformation.CellularInformation.DhcpInformation.DnsIpv6Addresses) : "")}".Trim());
 
                 SetValueCellValue(CellCellularBytesReceived, (networkInformation?.CellularInformation?.BytesReceived > 0 ? NumberUtilities.BytesToString((long)(networkInformation?.CellularInformation).BytesReceived) : null));
                 SetValueCellValue(CellCellularBytesSent, (networkInformation?.CellularInformation?.BytesSent > 0 ? NumberUtilities.BytesToString((long)(networkInformation?.CellularInformation).BytesSent) : null));
@@ -921,8 +918,8 @@ namespace IxbeBex.Tabs
                 
                 // Interfaces whose address list is null contribute no entries. A null Addresses
                 // collection falls back to an empty list, so the join gives an empty string.
-                SetValueCellValue(CellCurrentConnectionPrivateV4Ip, string.Join(System.Environment.NewLine, networkInformation?.CurrentNetworkInformation?.Addresses?.SelectMany(o => o.IpV4Addresses?.Select(a => a)) ?? new List<string>()).Trim());
-                SetValueCellValue(CellCurrentConnectionPrivateV6Ip, string.Join(System.Environment.NewLine, networkInformation?.CurrentNetworkInformation?.Addresses?.SelectMany(o => o.IpV6Addresses?.Select(a => a)) ?? new List<string>()).Trim());
+                SetValueCellValue(CellCurrentConnectionPrivateV4Ip, string.Join(System.Environment.NewLine, networkInformation?.CurrentNetworkInformation?.Addresses?.SelectMany(o => o.IpV4Addresses ?? Enumerable.Empty<string>()) ?? new List<string>()).Trim());
+                SetValueCellValue(CellCurrentConnectionPrivateV6Ip, string.Join(System.Environment.NewLine, networkInformation?.CurrentNetworkInformation?.Addresses?.SelectMany(o => o.IpV6Addresses ?? Enumerable.Empty<string>()) ?? new List<string>()).Trim());
                 SetValueCellValue(CellCurrentConnectionInterfaces, string.Join(System.Environment.NewLine, networkInformation?.CurrentNetworkInformation?.Addresses?.Select(o => o.Name) ?? new List<string>()).Trim());
                 // AddRangeSafe is chained here, so its return value is the list it was called on.
                 SetValueCellValue(CellCurrentConnectionDnsServers, string.Join(System.Environment.NewLine, new List<string>().AddRangeSafe(networkInformation?.CurrentNetworkInformation?.DhcpInformations?.SelectMany(o => o.DnsIpv4Addresses)).AddRangeSafe(networkInformation?.CurrentNetworkInformation?.DhcpInformations?.SelectMany(o => o.DnsIpv6Addresses))).Trim());

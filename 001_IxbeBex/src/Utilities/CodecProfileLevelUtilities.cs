@@ -125,12 +125,12 @@ namespace IxbeBex.Utilities
             if (mimeStr.Contains("/eac3"))
                 return ProfileLevelType.Eac3;
 
-            // Both AMR checks match on the subtype text alone, so they work whatever the top-level
-            // type is.
+            // Both AMR checks match on the subtype text, so they work whatever the top-level type
+            // is; AMR-NB also has its own type "audio/3gpp", taken here before the H.263 check.
             if (mimeStr.Contains("amr-wb"))
                 return ProfileLevelType.AmrWb;
 
-            if (mimeStr.Contains("amr-nb"))
+            if (mimeStr.Contains("amr-nb") || mimeStr.Equals("audio/3gpp"))
                 return ProfileLevelType.AmrNb;
 
             // This is checked before "avc" so an AV1 string is never classified as AVC.

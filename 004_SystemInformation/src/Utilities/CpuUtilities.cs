@@ -101,9 +101,7 @@ namespace SystemInformation.Utilities
             CpuInfos.Add(new CpuInfo(0x41, 0xC21, null, "Cortex-M1"));
             CpuInfos.Add(new CpuInfo(0x41, 0xC23, null, "Cortex-M3"));
             CpuInfos.Add(new CpuInfo(0x41, 0xC24, null, "Cortex-M4"));
-            // Same implementer, part and null variant as the Cortex-M0 entry above. The lookup
-            // returns the first match, so this entry is never returned.
-            CpuInfos.Add(new CpuInfo(0x41, 0xC20, null, "Cortex-M7"));
+            CpuInfos.Add(new CpuInfo(0x41, 0xC27, null, "Cortex-M7"));
             CpuInfos.Add(new CpuInfo(0x41, 0xC60, null, "Cortex-M0+"));
 
             // Ref: https://developer.arm.com/ip-products/processors/cortex-a/cortex-a55

@@ -255,7 +255,7 @@ namespace SystemInformation.Utilities
 				case SensorType.AccelerometerUncalibrated:
 					// For the uncalibrated types the first three indices and the last three belong
 					// to separate sections, and the section name is chosen by index.
-					name = index >= 3 ? "Measured acceleration" : "Estimated bias";
+					name = index >= 3 ? "Estimated bias" : "Measured acceleration";
 				break;
 
 				case SensorType.MagneticField:

@@ -294,7 +294,7 @@ namespace IxbeBex
 			var pdfFileLocal = FileUtilities.DataFilePath(this, Resources.GetString(Resource.String.AppName).ToLower() + "_export_" + DateTime.UtcNow.Ticks + ".pdf");
 			
 			// Build export document
-			IxbeBex.Export.Report report = new Export.Report(this);
+			global::IxbeBex.Export.Report report = new Export.Report(this);
 			report.CreateAndSaveDocument(this, exportData, pdfFileLocal, (statusText) =>
 			{
 				string statusTextFull = Resources.GetString(Resource.String.ExportStatusText).Replace("%message%", statusText);

@@ -4,6 +4,7 @@ using IxbeBex.Export.Utilities;
 using Android.Content;
 using Android.Graphics;
 using iText.IO.Image;
+using iText.Kernel.Events;
 using iText.Kernel.Geom;
 using iText.Kernel.Pdf;
 using iText.Kernel.Pdf.Canvas;

@@ -459,7 +459,7 @@ namespace IxbeBex.Tabs
         /// </summary>
         private void SetFrameworkTypeLabelboxState(AppFrameworkType appFrameworkType, bool reApply)
         {
-            if (!reApply && CurrentMarkedAppFrameworkType != AppFrameworkType.None)
+            if (!reApply && CurrentMarkedAppFrameworkType != AppFrameworkType.Unknown)
             {
                 foreach (TextView labelButton in AppFrameworkTypeLabels[CurrentMarkedAppFrameworkType])
                 {
@@ -468,7 +468,7 @@ namespace IxbeBex.Tabs
             }
             if (reApply || (CurrentMarkedAppFrameworkType != appFrameworkType))
             {
-                if (appFrameworkType != AppFrameworkType.None)
+                if (appFrameworkType != AppFrameworkType.Unknown)
                 {
                     foreach (TextView labelButton in AppFrameworkTypeLabels[appFrameworkType])
                     {
@@ -478,7 +478,7 @@ namespace IxbeBex.Tabs
             }
             if (!reApply)
             {
-                CurrentMarkedAppFrameworkType = (CurrentMarkedAppFrameworkType == appFrameworkType) ? AppFrameworkType.None : appFrameworkType;
+                CurrentMarkedAppFrameworkType = (CurrentMarkedAppFrameworkType == appFrameworkType) ? AppFrameworkType.Unknown : appFrameworkType;
             }
         }
         /// <summary>
@@ -524,10 +524,10 @@ namespace IxbeBex.Tabs
             appSection.CellRequestedPermissions.Text = app.RequestedPermissions != null && app.RequestedPermissions.Count >= 1 ? string.Join(System.Environment.NewLine, app.RequestedPermissions.OrderBy(o => o)) : "-";
             appSection.CellRequestedFeatures.Text = app.RequestedFeatures != null && app.RequestedFeatures.Count >= 1 ? string.Join(System.Environment.NewLine, app.RequestedFeatures.OrderBy(o => o)) : "-";
             // With no engine the cell keeps its empty text and the icon stays unset.
-            if (app.AppEngine != AppEngine.None)
+            if (app.AppEngine != AppEngine.Unknown)
             {
                 appSection.CellEngine.Text = app.AppEngine.Description() + (!string.IsNullOrWhiteSpace(app.AppEngineVersion) ? " (" + app.AppEngineVersion + ")" : "");
-                appSection.CellEngineIcon.SetImageDrawable(AppEngineUtilities.GetEngineIcon(Context, app.AppEngine));
+                appSection.CellEngineIcon.SetImageDrawable(Utilities.AppEngineUtilities.GetEngineIcon(Context, app.AppEngine));
             }
             FillAppDetailsFrameworks(appSection);
             FillAppDetailsSignatures(appSection);
@@ -545,7 +545,7 @@ namespace IxbeBex.Tabs
                 {
                     AppFramework appFramework = appFrameworks[frameworkIndex];
                     List<AppFrameworkType> appFrameworkTypes = SystemInformation.Utilities.AppFrameworkUtilities.GetAppFrameworkTypes(appFramework);
-                    Drawable appFrameowkrIcon = IxbeBex.Utilities.AppFrameworkUtilities.GetAppFrameworkIcon(Context, appFramework);
+                    Drawable appFrameowkrIcon = global::IxbeBex.Utilities.AppFrameworkUtilities.GetAppFrameworkIcon(Context, appFramework);
                     TableRow dataRow = new TableRow(Context);
                     LinearLayout linearLayout = new LinearLayout(Context);
                     linearLayout.Orientation = Orientation.Vertical;
@@ -773,7 +773,7 @@ namespace IxbeBex.Tabs
         /// <summary>
         /// Returns no page; export for this tab goes through LoadForExport and UpdateUiForExport.
         /// </summary>
-        public override IxbeBex.Export.Entites.Page Export()
+        public override global::IxbeBex.Export.Entites.Page Export()
         {
             return null;
         }

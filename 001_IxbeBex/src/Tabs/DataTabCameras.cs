@@ -182,7 +182,7 @@ namespace IxbeBex.Tabs
             // one OnCameraClick sets.
             if (cameraSection.Expanded)
             {
-                cameraSection.HeaderRow.SetBackgroundColor(new Android.Graphics.Color(Context.GetColorWrapper(AttributeResource.ColorListItemBackgroundSelected)));
+                cameraSection.HeaderRow.SetBackgroundColor(new Android.Graphics.Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)));
             }
 
             cameraSection.DetailsRow = CreateCameraDetailsView(cameraSection, camera);
@@ -651,7 +651,7 @@ namespace IxbeBex.Tabs
             cameraSection.Expanded = !cameraSection.Expanded;
             cameraSection.DetailsRow.Visibility = cameraSection.Expanded ? ViewStates.Visible : ViewStates.Gone;
             // A collapsed header goes back to plain white rather than to a themed color.
-            cameraSection.HeaderRow.SetBackgroundColor(cameraSection.Expanded ? new Android.Graphics.Color(Context.GetColorWrapper(AttributeResource.ColorListItemBackgroundSelected)) : Android.Graphics.Color.White);
+            cameraSection.HeaderRow.SetBackgroundColor(cameraSection.Expanded ? new Android.Graphics.Color(ColorUtilities.GetColorWrapper(Context, Resource.Color.appDetailsBackground)) : Android.Graphics.Color.White);
 
             if (cameraSection.Expanded)
             {

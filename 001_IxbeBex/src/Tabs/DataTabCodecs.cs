@@ -267,7 +267,7 @@ namespace IxbeBex.Tabs
 			// Ranges take precedence over discrete values. Discrete rates are only listed when
 			// there are no ranges.
 			if (supportedType.AudioSampleRatesRanges != null && supportedType.AudioSampleRatesRanges.Any())
-				DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Sample rates", supportedType.AudioSampleRatesRanges != null ? string.Join("\n", supportedType.AudioSampleRatesRanges.Select(o => new Range<double>((double)o.From / 1000, (double)o.To / 1000).ToRangeString(format: "0.###", postFix: "kbps") ?? "")) : null));
+				DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Sample rates", supportedType.AudioSampleRatesRanges != null ? string.Join("\n", supportedType.AudioSampleRatesRanges.Select(o => new Range<double>((double)o.From / 1000, (double)o.To / 1000).ToRangeString(format: "0.###", unit: "kbps") ?? "")) : null));
 			else
 				DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Sample rates", supportedType.AudioSampleRatesDiscreteValues != null ? string.Join("\n", supportedType.AudioSampleRatesDiscreteValues.Select(o => $"{(double)o / 1000:0.###} kpbs")) : null));
 
@@ -305,11 +305,11 @@ namespace IxbeBex.Tabs
 			                        DataTabTable.CreateDataRow(Context, "Bitrate range", supportedType.VideoBitrateMin == null && supportedType.VideoBitrateMax == null
 				                                                                             ? null
 				                                                                             : $"{(supportedType.VideoBitrateMin == null ? "" : $"{supportedType.VideoBitrateMin.Value / 1000000d:0.##}")}{(supportedType.VideoBitrateMin != null && supportedType.VideoBitrateMax != null ? " - " : "")}{(supportedType.VideoBitrateMax == null ? "" : $"{supportedType.VideoBitrateMax.Value / 1000000d:0.##}")} mpbs"));
-			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Frame rate", supportedType.VideoSupportedFps?.ToRangeString(postFix: "fps")));
+			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Frame rate", supportedType.VideoSupportedFps?.ToRangeString(unit: "fps")));
 			// An alignment of zero or null adds nothing. A null width range with an alignment
 			// still shows the alignment line alone, since null concatenates as an empty string.
-			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Supported\nwidths", supportedType.VideoSupportedWidths?.ToRangeString(postFix: "pixels") + (supportedType.VideoWidthAlignment > 0 ? $"\n(alignment: {supportedType.VideoWidthAlignment} pixels)" : "")));
-			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Supported\nheights", supportedType.VideoSupportedHeights?.ToRangeString(postFix: "pixels") + (supportedType.VideoHeightAlignment > 0 ? $"\n(alignment: {supportedType.VideoHeightAlignment} pixels)" : "")));
+			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Supported\nwidths", supportedType.VideoSupportedWidths?.ToRangeString(unit: "pixels") + (supportedType.VideoWidthAlignment > 0 ? $"\n(alignment: {supportedType.VideoWidthAlignment} pixels)" : "")));
+			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Supported\nheights", supportedType.VideoSupportedHeights?.ToRangeString(unit: "pixels") + (supportedType.VideoHeightAlignment > 0 ? $"\n(alignment: {supportedType.VideoHeightAlignment} pixels)" : "")));
 			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Color formats", supportedType.VideoColorModes != null ? string.Join("\n", supportedType.VideoColorModes.Select(o => MediaCodecCapabilityToString(o))) : null));
 			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Resolutions", videoResolutions != null ? string.Join("\n\n", videoResolutions) : null));
 

@@ -112,36 +112,36 @@ namespace IxbeBex.Tabs
 
             TableLayout systemDirView = DataTabTable.CreateAppDetailsSectionTable(Context, "System", 1);
             DataTabTable.AddDataRow(Context, systemDirView, DataTabTable.CreateDataRow(Context, "Root",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.System_Root) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.Root) ?? "-"));
             DataTabTable.AddDataRow(Context, systemDirView, DataTabTable.CreateDataRow(Context, "Data",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.System_Data) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.Data) ?? "-"));
             DataTabTable.AddDataRow(Context, systemDirView, DataTabTable.CreateDataRow(Context, "Download cache",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.System_DownloadCache) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.DownloadCache) ?? "-"));
             orderedAppOperations.Add(systemDirView);
 
             TableLayout externalDirView = DataTabTable.CreateAppDetailsSectionTable(Context, "External", 1);
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Storage",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalStorage) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Alarms",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_Alarms) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalAlarms) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "DCIM",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_DCIM) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalDcim) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Documents",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_Documents) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalDocuments) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Download",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_Download) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalDownload) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Movies",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_Movies) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalMovies) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Music",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_Music) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalMusic) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Notifications",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_Notifications) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalNotifications) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Pictures",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_Pictures) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalPictures) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Podcasts",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_Podcasts) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalPodcasts) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Ringtones",
-                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.External_Ringtones) ?? "-"));
+                allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalRingtones) ?? "-"));
             orderedAppOperations.Add(externalDirView);
 
             // Adds a divider between consecutive tables, never before the first one.

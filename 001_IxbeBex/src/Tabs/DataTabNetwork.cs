@@ -857,9 +857,9 @@ namespace IxbeBex.Tabs
                 SetValueCellValue(CellCellularFailover, networkInformation?.CellularInformation?.IsFailover == true ? "Yes" : "No");
                 // A null network type falls back to 0 before the cast to the platform enum. The
                 // same applies to the phone type below.
-                SetValueCellValue(CellCellularNetworkType, NetUtilities.NetworkTypeToString((Android.Telephony.NetworkType)(networkInformation?.CellularInformation?.NetworkType ?? 0)));
+                SetValueCellValue(CellCellularNetworkType, Utilities.NetUtilities.NetworkTypeToString((Android.Telephony.NetworkType)(networkInformation?.CellularInformation?.NetworkType ?? 0)));
                 SetValueCellValue(CellCellularNetworkOperator, networkInformation?.CellularInformation?.NetworkOperator);
-                SetValueCellValue(CellCellularPhoneType, NetUtilities.PhoneTypeToString((Android.Telephony.PhoneType)(networkInformation?.CellularInformation?.PhoneType ?? 0)));
+                SetValueCellValue(CellCellularPhoneType, Utilities.NetUtilities.PhoneTypeToString((Android.Telephony.PhoneType)(networkInformation?.CellularInformation?.PhoneType ?? 0)));
                 SetValueCellValue(Context, CellCellularPhoneNumber, hasPhoneStatePermission, networkInformation?.CellularInformation?.PhoneNumber);
                 SetValueCellValue(Context, CellCellularVoiceMailNumber, hasPhoneStatePermission, networkInformation?.CellularInformation?.VoiceMailNumber);
                 SetValueCellValue(CellCellularMccMnc, networkInformation?.CellularInformation?.NetworkMccMnc);
@@ -874,7 +874,7 @@ namespace IxbeBex.Tabs
                     // The Count check guards ElementAt, so a shorter or null SIM list never throws
                     // and the remaining cells are filled from a null sim.
                     var sim = networkInformation?.CellularInformation?.Sims?.Count > i ? networkInformation?.CellularInformation?.Sims?.ElementAt(i) : null;
-                    SetValueCellValue(CellCellularSimStates[i], NetUtilities.SimStateToString(sim?.SimState ?? 0));
+                    SetValueCellValue(CellCellularSimStates[i], Utilities.NetUtilities.SimStateToString(sim?.SimState ?? 0));
                     SetValueCellValue(CellCellularSimOperators[i], sim?.Operator);
                     SetValueCellValue(CellCellularSimMccMncs[i], sim?.MccMnc);
                     SetValueCellValue(Context, CellCellularSimImeis[i], hasPhoneStatePermission, sim?.Imei);
@@ -945,8 +945,8 @@ namespace IxbeBex.Tabs
                 SetValueCellValue(CellBluetoothName, networkInformation?.BluetoothInformation?.Name);
                 SetValueCellValue(CellBluetoothMacAddress, networkInformation?.BluetoothInformation?.MacAddress);
                 SetValueCellValue(CellBluetoothVendor, MacVendorUtilities.MapMacAddressToVendor(networkInformation?.BluetoothInformation?.MacAddress));
-                SetValueCellValue(CellBluetoothScanMode, networkInformation?.BluetoothInformation?.ScanMode != null ? NetUtilities.BluetoothScanModeToString(networkInformation.BluetoothInformation.ScanMode) : null);
-                SetValueCellValue(CellBluetoothState, networkInformation?.BluetoothInformation?.State != null ? NetUtilities.BluetoothStateToString(networkInformation.BluetoothInformation.State) : null);
+                SetValueCellValue(CellBluetoothScanMode, networkInformation?.BluetoothInformation?.ScanMode != null ? Utilities.NetUtilities.BluetoothScanModeToString(networkInformation.BluetoothInformation.ScanMode) : null);
+                SetValueCellValue(CellBluetoothState, networkInformation?.BluetoothInformation?.State != null ? Utilities.NetUtilities.BluetoothStateToString(networkInformation.BluetoothInformation.State) : null);
                 SetValueCellValue(CellBluetoothBondedDevicesCount, (networkInformation?.BluetoothInformation?.BondedDevices?.Count ?? 0).ToString());
 
                 // Read before any removal so that the count of old device rows to drop is taken
@@ -974,11 +974,11 @@ namespace IxbeBex.Tabs
                     AddDataRow(Context, TableBluetoothBondedDevices,
                         CreateDataRow(Context, "- Vendor", MacVendorUtilities.MapMacAddressToVendor(device.MacAddress)));
                     AddDataRow(Context, TableBluetoothBondedDevices,
-                        CreateDataRow(Context, "- State", NetUtilities.BluetoothBondToString(device.State)));
+                        CreateDataRow(Context, "- State", Utilities.NetUtilities.BluetoothBondToString(device.State)));
                     AddDataRow(Context, TableBluetoothBondedDevices,
-                        CreateDataRow(Context, "- Type", NetUtilities.BluetoothDeviceTypeToString(device.DeviceType)));
+                        CreateDataRow(Context, "- Type", Utilities.NetUtilities.BluetoothDeviceTypeToString(device.DeviceType)));
                     AddDataRow(Context, TableBluetoothBondedDevices,
-                        CreateDataRow(Context, "- Class", device.DeviceClass != null ? NetUtilities.BluetoothDeviceClassToString(device.DeviceClass.Value) : null));
+                        CreateDataRow(Context, "- Class", device.DeviceClass != null ? Utilities.NetUtilities.BluetoothDeviceClassToString(device.DeviceClass.Value) : null));
                 }
             }
 

@@ -177,7 +177,7 @@ namespace IxbeBex.Tabs
 		{
 			if (sensorSection != null && sensorSection.IsDetailSectionCreated && sensorSection.Sensor != null)
 			{
-				DataTabTable.SetValueCellValue(sensorSection.CellAccuracy, IxbeBex.Utilities.SensorUtilities.SensorStatusToString(accuracy));
+				DataTabTable.SetValueCellValue(sensorSection.CellAccuracy, global::IxbeBex.Utilities.SensorUtilities.SensorStatusToString(accuracy));
 
 				if (values != null && values.Count >= 1)
 				{

@@ -45,7 +45,7 @@ namespace IxbeBex.Tabs
         {
             TableLayout table = DataTabTable.CreateStandardTabTable(this.Context);
 
-            string androidVersionCodenameDescription = OsUtilities.ApiVersionToCodename(this.SystemInformation.AndroidApiLevel);
+            string androidVersionCodenameDescription = AndroidUtilities.Utilities.OsUtilities.ApiVersionToCodename(this.SystemInformation.AndroidApiLevel);
             DataTabTable.AddDataRow(this.Context, table, DataTabTable.CreateDataRow(this.Context, "Android Version", this.SystemInformation.AndroidVersion + (!string.IsNullOrWhiteSpace(androidVersionCodenameDescription) ? $" ({androidVersionCodenameDescription})" : "")));
             DataTabTable.AddDataRow(this.Context, table, DataTabTable.CreateDataRow(this.Context, "API Version", this.SystemInformation.AndroidApiLevel.ToString()));
             DataTabTable.AddDataRow(this.Context, table, DataTabTable.CreateDataRow(this.Context, "Security Patch", this.SystemInformation.AndroidSecurityPatch));

@@ -18,52 +18,49 @@ public class AppEngineUtilities
         Drawable? drawable = null;
         switch (appEngine)
         {
-            // Engine drawables carry a DLL_ prefix before the member name, unlike framework icons;
-            // a new engine needs a resource named DLL_ plus its exact member name, including case,
-            // as with pjsip here.
-            case AppEngine.pjsip:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_pjsip);
+            // Engine drawables are appengine_icon_ plus the member name in lower case, unlike the
+            // framework icons' framework_icon_ prefix; a new engine needs a resource named that way.
+            case AppEngine.Unreal:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_unreal);
                 break;
-            case AppEngine.WebKit:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_WebKit);
+            case AppEngine.Unity:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_unity);
                 break;
-            case AppEngine.Gecko:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_Gecko);
+            case AppEngine.Cocos2dx:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_cocos2dx);
                 break;
-            case AppEngine.Chromium:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_Chromium);
+            case AppEngine.AdobeAir:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_adobeair);
                 break;
-            case AppEngine.Blink:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_Blink);
+            case AppEngine.YoYo:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_yoyo);
                 break;
-            case AppEngine.Trident:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_Trident);
+            case AppEngine.Xamarin:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_xamarin);
                 break;
-            // Quantum and Gecko, and Blink and Chromium, are separate members here and each loads
-            // its own drawable.
-            case AppEngine.Quantum:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_Quantum);
+            case AppEngine.Appcelerator:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_appcelerator);
                 break;
-            case AppEngine.EdgeHTML:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_EdgeHTML);
+            case AppEngine.Cordova:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_cordova);
                 break;
-            case AppEngine.JavaScriptCore:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_JavaScriptCore);
+            case AppEngine.Qt:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_qt);
                 break;
-            case AppEngine.SpiderMonkey:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_SpiderMonkey);
+            case AppEngine.Corona:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_corona);
                 break;
-            case AppEngine.Spartan:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_Spartan);
+            case AppEngine.Marmalade:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_marmalade);
                 break;
-            case AppEngine.Moz2D:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_Moz2D);
+            case AppEngine.CodenameOne:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_codenameone);
                 break;
-            case AppEngine.ChakraCore:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_ChakraCore);
+            case AppEngine.Andromo:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_andromo);
                 break;
-            case AppEngine.ThunderSoft:
-                drawable = context.GetDrawable(Resource.Drawable.DLL_ThunderSoft);
+            case AppEngine.ReactNative:
+                drawable = context.GetDrawable(Resource.Drawable.appengine_icon_reactnative);
                 break;
             // Unlisted engines, including ones added to the enum later, give no icon rather than
             // an error.

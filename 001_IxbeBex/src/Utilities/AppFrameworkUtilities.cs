@@ -24,323 +24,307 @@ public class AppFrameworkUtilities
         // rejects a duplicate, so only one case can ever match. New cases can go anywhere.
         switch (appFramework) 
         {
-            // Every case follows one rule: the drawable's resource name equals the enum member's
-            // name. Renaming either side means renaming the other, or the build breaks on the
-            // missing resource id.
-            case AppFramework.AvaloniaUI:
-                drawable = context.GetDrawable(Resource.Drawable.AvaloniaUI);
+            // Every case follows one rule: the drawable is framework_icon_ plus the enum member's
+            // name in lower case, except where the icon goes by the product's own name: AdjustCom
+            // (adjust), GoogleFirebase (firebase), Fabric (fabricio), GoogleMobileAds (admob),
+            // NextAppsMetaps (metaps), VKontakte (vk), ChocolateVdopia (vdopia) and GoogleIAB
+            // (googleappstore). A new member needs a case and a resource named by that rule.
+            case AppFramework.AdjustCom:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_adjust);
                 break;
-            case AppFramework.BubbleTeaframework:
-                drawable = context.GetDrawable(Resource.Drawable.BubbleTeaframework);
+            case AppFramework.AppsFlyer:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_appsflyer);
                 break;
-            case AppFramework.CarUI:
-                drawable = context.GetDrawable(Resource.Drawable.CarUI);
+            case AppFramework.Apteligent:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_apteligent);
                 break;
-            case AppFramework.Cocos2d:
-                drawable = context.GetDrawable(Resource.Drawable.Cocos2d);
+            case AppFramework.IgaWorks:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_igaworks);
                 break;
-            case AppFramework.Cordova:
-                drawable = context.GetDrawable(Resource.Drawable.Cordova);
+            case AppFramework.Tune:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_tune);
                 break;
-            case AppFramework.Electron:
-                drawable = context.GetDrawable(Resource.Drawable.Electron);
+            case AppFramework.GoogleIAB:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_googleappstore);
                 break;
-            case AppFramework.Embarcadero:
-                drawable = context.GetDrawable(Resource.Drawable.Embarcadero);
+            case AppFramework.HockeyApp:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_hockeyapp);
                 break;
-            case AppFramework.FLTK:
-                drawable = context.GetDrawable(Resource.Drawable.FLTK);
+            case AppFramework.Facebook:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_facebook);
                 break;
-            case AppFramework.Flutter:
-                drawable = context.GetDrawable(Resource.Drawable.Flutter);
+            case AppFramework.Flurry:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_flurry);
                 break;
-            case AppFramework.FreePascal:
-                drawable = context.GetDrawable(Resource.Drawable.FreePascal);
+            case AppFramework.GoogleAnalytics:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_googleanalytics);
                 break;
-            case AppFramework.GOTK:
-                drawable = context.GetDrawable(Resource.Drawable.GOTK);
+            case AppFramework.GooglePlayServices:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_googleplayservices);
                 break;
-            case AppFramework.GTK:
-                drawable = context.GetDrawable(Resource.Drawable.GTK);
+            case AppFramework.GoogleFirebase:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_firebase);
                 break;
-            // The Generic members are separate values from their short forms and have their own
-            // drawables, so GenericQT and QT, or GenericXamarin and Xamarin, can show different
-            // icons.
-            case AppFramework.GenericAppkit:
-                drawable = context.GetDrawable(Resource.Drawable.GenericAppkit);
+            case AppFramework.Helpshift:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_helpshift);
                 break;
-            case AppFramework.GenericAwt:
-                drawable = context.GetDrawable(Resource.Drawable.GenericAwt);
+            case AppFramework.Twitter:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_twitter);
                 break;
-            case AppFramework.GenericBlueZ:
-                drawable = context.GetDrawable(Resource.Drawable.GenericBlueZ);
+            case AppFramework.Fabric:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_fabricio);
                 break;
-            case AppFramework.GenericBluetooth:
-                drawable = context.GetDrawable(Resource.Drawable.GenericBluetooth);
+            case AppFramework.Crashlytics:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_crashlytics);
                 break;
-            case AppFramework.GenericBluetoothSig:
-                drawable = context.GetDrawable(Resource.Drawable.GenericBluetoothSig);
+            case AppFramework.AppLovin:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_applovin);
                 break;
-            case AppFramework.GenericDarwin:
-                drawable = context.GetDrawable(Resource.Drawable.GenericDarwin);
+            case AppFramework.Chartboost:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_chartboost);
                 break;
-            case AppFramework.GenericDotNet:
-                drawable = context.GetDrawable(Resource.Drawable.GenericDotNet);
+            case AppFramework.GoogleMobileAds:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_admob);
                 break;
-            case AppFramework.GenericFoundation:
-                drawable = context.GetDrawable(Resource.Drawable.GenericFoundation);
+            case AppFramework.InMobi:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_inmobi);
                 break;
-            case AppFramework.GenericGLAdvanceRealtime:
-                drawable = context.GetDrawable(Resource.Drawable.GenericGLAdvanceRealtime);
+            case AppFramework.MoPub:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_mopub);
                 break;
-            case AppFramework.GenericGLX:
-                drawable = context.GetDrawable(Resource.Drawable.GenericGLX);
+            case AppFramework.NextAppsMetaps:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_metaps);
                 break;
-            case AppFramework.GenericJavaScript:
-                drawable = context.GetDrawable(Resource.Drawable.GenericJavaScript);
+            case AppFramework.TapJoy:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_tapjoy);
                 break;
-            case AppFramework.GenericLuxology:
-                drawable = context.GetDrawable(Resource.Drawable.GenericLuxology);
+            case AppFramework.TnkFactory:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_tnkfactory);
                 break;
-            case AppFramework.GenericMac:
-                drawable = context.GetDrawable(Resource.Drawable.GenericMac);
+            case AppFramework.UnityAds:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_unityads);
                 break;
-            case AppFramework.GenericMono:
-                drawable = context.GetDrawable(Resource.Drawable.GenericMono);
+            case AppFramework.Valuepotion:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_valuepotion);
                 break;
-            case AppFramework.GenericMotif:
-                drawable = context.GetDrawable(Resource.Drawable.GenericMotif);
+            case AppFramework.Kahuna:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_kahuna);
                 break;
-            // GenericQT and QtRuby are told apart by casing and suffix only; keep the exact
-            // spelling when adding matching drawables.
-            case AppFramework.GenericQT:
-                drawable = context.GetDrawable(Resource.Drawable.GenericQT);
+            case AppFramework.HeyZap:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_heyzap);
                 break;
-            case AppFramework.GenericQtRuby:
-                drawable = context.GetDrawable(Resource.Drawable.GenericQtRuby);
+            case AppFramework.AdColony:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_adcolony);
                 break;
-            case AppFramework.GenericVP:
-                drawable = context.GetDrawable(Resource.Drawable.GenericVP);
+            case AppFramework.Vungle:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_vungle);
                 break;
-            case AppFramework.GenericVulkan:
-                drawable = context.GetDrawable(Resource.Drawable.GenericVulkan);
+            case AppFramework.Fyber:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_fyber);
                 break;
-            // GenericXamarinOSX, GenericXamarin, Xamarin and XamarinForms are four separate
-            // members, each with its own resource.
-            case AppFramework.GenericXamarinOSX:
-                drawable = context.GetDrawable(Resource.Drawable.GenericXamarinOSX);
+            case AppFramework.HyprMx:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_hyprmx);
                 break;
-            case AppFramework.GenericXamarin:
-                drawable = context.GetDrawable(Resource.Drawable.GenericXamarin);
+            case AppFramework.Leadbolt:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_leadbolt);
                 break;
-            case AppFramework.GenericXaw:
-                drawable = context.GetDrawable(Resource.Drawable.GenericXaw);
+            case AppFramework.Inneractive:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_inneractive);
                 break;
-            case AppFramework.IUpKit:
-                drawable = context.GetDrawable(Resource.Drawable.IUpKit);
+            case AppFramework.LoopMe:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_loopme);
                 break;
-            case AppFramework.Irrlicht:
-                drawable = context.GetDrawable(Resource.Drawable.Irrlicht);
+            case AppFramework.MediaBrix:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_mediabrix);
                 break;
-            case AppFramework.Java:
-                drawable = context.GetDrawable(Resource.Drawable.Java);
+            case AppFramework.IronSource:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_ironsource);
                 break;
-            // Java and JavaSE are distinct values; an app reported as JavaSE never falls back to
-            // the Java icon.
-            case AppFramework.JavaSE:
-                drawable = context.GetDrawable(Resource.Drawable.JavaSE);
+            case AppFramework.NativeX:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_nativex);
                 break;
-            case AppFramework.Kivy:
-                drawable = context.GetDrawable(Resource.Drawable.Kivy);
+            case AppFramework.Kakao:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_kakao);
                 break;
-            case AppFramework.Kotlin:
-                drawable = context.GetDrawable(Resource.Drawable.Kotlin);
+            case AppFramework.Appodeal:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_appodeal);
                 break;
-            case AppFramework.Lazarus:
-                drawable = context.GetDrawable(Resource.Drawable.Lazarus);
+            case AppFramework.Yandex:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_yandex);
                 break;
-            case AppFramework.Lens:
-                drawable = context.GetDrawable(Resource.Drawable.Lens);
+            case AppFramework.MyTarget:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_mytarget);
                 break;
-            // LuxologyModo, LuxologyModo3D and GenericLuxology each name a distinct drawable; none
-            // shares another's image.
-            case AppFramework.LuxologyModo:
-                drawable = context.GetDrawable(Resource.Drawable.LuxologyModo);
+            case AppFramework.StartApp:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_startapp);
                 break;
-            case AppFramework.LuxologyModo3D:
-                drawable = context.GetDrawable(Resource.Drawable.LuxologyModo3D);
+            case AppFramework.Nexage:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_nexage);
                 break;
-            case AppFramework.MFC:
-                drawable = context.GetDrawable(Resource.Drawable.MFC);
+            case AppFramework.OneByAol:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_onebyaol);
                 break;
-            case AppFramework.NppFramework:
-                drawable = context.GetDrawable(Resource.Drawable.NppFramework);
+            case AppFramework.Ogury:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_ogury);
                 break;
-            case AppFramework.QT:
-                drawable = context.GetDrawable(Resource.Drawable.QT);
+            case AppFramework.Smaato:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_smaato);
                 break;
-            case AppFramework.ReactNative:
-                drawable = context.GetDrawable(Resource.Drawable.ReactNative);
+            case AppFramework.OpenX:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_openx);
                 break;
-            case AppFramework.SDL:
-                drawable = context.GetDrawable(Resource.Drawable.SDL);
+            case AppFramework.Mobvista:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_mobvista);
                 break;
-            // SDL and SDL2 stay separate here, so both icons must exist in the resources.
-            case AppFramework.SDL2:
-                drawable = context.GetDrawable(Resource.Drawable.SDL2);
+            case AppFramework.Clickky:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_clickky);
                 break;
-            case AppFramework.SlintPanel:
-                drawable = context.GetDrawable(Resource.Drawable.SlintPanel);
+            case AppFramework.Axonix:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_axonix);
                 break;
-            case AppFramework.Sparkle:
-                drawable = context.GetDrawable(Resource.Drawable.Sparkle);
+            case AppFramework.Appnext:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_appnext);
                 break;
-            case AppFramework.Squirrel:
-                drawable = context.GetDrawable(Resource.Drawable.Squirrel);
+            case AppFramework.Acra:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_acra);
                 break;
-            case AppFramework.StatusBarAppLibrary:
-                drawable = context.GetDrawable(Resource.Drawable.StatusBarAppLibrary);
+            case AppFramework.UrbanAirship:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_urbanairship);
                 break;
-            case AppFramework.Swing:
-                drawable = context.GetDrawable(Resource.Drawable.Swing);
+            case AppFramework.Supersonic:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_supersonic);
                 break;
-            case AppFramework.Tigase:
-                drawable = context.GetDrawable(Resource.Drawable.Tigase);
+            case AppFramework.OpenId:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_openid);
                 break;
-            case AppFramework.UnrealEngine:
-                drawable = context.GetDrawable(Resource.Drawable.UnrealEngine);
+            case AppFramework.AllUnite:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_allunite);
                 break;
-            case AppFramework.WPF:
-                drawable = context.GetDrawable(Resource.Drawable.WPF);
+            case AppFramework.AmazonAds:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_amazonads);
                 break;
-            case AppFramework.WinForms:
-                drawable = context.GetDrawable(Resource.Drawable.WinForms);
+            case AppFramework.AmazonGameCircle:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_amazongamecircle);
                 break;
-            case AppFramework.WindowsAPI:
-                drawable = context.GetDrawable(Resource.Drawable.WindowsAPI);
+            case AppFramework.AdMarvel:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_admarvel);
                 break;
-            case AppFramework.XCharts:
-                drawable = context.GetDrawable(Resource.Drawable.XCharts);
+            case AppFramework.Everyplay:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_everyplay);
                 break;
-            case AppFramework.Xamarin:
-                drawable = context.GetDrawable(Resource.Drawable.Xamarin);
+            case AppFramework.Stripe:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_stripe);
                 break;
-            case AppFramework.Xceed:
-                drawable = context.GetDrawable(Resource.Drawable.Xceed);
+            case AppFramework.VKontakte:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_vk);
                 break;
-            case AppFramework.Xcode:
-                drawable = context.GetDrawable(Resource.Drawable.Xcode);
+            case AppFramework.Apptentive:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_apptentive);
                 break;
-            case AppFramework.XtraLayout:
-                drawable = context.GetDrawable(Resource.Drawable.XtraLayout);
+            case AppFramework.Braze:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_braze);
                 break;
-            case AppFramework.Zephyr:
-                drawable = context.GetDrawable(Resource.Drawable.Zephyr);
+            case AppFramework.AppMonet:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_appmonet);
                 break;
-            // The members from here on follow no alphabetical order; check the whole switch before
-            // adding a value to avoid assuming it is missing.
-            case AppFramework.Bootstrap:
-                drawable = context.GetDrawable(Resource.Drawable.Bootstrap);
+            case AppFramework.AdStir:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_adstir);
                 break;
-            case AppFramework.Blazor:
-                drawable = context.GetDrawable(Resource.Drawable.Blazor);
+            case AppFramework.Maio:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_maio);
                 break;
-            // Blazor and BlazorWasm each load their own drawable.
-            case AppFramework.BlazorWasm:
-                drawable = context.GetDrawable(Resource.Drawable.BlazorWasm);
+            case AppFramework.Swrve:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_swrve);
                 break;
-            case AppFramework.Unity:
-                drawable = context.GetDrawable(Resource.Drawable.Unity);
+            case AppFramework.Megacool:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_megacool);
                 break;
-            case AppFramework.Godot:
-                drawable = context.GetDrawable(Resource.Drawable.Godot);
+            case AppFramework.ChocolateVdopia:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_vdopia);
                 break;
-            // Corona and Solar2D are separate members with separate drawables; neither case maps
-            // to the other.
-            case AppFramework.Corona:
-                drawable = context.GetDrawable(Resource.Drawable.Corona);
+            case AppFramework.IqZone:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_iqzone);
                 break;
-            case AppFramework.Titanium:
-                drawable = context.GetDrawable(Resource.Drawable.Titanium);
+            case AppFramework.SponsorPay:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_sponsorpay);
                 break;
-            case AppFramework.NativeScript:
-                drawable = context.GetDrawable(Resource.Drawable.NativeScript);
+            case AppFramework.Revmob:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_revmob);
                 break;
-            case AppFramework.Ionic:
-                drawable = context.GetDrawable(Resource.Drawable.Ionic);
+            case AppFramework.AddApptr:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_addapptr);
                 break;
-            case AppFramework.Capacitor:
-                drawable = context.GetDrawable(Resource.Drawable.Capacitor);
+            case AppFramework.SmartAdServer:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_smartadserver);
                 break;
-            // MAUI is distinct from the Xamarin members above.
-            case AppFramework.MAUI:
-                drawable = context.GetDrawable(Resource.Drawable.MAUI);
+            case AppFramework.Localytics:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_localytics);
                 break;
-            case AppFramework.JetpackCompose:
-                drawable = context.GetDrawable(Resource.Drawable.JetpackCompose);
+            case AppFramework.OkRu:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_okru);
                 break;
-            case AppFramework.Defold:
-                drawable = context.GetDrawable(Resource.Drawable.Defold);
+            case AppFramework.AppNexus:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_appnexus);
                 break;
-            case AppFramework.GameMaker:
-                drawable = context.GetDrawable(Resource.Drawable.GameMaker);
+            case AppFramework.AppLift:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_applift);
                 break;
-            case AppFramework.LibGDX:
-                drawable = context.GetDrawable(Resource.Drawable.LibGDX);
+            case AppFramework.Madvertise:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_madvertise);
                 break;
-            case AppFramework.AdobeAIR:
-                drawable = context.GetDrawable(Resource.Drawable.AdobeAIR);
+            case AppFramework.FusePowered:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_fusepowered);
                 break;
-            case AppFramework.B4A:
-                drawable = context.GetDrawable(Resource.Drawable.B4A);
+            case AppFramework.Upsight:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_upsight);
                 break;
-            case AppFramework.AppInventor:
-                drawable = context.GetDrawable(Resource.Drawable.AppInventor);
+            case AppFramework.MobFox:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_mobfox);
                 break;
-            case AppFramework.Delphi:
-                drawable = context.GetDrawable(Resource.Drawable.Delphi);
+            case AppFramework.Leanplum:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_leanplum);
                 break;
-            case AppFramework.Solar2D:
-                drawable = context.GetDrawable(Resource.Drawable.Solar2D);
+            case AppFramework.Kochava:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_kochava);
                 break;
-            case AppFramework.Framework7:
-                drawable = context.GetDrawable(Resource.Drawable.Framework7);
+            case AppFramework.Aerserv:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_aerserv);
                 break;
-            case AppFramework.Quasar:
-                drawable = context.GetDrawable(Resource.Drawable.Quasar);
+            case AppFramework.YouAppi:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_youappi);
                 break;
-            case AppFramework.Kony:
-                drawable = context.GetDrawable(Resource.Drawable.Kony);
+            case AppFramework.Realm:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_realm);
                 break;
-            case AppFramework.Sencha:
-                drawable = context.GetDrawable(Resource.Drawable.Sencha);
+            case AppFramework.Mixpanel:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_mixpanel);
                 break;
-            case AppFramework.Construct:
-                drawable = context.GetDrawable(Resource.Drawable.Construct);
+            case AppFramework.Instabug:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_instabug);
                 break;
-            case AppFramework.Gideros:
-                drawable = context.GetDrawable(Resource.Drawable.Gideros);
+            case AppFramework.Zendesk:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_zendesk);
                 break;
-            case AppFramework.Marmalade:
-                drawable = context.GetDrawable(Resource.Drawable.Marmalade);
+            case AppFramework.Mintegral:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_mintegral);
                 break;
-            case AppFramework.MonoGame:
-                drawable = context.GetDrawable(Resource.Drawable.MonoGame);
+            case AppFramework.GameAnalytics:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_gameanalytics);
                 break;
-            case AppFramework.UnoPlatform:
-                drawable = context.GetDrawable(Resource.Drawable.UnoPlatform);
+            case AppFramework.OneSignal:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_onesignal);
                 break;
-            case AppFramework.XamarinForms:
-                drawable = context.GetDrawable(Resource.Drawable.XamarinForms);
+            case AppFramework.GetSocial:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_getsocial);
                 break;
-            case AppFramework.Felgo:
-                drawable = context.GetDrawable(Resource.Drawable.Felgo);
+            case AppFramework.Tenjin:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_tenjin);
                 break;
-            case AppFramework.OpenFL:
-                drawable = context.GetDrawable(Resource.Drawable.OpenFL);
+            case AppFramework.ByteDance:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_bytedance);
                 break;
-            case AppFramework.Rhodes:
-                drawable = context.GetDrawable(Resource.Drawable.Rhodes);
+            case AppFramework.KtPlay:
+                drawable = context.GetDrawable(Resource.Drawable.framework_icon_ktplay);
                 break;
             // Reached by any member without a case here, including members added to the enum
             // later; those show no icon until a case and drawable are added.

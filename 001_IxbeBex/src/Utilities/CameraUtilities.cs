@@ -117,14 +117,14 @@ namespace IxbeBex.Utilities
                 ControlSceneMode.Beach or
                 ControlSceneMode.Snow or
                 ControlSceneMode.Sunset or
-                ControlSceneMode.SteadyPhoto or
+                ControlSceneMode.Steadyphoto or
                 ControlSceneMode.Fireworks or
                 ControlSceneMode.Sports or
                 ControlSceneMode.Party or
                 ControlSceneMode.Candlelight or
                 ControlSceneMode.Barcode)
             {
-                // ToString yields names exactly as declared, for example "SteadyPhoto" without a
+                // ToString yields names exactly as declared, for example "Steadyphoto" without a
                 // space.
                 retVal = controlSceneMode.ToString();
             }
@@ -212,7 +212,7 @@ namespace IxbeBex.Utilities
         }
 
         /// <summary>
-        /// The 50 and 60 hz labels are written out because the member names carry an "M" prefix
+        /// The 50 and 60 hz labels are written out because the member names carry an "N" prefix
         /// that should not be shown.
         /// </summary>
         public static string AutoExposureAntibandingModeToString(ControlAEAntibanding? controlAEAntibanding)
@@ -220,8 +220,8 @@ namespace IxbeBex.Utilities
             return controlAEAntibanding switch
             {
                 ControlAEAntibanding.Off => "Off",
-                ControlAEAntibanding.M50hz => "50 hz",
-                ControlAEAntibanding.M60hz => "60 hz",
+                ControlAEAntibanding.N50hz => "50 hz",
+                ControlAEAntibanding.N60hz => "60 hz",
                 ControlAEAntibanding.Auto => "Auto",
                 _ => "",
             };

@@ -1,6 +1,6 @@
 using Android.Media;
 using System.ComponentModel;
-using static IxbeBex.Utilities.CodecProfileTypes;
+using IxbeBex.Utilities.CodecProfileTypes;
 
 namespace IxbeBex.Utilities
 {

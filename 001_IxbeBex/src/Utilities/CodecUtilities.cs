@@ -1,6 +1,6 @@
 using Android.Media;
 
-using SystemInformation.DataProvider.CodecInformation;
+using static SystemInformation.DataProvider.CodecInformation;
 
 namespace IxbeBex.Utilities
 {
@@ -18,7 +18,7 @@ namespace IxbeBex.Utilities
         {
             return codecProvider switch
             {
-                CodecProvider.Android => "Android platform",
+                CodecProvider.AndroidPlatform => "Android platform",
                 CodecProvider.Vendor => "Vendor",
                 _ => null
             };
@@ -55,7 +55,7 @@ namespace IxbeBex.Utilities
                 CodecSupportedTypeFeatureType.FrameParsing => "Frame parsing",
                 CodecSupportedTypeFeatureType.MultipleFrames => "Multiple frames",
                 CodecSupportedTypeFeatureType.LowLatency => "Low latency",
-                CodecSupportedTypeFeatureType.QpBounds => "Quantization parameter bounds",
+                CodecSupportedTypeFeatureType.QuantizationParameterBounds => "Quantization parameter bounds",
                 _ => "Unknown",
             };
         }

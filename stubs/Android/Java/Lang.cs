@@ -45,6 +45,19 @@ namespace Java.Lang
         public Exception(string message) : base(message) { }
     }
 
+    public class RuntimeException : Exception
+    {
+        public RuntimeException() { }
+        public RuntimeException(string message) : base(message) { }
+    }
+
+    /// <summary>What Android throws when a call needs a permission the app was not granted.</summary>
+    public class SecurityException : RuntimeException
+    {
+        public SecurityException() { }
+        public SecurityException(string message) : base(message) { }
+    }
+
     public class String : Object, ICharSequence
     {
         private readonly string value;

@@ -15,7 +15,10 @@ namespace Android.Runtime
                 case Context.ClipboardService: return new ClipboardManager();
                 case Context.ConnectivityService: return new Android.Net.ConnectivityManager();
                 case Context.SensorService: return new Android.Hardware.SensorManager();
+                case Context.TelephonyService: return new Android.Telephony.TelephonyManager();
+                case Context.TelephonySubscriptionService: return new Android.Telephony.SubscriptionManager();
                 case Context.UiModeService: return new Android.App.UiModeManager();
+                case Context.WifiService: return new Android.Net.Wifi.WifiManager();
                 case Context.WindowService: return new Android.Views.WindowManager();
                 default: return null;
             }

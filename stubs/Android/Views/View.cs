@@ -230,9 +230,4 @@ namespace Java.Lang
     {
         public IllegalStateException(string message) : base(message) { }
     }
-
-    public class SecurityException : Exception
-    {
-        public SecurityException(string message) : base(message) { }
-    }
 }

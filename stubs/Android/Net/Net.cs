@@ -8,7 +8,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object
+    public class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         private readonly string value;
         private Uri(string value) { this.value = value; }

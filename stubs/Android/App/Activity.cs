@@ -119,6 +119,8 @@ namespace Android.App
 
         public Fragment FindFragmentByTag(string tag) => fragments.FirstOrDefault(f => f.Tag == tag);
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
+        /// <summary>Commit already adds the fragments at once in the stand-in, so nothing is pending.</summary>
+        public bool ExecutePendingTransactions() => false;
 
         /// <summary>An added fragment is created, then follows the activity's state.</summary>
         internal void Attach(Fragment fragment, string tag)

@@ -9,7 +9,6 @@ using Android.Widget;
 using IxbeBex.Dialogs;
 using IxbeBex.Export.Entites;
 using IxbeBex.Listeners;
-using IxbeBex.Res;
 using IxbeBex.Tabs;
 using IxbeBex.Utilities;
 using Fragment = Android.App.Fragment;

@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using IxbeBex.Controls;
-using IxbeBex.Entities;
 using IxbeBex.Export;
 using IxbeBex.Export.Entites;
 using IxbeBex.Layouts;
@@ -552,7 +551,11 @@ namespace IxbeBex.Tabs
                     linearLayout.SetPadding(16, 0, 0, 0);
                     TextView cellCaption = DataTabTable.CreateValueCell(Context, appFramework.Description());
                     cellCaption.SetPadding(0, cellCaption.PaddingTop, cellCaption.PaddingRight, cellCaption.PaddingBottom);
-                    linearLayout.AddView(cellCaption);
+                    // The export reads the name from the first group of the left cell, so the
+                    // caption sits in a group of its own.
+                    LinearLayout captionLayout = new LinearLayout(Context);
+                    captionLayout.AddView(cellCaption);
+                    linearLayout.AddView(captionLayout);
                     IxronixFlowLayout.LayoutParams ixronixFlowLayoutParams = new IxronixFlowLayout.LayoutParams(16, 16);
                     IxronixFlowLayout tagFlowLayout = new IxronixFlowLayout(Context);
                     foreach (AppFrameworkType frameworkType in appFrameworkTypes)

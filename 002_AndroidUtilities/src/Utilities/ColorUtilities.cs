@@ -3,9 +3,9 @@ using Android.OS;
 
 namespace AndroidUtilities.Utilities
 {
-    public class ColorUtilities
+    public static class ColorUtilities
     {
-        public static int GetColorWrapper(Context context, int id)
+        public static int GetColorWrapper(this Context context, int id)
         {
             // Context.GetColor exists only from API 23 (M). Older levels use the deprecated
             // Resources.GetColor, which resolves without a theme.

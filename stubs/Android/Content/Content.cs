@@ -197,7 +197,7 @@ namespace Android.Content
     }
 
     [Flags]
-    public enum ActivityFlags { NewTask = 0x10000000, ClearTop = 0x04000000, GrantReadUriPermission = 1, NoHistory = 0x40000000 }
+    public enum ActivityFlags { NewTask = 0x10000000, ClearTop = 0x04000000, GrantReadUriPermission = 1, NoHistory = 0x40000000, ExcludeFromRecents = 0x00800000 }
 
     public class ComponentName : Java.Lang.Object
     {

@@ -26,6 +26,7 @@ namespace Android.Graphics
         public static Color LightGray => new Color(unchecked((int)0xFFCCCCCC));
         public static Color Red => new Color(unchecked((int)0xFFFF0000));
         public static Color Green => new Color(unchecked((int)0xFF00FF00));
+        public static Color SlateGray => new Color(unchecked((int)0xFF708090));
 
         /// <summary>#RGB, #ARGB, #RRGGBB or #AARRGGBB.</summary>
         public static Color ParseColor(string value)

@@ -140,3 +140,13 @@ namespace Java.Lang
         internal double Value => value;
     }
 }
+
+namespace Java.Lang
+{
+    public class Thread : Object
+    {
+        private Thread(long id) { Id = id; }
+        public long Id { get; }
+        public static Thread CurrentThread() => new Thread(System.Environment.CurrentManagedThreadId);
+    }
+}

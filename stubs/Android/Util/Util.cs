@@ -87,5 +87,7 @@ namespace Android.Util
         public static int Info(string tag, string message) { return 0; }
         public static int Warn(string tag, string message) { return 0; }
         public static int Error(string tag, string message) { Console.Error.WriteLine(tag + ": " + message); return 0; }
+        public static int Verbose(string tag, string message) { return 0; }
+        public static int Wtf(string tag, string message) { Console.Error.WriteLine(tag + ": " + message); return 0; }
     }
 }

@@ -103,6 +103,7 @@ namespace Android.Views
 
         public int ChildCount => children.Count;
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
+        public int IndexOfChild(View child) => children.IndexOf(child);
         public IReadOnlyList<View> Children => children.ToList();
 
         public virtual void AddView(View child) => AddView(child, -1);

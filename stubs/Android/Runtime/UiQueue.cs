@@ -62,41 +62,50 @@ namespace Android.Runtime
             lock (gate) { items.Clear(); Now = 0; pendingOperations = 0; }
         }
 
-        /// <summary>Runs everything due now, including work it posts with no delay.</summary>
-        public static void RunDue()
+        /// <summary>Runs everything due now, including work it posts with no delay; true if anything ran.</summary>
+        public static bool RunDue()
         {
+            var ran = false;
             while (true)
             {
                 Item next;
                 lock (gate)
                 {
                     next = items.Where(i => i.Due <= Now).OrderBy(i => i.Due).ThenBy(i => i.Order).FirstOrDefault();
-                    if (next == null) return;
+                    if (next == null) return ran;
                     items.Remove(next);
                 }
                 next.Action();
+                ran = true;
             }
         }
 
         /// <summary>
-        /// Advances the clock by the given time in steps of due work; background work (Task.Run)
-        /// that posts back is given a short real wait to land.
+        /// Advances the clock by the given time, stopping at each piece of due work. At each stop,
+        /// background work (Task.Run, awaits) that posts back is given time to land first, so the
+        /// clock does not run past a load that is still on its way.
         /// </summary>
         public static void Advance(long millis, int settleMillis = 20)
         {
             var end = Now + millis;
             while (true)
             {
-                Settle(settleMillis);
-                RunDue();
+                do
+                {
+                    Settle(settleMillis);
+                }
+                while (RunDue());
                 long? due;
                 lock (gate) { due = items.Where(i => i.Due <= end).Select(i => (long?)i.Due).Min(); }
                 if (due == null) break;
                 Now = Math.Max(Now, due.Value);
             }
             Now = end;
-            Settle(settleMillis);
-            RunDue();
+            do
+            {
+                Settle(settleMillis);
+            }
+            while (RunDue());
         }
 
         /// <summary>Waits a short while for background work to post back, longer while async loads are open.</summary>

@@ -115,7 +115,9 @@ namespace Java.Lang
     public static class JavaSystem
     {
         public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-        public static string GetProperty(string key) => Android.Runtime.HostDevice.Get<string>("javaProperties." + key, key == "os.version" ? Environment.OSVersion.Version.ToString() : null);
+        /// <summary>The VM's properties, from the device file's "javaProperties"; the kernel version is this machine's.</summary>
+        public static string GetProperty(string key) =>
+            (string)(Android.Runtime.HostDevice.Token("javaProperties") as Newtonsoft.Json.Linq.JObject)?[key] ?? (key == "os.version" ? Environment.OSVersion.Version.ToString() : null);
     }
 
     public class Runtime : Object

@@ -149,11 +149,11 @@ namespace AndroidHost
             .Concat(AlertDialog.Showing.AsEnumerable().Reverse().SelectMany(d => Shown(d.View)))
             .Concat(Shown(Activity.ContentView));
 
-        /// <summary>A shown view by id name, or else by its text.</summary>
+        /// <summary>A shown view by id name, or else by its text or the first line of it.</summary>
         public View Find(string idOrText)
         {
             var id = Android.Content.Res.Resources.Instance.IdOf("id", idOrText);
-            return AllShown().FirstOrDefault(v => id != 0 && v.Id == id) ?? AllShown().FirstOrDefault(v => v is TextView t && t.Text == idOrText);
+            return AllShown().FirstOrDefault(v => id != 0 && v.Id == id) ?? AllShown().FirstOrDefault(v => v is TextView t && (t.Text == idOrText || t.Text.Split('\n')[0] == idOrText));
         }
 
         private static IEnumerable<View> Shown(View view)

@@ -149,11 +149,12 @@ namespace AndroidHost
             .Concat(AlertDialog.Showing.AsEnumerable().Reverse().SelectMany(d => Shown(d.View)))
             .Concat(Shown(Activity.ContentView));
 
-        /// <summary>A shown view by id name, or else by its text or the first line of it.</summary>
+        /// <summary>A shown view by id name, else by its text or the first line of it, else an image by its drawable's name.</summary>
         public View Find(string idOrText)
         {
             var id = Android.Content.Res.Resources.Instance.IdOf("id", idOrText);
-            return AllShown().FirstOrDefault(v => id != 0 && v.Id == id) ?? AllShown().FirstOrDefault(v => v is TextView t && (t.Text == idOrText || t.Text.Split('\n')[0] == idOrText));
+            return AllShown().FirstOrDefault(v => id != 0 && v.Id == id) ?? AllShown().FirstOrDefault(v => v is TextView t && (t.Text == idOrText || t.Text.Split('\n')[0] == idOrText))
+                ?? AllShown().FirstOrDefault(v => v is ImageView i && i.Drawable?.ResourceName?.EndsWith("/" + idOrText) == true);
         }
 
         private static IEnumerable<View> Shown(View view)

@@ -48,6 +48,7 @@ namespace AndroidHost
             App = Assembly.Load("IxbeBex");
             var appDir = Path.GetDirectoryName(App.Location);
             Android.Content.Res.Resources.Instance.Load(Path.Combine(appDir, "Resources"), App.GetType("IxbeBex.Resource"));
+            HostDevice.LoadAppManifest(Path.Combine(appDir, "AndroidManifest.xml"));
 
             var applicationType = App.GetTypes().Single(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
             var application = (Application)Activator.CreateInstance(applicationType, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null,

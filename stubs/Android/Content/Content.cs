@@ -68,7 +68,7 @@ namespace Android.Content
             lock (services) { services.Clear(); }
         }
 
-        public override string PackageName => HostDevice.Get("app.packageName", "com.ixbebex");
+        public override string PackageName => (string)HostDevice.App["packageName"];
         public override Android.Content.PM.PackageManager PackageManager { get; } = new Android.Content.PM.PackageManager();
         public override Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
         public override Context ApplicationContext => Android.App.Application.Context;

@@ -14,6 +14,28 @@ namespace Android.Runtime
         public static string FilesDir { get; set; } = Path.Combine(Path.GetTempPath(), "ixbebex-files");
         public static string DeviceFileDirectory { get; private set; } = ".";
 
+        /// <summary>
+        /// The running app itself, as its AndroidManifest.xml declares it: Android always lists
+        /// the app among the installed packages.
+        /// </summary>
+        public static JObject App { get; private set; } = new JObject();
+
+        public static void LoadAppManifest(string manifestFile)
+        {
+            System.Xml.Linq.XNamespace android = "http://schemas.android.com/apk/res/android";
+            var manifest = System.Xml.Linq.XDocument.Load(manifestFile).Root;
+            App = new JObject
+            {
+                ["packageName"] = (string)manifest.Attribute("package"),
+                ["versionName"] = (string)manifest.Attribute(android + "versionName"),
+                ["versionCode"] = (long?)manifest.Attribute(android + "versionCode") ?? 0,
+                ["requestedPermissions"] = new JArray(manifest.Elements("uses-permission").Select(e => (string)e.Attribute(android + "name"))),
+            };
+            var label = (string)manifest.Element("application")?.Attribute(android + "label");
+            var resources = Android.Content.Res.Resources.Instance;
+            App["label"] = label != null && label.StartsWith("@string/") ? resources.GetString(resources.IdOf("string", label.Substring(8))) : label;
+        }
+
         public static void Load(string deviceFile)
         {
             Data = JObject.Parse(File.ReadAllText(deviceFile));
@@ -45,6 +67,9 @@ namespace Android.Runtime
         }
 
         public static IEnumerable<JObject> List(string path) => (Token(path) as JArray)?.OfType<JObject>() ?? Enumerable.Empty<JObject>();
+
+        /// <summary>The installed packages: the device file's and the app itself.</summary>
+        public static IEnumerable<JObject> Packages => List("packages").Concat(App["packageName"] != null ? new[] { App } : new JObject[0]);
 
         public static T Get<T>(this JToken token, string path, T fallback = default)
         {

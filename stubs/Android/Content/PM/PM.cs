@@ -36,25 +36,25 @@ namespace Android.Content.PM
         }
 
         private static JObject Find(string packageName) =>
-            HostDevice.List("packages").FirstOrDefault(p => p.Get<string>("packageName") == packageName) ?? throw new NameNotFoundException(packageName);
+            HostDevice.Packages.FirstOrDefault(p => p.Get<string>("packageName") == packageName) ?? throw new NameNotFoundException(packageName);
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => new PackageInfo(Find(packageName));
         public PackageInfo GetPackageInfo(string packageName, int flags) => GetPackageInfo(packageName, (PackageInfoFlags)flags);
         public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => new ApplicationInfo(Find(packageName));
 
-        public IList<ApplicationInfo> GetInstalledApplications(PackageInfoFlags flags) => HostDevice.List("packages").Select(p => new ApplicationInfo(p)).ToList();
-        public IList<PackageInfo> GetInstalledPackages(PackageInfoFlags flags) => HostDevice.List("packages").Select(p => new PackageInfo(p)).ToList();
+        public IList<ApplicationInfo> GetInstalledApplications(PackageInfoFlags flags) => HostDevice.Packages.Select(p => new ApplicationInfo(p)).ToList();
+        public IList<PackageInfo> GetInstalledPackages(PackageInfoFlags flags) => HostDevice.Packages.Select(p => new PackageInfo(p)).ToList();
 
         /// <summary>Home intents resolve to the package the device file marks as the launcher.</summary>
         public ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags)
         {
-            var launcher = intent.Categories.Contains(Intent.CategoryHome) ? HostDevice.List("packages").FirstOrDefault(p => p.Get<bool>("isLauncher")) : null;
+            var launcher = intent.Categories.Contains(Intent.CategoryHome) ? HostDevice.Packages.FirstOrDefault(p => p.Get<bool>("isLauncher")) : null;
             return launcher == null ? null : new ResolveInfo { ActivityInfo = new ActivityInfo(launcher) };
         }
 
         public Intent GetLaunchIntentForPackage(string packageName)
         {
-            var package = HostDevice.List("packages").FirstOrDefault(p => p.Get<string>("packageName") == packageName);
+            var package = HostDevice.Packages.FirstOrDefault(p => p.Get<string>("packageName") == packageName);
             return package == null || !package.Get("launchable", true) ? null : new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).SetPackage(packageName);
         }
 

@@ -183,6 +183,7 @@ namespace AndroidHost
             var sb = new StringBuilder();
             sb.AppendLine("== " + Activity.GetType().FullName + " ==");
             if (Activity.ActionBarToolbar != null) sb.AppendLine("action bar: " + Activity.ActionBarToolbar.Title);
+            if ((Activity as AndroidX.AppCompat.App.AppCompatActivity)?.SupportActionBar != null) sb.AppendLine("support action bar: #" + Android.Content.Res.Resources.Instance.GetResourceEntryName(((AndroidX.AppCompat.App.AppCompatActivity)Activity).SupportActionBar.Id));
             Print(sb, Activity.ContentView, 0);
             foreach (var dialog in AlertDialog.Showing)
             {

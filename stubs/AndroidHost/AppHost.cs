@@ -45,8 +45,10 @@ namespace AndroidHost
             HostDevice.Load(deviceFile);
             HostDevice.FilesDir = Path.GetFullPath(filesDir);
 
-            App = Assembly.Load("IxbeBex");
-            var appDir = Path.GetDirectoryName(App.Location);
+            // Each start is a fresh process for the app, as on Android: its assemblies (and so their
+            // static state) are loaded anew; the host's stand-ins are shared.
+            var appDir = Path.GetDirectoryName(typeof(AppHost).Assembly.Location);
+            App = new AppLoadContext(appDir).LoadFromAssemblyPath(Path.Combine(appDir, "IxbeBex.dll"));
             Android.Content.Res.Resources.Instance.Load(Path.Combine(appDir, "Resources"), App.GetType("IxbeBex.Resource"));
             HostDevice.LoadAppManifest(Path.Combine(appDir, "AndroidManifest.xml"));
 
@@ -66,6 +68,16 @@ namespace AndroidHost
             Activity.Lifecycle.Start(Activity);
             Activity.Lifecycle.Resume(Activity);
             UiQueue.Advance(0);
+        }
+
+        private class AppLoadContext : System.Runtime.Loader.AssemblyLoadContext
+        {
+            private static readonly string[] AppAssemblies = { "IxbeBex", "SystemInformation", "AndroidUtilities", "NorvoNex" };
+            private readonly string directory;
+            public AppLoadContext(string directory) { this.directory = directory; }
+
+            protected override Assembly Load(AssemblyName name) =>
+                AppAssemblies.Contains(name.Name) ? LoadFromAssemblyPath(Path.Combine(directory, name.Name + ".dll")) : null;
         }
 
         /// <summary>

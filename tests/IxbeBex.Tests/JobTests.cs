@@ -26,16 +26,16 @@ namespace IxbeBex.Tests
         }
 
         [Theory]
-        [InlineData("menu_tab_system", null, "Android Version | 13 (Tiramisu)")]
-        [InlineData("menu_tab_apps", null, "Small App | com.example.small")]
-        [InlineData("menu_tab_cpu", null, "Cores | ")]
-        [InlineData("menu_tab_network", "Wifi", "SSID | TestNet")]
-        [InlineData("menu_tab_cameras", null, "Back camera")]
-        [InlineData("menu_tab_battery", null, "Current meter | -250 mA")]
-        [InlineData("menu_tab_thermal", null, "Thermal")]
-        [InlineData("menu_tab_sensors", "Test Accel Uncal", "Estimated bias")]
-        [InlineData("menu_tab_codecs", null, "test.vp9.decoder")]
-        [InlineData("menu_tab_directories_and_files", "Directories", "Download | ")]
+        [InlineData("menu_tab_system", null, @"Android Version \| 13 \(Tiramisu\)[\s\S]*Uptime \| \d")]
+        [InlineData("menu_tab_apps", null, @"Small App \| com\.example\.small")]
+        [InlineData("menu_tab_cpu", null, @"Core 1 \| (-|\d+ MHz)")]
+        [InlineData("menu_tab_network", "Wifi", @"SSID \| TestNet")]
+        [InlineData("menu_tab_cameras", null, @"Back camera")]
+        [InlineData("menu_tab_battery", null, @"Current meter \| -250 mA")]
+        [InlineData("menu_tab_thermal", null, @"Thermal\n  (Access denied|.* \| \d)")]
+        [InlineData("menu_tab_sensors", "Test Accel Uncal", @"Estimated bias")]
+        [InlineData("menu_tab_codecs", null, @"test\.vp9\.decoder")]
+        [InlineData("menu_tab_directories_and_files", "Directories", @"Download \| .*sdcard/Download")]
         public void EachTabShowsTheDevicesValues(string tab, string expand, string expected)
         {
             using var phone = new TestPhone();
@@ -43,7 +43,7 @@ namespace IxbeBex.Tests
             host.Do("toolbar:" + tab);
             if (expand != null) host.Do("tap:" + expand);
             host.Do("wait:1000");
-            Assert.Contains(expected, host.Screen());
+            Assert.Matches(expected, host.Screen());
         }
 
         [Fact]
@@ -55,6 +55,9 @@ namespace IxbeBex.Tests
             var screen = host.Screen();
             Assert.Contains("Remaining Capacity | 3100 mAh", screen);
             Assert.Contains("Level | 80.0% (Discharging)", screen);
+            HostDevice.Data["battery"]["extras"]["level"] = 79;
+            host.Do("wait:1000");
+            Assert.Contains("Level | 79.0% (Discharging)", host.Screen());
         }
 
         [Fact]

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Globalization;
+using NorvoNex.Extensions;
 using NorvoNex.Types;
 using NorvoNex.Utilities;
 using Xunit;
@@ -38,6 +41,55 @@ namespace IxbeBex.Tests
             Assert.Equal(Plain.Two, IntUtilities.IntToEnum(typeof(Plain), 2));
             Assert.Null(IntUtilities.IntToEnum(typeof(Plain), 3));
             Assert.Equal(Access.Read | Access.Write, IntUtilities.IntToEnum(typeof(Access), 3));
+            // The extension the camera provider reads Camera2 integers with gives null, not a throw.
+            Assert.Equal(Plain.Two, 2.ToEnum<Plain>());
+            Assert.Null(3.ToEnum<Plain>());
+            Assert.Equal(Access.Read | Access.Write, 3.ToEnum<Access>());
+        }
+
+        [Fact]
+        public void DescriptionPrefersTheAttributeAndFallsBackToTheName()
+        {
+            Assert.Equal("Bug reporting", SystemInformation.Types.AppFrameworkType.BugReporting.Description());
+            Assert.Equal("Ads", SystemInformation.Types.AppFrameworkType.Ads.Description());
+            Assert.Equal("AVC (H.264)", global::IxbeBex.Utilities.CodecProfileLevelUtilities.ProfileLevelType.Avc.Description());
+        }
+
+        [Fact]
+        public void ToTypeParsesInvariantTextAndFallsBackToTheDefault()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                // A culture with a decimal comma must not change how sysfs text is read.
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(1.5f, "1.5".ToType(0f));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(3, "3".ToType(-1));
+            Assert.Equal(-1, "x".ToType(-1));
+            Assert.Equal(-1, ((string)null).ToType(-1));
+            Assert.Null("abc".ToType(CultureInfo.InvariantCulture, (int?)null));
+        }
+
+        [Fact]
+        public void CollectionHelpersSkipNullsAndKeepExistingItems()
+        {
+            // Providers chain AddRangeSafe over lists that may be missing.
+            var list = new List<string> { "a" };
+            Assert.Same(list, list.AddRangeSafe(null).AddRangeSafe(new[] { "b" }));
+            Assert.Equal(new[] { "a", "b" }, list);
+            var queue = new ConcurrentQueue<int>();
+            queue.AddRangeSafe(null).AddRangeSafe(new[] { 1, 2 });
+            Assert.Equal(new[] { 1, 2 }, queue);
+
+            // The sensors tab keeps the first section for a sensor id.
+            var map = new Dictionary<int, string> { [1] = "first" };
+            Assert.Equal("first", map.AddOrGet(1, "second"));
+            Assert.Equal("new", map.AddOrGet(2, "new"));
         }
 
         [Fact]

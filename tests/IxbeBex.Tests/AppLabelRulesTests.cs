@@ -46,6 +46,7 @@ namespace IxbeBex.Tests
             Assert.Equal("H263 Baseline : Level 45", Text(Type.H263, 1, 16));
             // Audio codecs report level 0, which leaves no level text.
             Assert.Equal("AAC LC", Text(Type.Aac, 2, 0));
+            Assert.Equal("AAC (0x7)", Text(Type.Aac, 7, 0));
             Assert.Equal("Opus (0x1)", Text(Type.Opus, 1, 0));
             Assert.Equal("AMR NB (0x2) : AMR NB level (0x4)", Text(Type.AmrNb, 2, 4));
             Assert.Equal("Unknown (0x0 : 0x8) : Unknown (0x10)", Text(null, 8, 16));

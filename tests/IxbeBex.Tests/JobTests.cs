@@ -126,6 +126,9 @@ namespace IxbeBex.Tests
             Assert.Contains("Test Buds", screen);
             Assert.Contains("Interface | lo", screen);
             Assert.Contains("Phone number | Permission needed", screen);
+            HostDevice.Data["wifi"]["connectionInfo"]["ssid"] = "OtherNet";
+            host.Do("wait:1000");
+            Assert.Contains("SSID | OtherNet", host.Screen());
         }
 
         [Fact]

@@ -27,6 +27,7 @@ namespace IxbeBex.Tests
             Assert.Equal("Exynos-M2", CpuUtilities.GetCpuInfo(0x53, 0x001, 4, null).ModelName);
             Assert.Equal("Exynos-M1", CpuUtilities.GetCpuInfo(0x53, 0x001, null, null).ModelName);
             Assert.Equal("Apple A8 (Typhoon)", CpuUtilities.GetCpuInfo(0x67, 0x072, null, null).FullName);
+            Assert.Equal("APM X-Gene 1", CpuUtilities.GetCpuInfo(0x50, 0x000, null, null).FullName);
             // An unknown part still names a known implementer; an unknown implementer gives nothing.
             Assert.Equal("ARM ", CpuUtilities.GetCpuInfo(0x41, 0xFFF, null, null).FullName);
             Assert.Null(CpuUtilities.GetCpuInfo(0x99, 0xC27, null, null));

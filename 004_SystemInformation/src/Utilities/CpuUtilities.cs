@@ -263,7 +263,7 @@ namespace SystemInformation.Utilities
                 case 0x49: implementerName = "Infineon"; break;
                 case 0x4D: implementerName = "Motorola"; break;
                 case 0x4E: implementerName = "NVIDIA"; break;
-                case 0x50: implementerName = "ARM"; break;
+                case 0x50: implementerName = "APM"; break;
                 case 0x51: implementerName = "Qualcomm"; break;
                 case 0x53: implementerName = "Samsung"; break;
                 case 0x54: implementerName = "Texas Instruments"; break;

@@ -25,8 +25,7 @@ namespace IxbeBex.Utilities.CodecProfileTypes
                 case 3: return "AAC SSR";
                 case 42: return "AAC XHE";
 
-                // The fallback prefix reads "AAX", unlike the named cases.
-                default: return $"AAX (0x{(int)profileLevelType:X})";
+                default: return $"AAC (0x{(int)profileLevelType:X})";
             }
         }
 

@@ -44,7 +44,6 @@ namespace Android.App
         public void SetContentView(View view) { ContentView = view; }
         public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
         public void SetActionBar(Android.Widget.Toolbar toolbar) { ActionBarToolbar = toolbar; }
-        public void RunOnUiThread(Action action) => UiQueue.Post(action, 0);
 
         public void RequestPermissions(string[] permissions, int requestCode) => PendingPermissionRequests.Add((permissions, requestCode));
         public Permission CheckSelfPermission(string permission) => HostDevice.IsGranted(permission) ? Permission.Granted : Permission.Denied;

@@ -14,8 +14,6 @@ namespace Android.App
         public string Label { get; set; }
         public string Icon { get; set; }
         public string Theme { get; set; }
-        public bool AllowBackup { get; set; }
-        public bool Debuggable { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -26,7 +24,6 @@ namespace Android.App
         public string Theme { get; set; }
         public string Name { get; set; }
         public bool MainLauncher { get; set; }
-        public bool Exported { get; set; }
         public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
         public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
         public Android.Content.PM.LaunchMode LaunchMode { get; set; }
@@ -41,7 +38,6 @@ namespace Android.App
         public string[] Categories { get; set; }
         public string DataMimeType { get; set; }
         public string DataScheme { get; set; }
-        public string[] DataMimeTypes { get; set; }
         public string Label { get; set; }
         public string Icon { get; set; }
     }
@@ -58,10 +54,8 @@ namespace Android.App
         public Application(IntPtr handle, JniHandleOwnership transfer) { current = this; }
 
         public virtual void OnCreate() { current = this; }
-        public virtual void OnTerminate() { }
 
         public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => callbacks.Add(callback);
-        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => callbacks.Remove(callback);
         internal IEnumerable<IActivityLifecycleCallbacks> LifecycleCallbacks => callbacks.ToArray();
 
         public static void Reset(Application application) { current = application; }
@@ -90,7 +84,6 @@ namespace Android.App
             public long TotalMem { get; set; }
             public long AvailMem { get; set; }
             public long Threshold { get; set; }
-            public bool LowMemory { get; set; }
         }
 
         public void GetMemoryInfo(MemoryInfo info)
@@ -98,12 +91,9 @@ namespace Android.App
             info.TotalMem = HostDevice.Get<long>("memory.total");
             info.AvailMem = HostDevice.Get<long>("memory.available");
             info.Threshold = HostDevice.Get<long>("memory.threshold");
-            info.LowMemory = info.AvailMem <= info.Threshold;
         }
 
         public ConfigurationInfo DeviceConfigurationInfo => new ConfigurationInfo();
-        public int MemoryClass => HostDevice.Get("memory.memoryClass", 256);
-        public bool IsLowRamDevice => HostDevice.Get("memory.lowRamDevice", false);
     }
 
     public enum UiNightMode { Auto = 0, No = 1, Yes = 2, Custom = 3 }

@@ -16,13 +16,11 @@ namespace Android.Content
         public const string CameraService = "camera";
         public const string ClipboardService = "clipboard";
         public const string ConnectivityService = "connectivity";
-        public const string LayoutInflaterService = "layout_inflater";
         public const string SensorService = "sensor";
         public const string TelephonyService = "phone";
         public const string UiModeService = "uimode";
         public const string WifiService = "wifi";
         public const string WindowService = "window";
-        public const string BluetoothService = "bluetooth";
         public const string TelephonySubscriptionService = "telephony_subscription_service";
 
         public abstract Java.Lang.Object GetSystemService(string name);
@@ -171,8 +169,6 @@ namespace Android.Content
         public bool GetBooleanExtra(string name, bool fallback) => Extras.Get(name, fallback);
         public int GetIntExtra(string name, int fallback) => Extras.Get(name, fallback);
         public string GetStringExtra(string name) => Extras.Get<string>(name);
-        public Java.Lang.Object GetParcelableExtra(string name) => extraObjects.TryGetValue(name, out var v) ? v as Java.Lang.Object : null;
-        public bool HasExtra(string name) => Extras[name] != null || extraObjects.ContainsKey(name);
 
         public static Intent CreateChooser(Intent target, string title)
         {

@@ -18,14 +18,10 @@ namespace Android.Graphics
         public byte B => (byte)argb;
         public static Color Argb(int a, int r, int g, int b) => new Color((a << 24) | (r << 16) | (g << 8) | b);
         public static Color Rgb(int r, int g, int b) => Argb(255, r, g, b);
-        public static Color Transparent => new Color(0);
         public static Color White => new Color(unchecked((int)0xFFFFFFFF));
         public static Color Black => new Color(unchecked((int)0xFF000000));
         public static Color Gray => new Color(unchecked((int)0xFF888888));
-        public static Color DarkGray => new Color(unchecked((int)0xFF444444));
-        public static Color LightGray => new Color(unchecked((int)0xFFCCCCCC));
         public static Color Red => new Color(unchecked((int)0xFFFF0000));
-        public static Color Green => new Color(unchecked((int)0xFF00FF00));
         public static Color SlateGray => new Color(unchecked((int)0xFF708090));
 
         /// <summary>#RGB, #ARGB, #RRGGBB or #AARRGGBB.</summary>
@@ -84,7 +80,6 @@ namespace Android.Graphics
             return true;
         }
 
-        public void Recycle() { }
 
         /// <summary>A transparent RGBA PNG of the given size.</summary>
         public static byte[] BlankPng(int width, int height)
@@ -165,14 +160,6 @@ namespace Android.Graphics
             return DecodeByteArray(bytes, 0, bytes.Length);
         }
 
-        public static Bitmap DecodeStream(Stream stream)
-        {
-            using (var ms = new MemoryStream())
-            {
-                stream.CopyTo(ms);
-                return DecodeByteArray(ms.ToArray(), 0, (int)ms.Length);
-            }
-        }
     }
 
     public class Canvas : Java.Lang.Object
@@ -187,7 +174,6 @@ namespace Android.Graphics
         public TypefaceStyle Style { get; }
         private Typeface(string family, TypefaceStyle style) { Family = family; Style = style; }
         public static Typeface Default { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
-        public static Typeface DefaultBold { get; } = new Typeface("sans-serif", TypefaceStyle.Bold);
         public static Typeface Monospace { get; } = new Typeface("monospace", TypefaceStyle.Normal);
         public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface(family?.Family ?? "sans-serif", style);
         public static Typeface Create(string family, TypefaceStyle style) => new Typeface(family, style);

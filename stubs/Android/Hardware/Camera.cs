@@ -12,8 +12,6 @@ namespace Android.Hardware
         private readonly JObject source;
         private Camera(JObject source) { this.source = source; }
 
-        public static int NumberOfCameras => HostDevice.List("cameras").Count();
-
         public static Camera Open(int cameraId)
         {
             if (!HostDevice.IsGranted("android.permission.CAMERA"))

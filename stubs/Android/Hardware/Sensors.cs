@@ -37,7 +37,6 @@ namespace Android.Hardware
         public int Version => Source.Get<int>("version");
         public ReportingMode ReportingMode => (ReportingMode)Source.Get<int>("reportingMode");
         public SensorDirectRateLevel HighestDirectReportRateLevel => (SensorDirectRateLevel)Source.Get<int>("highestDirectReportRateLevel");
-        public bool IsWakeUpSensor => Source.Get<bool>("wakeUp");
         internal float[][] Samples => Source.Get<float[][]>("samples", new float[0][]);
         internal SensorStatus Accuracy => (SensorStatus)Source.Get("accuracy", 3);
     }
@@ -63,7 +62,6 @@ namespace Android.Hardware
         private const int IntervalMillis = 500;
 
         public IList<Sensor> GetSensorList(SensorType type) => sensors.Where(s => type == SensorType.All || s.Type == type).ToList();
-        public Sensor GetDefaultSensor(SensorType type) => sensors.FirstOrDefault(s => s.Type == type);
 
         /// <summary>The accuracy comes first, then a sample every interval, in turn.</summary>
         public bool RegisterListener(ISensorEventListener listener, Sensor sensor, SensorDelay delay)

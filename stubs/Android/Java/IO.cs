@@ -13,33 +13,12 @@ namespace Java.IO
         public File(File parent, string child) { Path = System.IO.Path.Combine(parent.Path, child); }
         public string Path { get; }
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
-        public string CanonicalPath => AbsolutePath;
         public string Name => System.IO.Path.GetFileName(Path);
         public bool Exists() => System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
         public bool IsDirectory => System.IO.Directory.Exists(Path);
         public bool IsFile => System.IO.File.Exists(Path);
         public long Length() => IsFile ? new System.IO.FileInfo(Path).Length : 0;
         public bool Mkdirs() { System.IO.Directory.CreateDirectory(Path); return true; }
-        public long TotalSpace => Drive?.TotalSize ?? 0;
-        public long FreeSpace => Drive?.TotalFreeSpace ?? 0;
-        public long UsableSpace => Drive?.AvailableFreeSpace ?? 0;
-
-        private System.IO.DriveInfo Drive
-        {
-            get
-            {
-                try
-                {
-                    return new System.IO.DriveInfo(AbsolutePath);
-                }
-                catch (Exception)
-                {
-                    return null;
-                }
-            }
-        }
-
-        public File[] ListFiles() => IsDirectory ? System.IO.Directory.GetFileSystemEntries(Path).Select(p => new File(p)).ToArray() : null;
         public override string ToString() => Path;
     }
 }
@@ -65,7 +44,6 @@ namespace Java.Util
         private readonly string name;
         public Locale(string name) { this.name = name; }
         public string DisplayName => System.Globalization.CultureInfo.GetCultureInfo(name).DisplayName;
-        public string Language => name.Split('-')[0];
         public string Country => name.Contains('-') ? name.Split('-')[1] : "";
         public override string ToString() => name.Replace('-', '_');
     }
@@ -79,7 +57,6 @@ namespace Java.Util.Zip
         internal ZipEntry(ZipArchiveEntry entry) { Entry = entry; }
         public string Name => Entry.FullName;
         public long Size => Entry.Length;
-        public long CompressedSize => Entry.CompressedLength;
         public bool IsDirectory => Name.EndsWith("/");
     }
 

@@ -101,7 +101,6 @@ namespace Java.Lang
     {
         private readonly bool value;
         public Boolean(bool value) { this.value = value; }
-        public bool BooleanValue() => value;
         public override string ToString() => value ? "true" : "false";
     }
 
@@ -114,7 +113,6 @@ namespace Java.Lang
 
     public static class JavaSystem
     {
-        public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         /// <summary>The VM's properties, from the device file's "javaProperties"; the kernel version is this machine's.</summary>
         public static string GetProperty(string key) =>
             (string)(Android.Runtime.HostDevice.Token("javaProperties") as Newtonsoft.Json.Linq.JObject)?[key] ?? (key == "os.version" ? Environment.OSVersion.Version.ToString() : null);
@@ -124,10 +122,7 @@ namespace Java.Lang
     {
         private static readonly Runtime instance = new Runtime();
         public static Runtime GetRuntime() => instance;
-        public int AvailableProcessors() => Environment.ProcessorCount;
         public long MaxMemory() => Android.Runtime.HostDevice.Get<long>("memory.vmMax", GC.GetGCMemoryInfo().TotalAvailableMemoryBytes);
-        public long TotalMemory() => GC.GetTotalMemory(false);
-        public long FreeMemory() => 0;
     }
 }
 
@@ -137,7 +132,6 @@ namespace Java.Lang
     {
         private readonly double value;
         public Double(double value) { this.value = value; }
-        public double DoubleValue() => value;
         public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         internal double Value => value;
     }

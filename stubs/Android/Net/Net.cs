@@ -13,8 +13,6 @@ namespace Android.Net
         private readonly string value;
         private Uri(string value) { this.value = value; }
         public static Uri Parse(string value) => new Uri(value);
-        public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
-        public string Scheme => value.Contains(':') ? value.Substring(0, value.IndexOf(':')) : null;
         public string Path => value.Contains("://") ? value.Substring(value.IndexOf('/', value.IndexOf("://") + 3)) : null;
         public override string ToString() => value;
     }
@@ -35,12 +33,9 @@ namespace Android.Net
         public string TypeName => source.Get("typeName", Type.ToString().ToUpperInvariant());
         public bool IsAvailable => source.Get("available", true);
         public bool IsConnected => source.Get<bool>("connected");
-        public bool IsConnectedOrConnecting => IsConnected;
         public bool IsRoaming => source.Get<bool>("roaming");
         public bool IsFailover => source.Get<bool>("failover");
         public string ExtraInfo => source.Get<string>("extraInfo");
-        public int Subtype => source.Get<int>("subtype");
-        public string SubtypeName => source.Get<string>("subtypeName");
     }
 
     public class LinkAddress : Java.Lang.Object
@@ -56,13 +51,6 @@ namespace Android.Net
         public override string ToString() => Address.HostAddress + "/" + PrefixLength;
     }
 
-    public class RouteInfo : Java.Lang.Object
-    {
-        public Java.Net.InetAddress Gateway { get; }
-        public bool IsDefaultRoute => true;
-        internal RouteInfo(string gateway) { Gateway = new Java.Net.InetAddress(System.Net.IPAddress.Parse(gateway)); }
-    }
-
     public class LinkProperties : Java.Lang.Object
     {
         private readonly JObject source;
@@ -70,8 +58,6 @@ namespace Android.Net
         public string InterfaceName => source.Get<string>("interfaceName");
         public IList<LinkAddress> LinkAddresses => source.Get<string[]>("linkAddresses", new string[0]).Select(o => new LinkAddress(o)).ToList();
         public IList<Java.Net.InetAddress> DnsServers => source.Get<string[]>("dnsServers", new string[0]).Select(o => new Java.Net.InetAddress(System.Net.IPAddress.Parse(o))).ToList();
-        public IList<RouteInfo> Routes => source.Get<string[]>("gateways", new string[0]).Select(o => new RouteInfo(o)).ToList();
-        public string Domains => source.Get<string>("domains");
     }
 
     public class ConnectivityManager : Java.Lang.Object
@@ -81,8 +67,6 @@ namespace Android.Net
         public Network[] GetAllNetworks() => Networks.Select(n => new Network(n)).ToArray();
         public NetworkInfo GetNetworkInfo(Network network) => new NetworkInfo(network.Source);
         public LinkProperties GetLinkProperties(Network network) => network.Source["linkProperties"] is JObject link ? new LinkProperties(link) : null;
-        public NetworkInfo ActiveNetworkInfo => Networks.Where(n => n.Get<bool>("connected")).Select(n => new NetworkInfo(n)).FirstOrDefault();
-        public Network ActiveNetwork => Networks.Where(n => n.Get<bool>("connected")).Select(n => new Network(n)).FirstOrDefault();
         public NetworkInfo GetNetworkInfo(ConnectivityType type) => Networks.Where(n => n.Get<int>("type") == (int)type).Select(n => new NetworkInfo(n)).FirstOrDefault();
     }
 }

@@ -27,8 +27,6 @@ namespace Android.OS
         public static string Tags => HostDevice.Get<string>("build.tags");
         public static string Type => HostDevice.Get<string>("build.type");
         public static string Bootloader => HostDevice.Get<string>("build.bootloader");
-        public static string Fingerprint => HostDevice.Get<string>("build.fingerprint");
-        public static string Radio => HostDevice.Get<string>("build.radio");
         public static long Time => HostDevice.Get<long>("build.time");
         public const string Unknown = "unknown";
         public static string Serial => HostDevice.Get<string>("build.serial", Unknown);
@@ -43,7 +41,6 @@ namespace Android.OS
             return Serial;
         }
 
-        public static IList<string> SupportedAbis => HostDevice.Get<string[]>("build.supportedAbis", new string[0]);
         public static IList<string> Supported32BitAbis => HostDevice.Get<string[]>("build.supported32BitAbis", new string[0]);
         public static IList<string> Supported64BitAbis => HostDevice.Get<string[]>("build.supported64BitAbis", new string[0]);
 
@@ -53,27 +50,12 @@ namespace Android.OS
             public static string Release => HostDevice.Get<string>("build.version.release");
             public static string SecurityPatch => HostDevice.Get<string>("build.version.securityPatch");
             public static string Codename => HostDevice.Get<string>("build.version.codename", "REL");
-            public static string Incremental => HostDevice.Get<string>("build.version.incremental");
             public static int PreviewSdkInt => HostDevice.Get("build.version.previewSdkInt", 0);
         }
     }
 
     public class Bundle : Java.Lang.Object
     {
-        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public void PutString(string key, string value) => values[key] = value;
-        public string GetString(string key) => values.TryGetValue(key, out var v) ? v as string : null;
-        public void PutInt(string key, int value) => values[key] = value;
-        public int GetInt(string key, int fallback = 0) => values.TryGetValue(key, out var v) && v is int i ? i : fallback;
-        public void PutBoolean(string key, bool value) => values[key] = value;
-        public bool GetBoolean(string key, bool fallback = false) => values.TryGetValue(key, out var v) && v is bool b ? b : fallback;
-        public void PutLong(string key, long value) => values[key] = value;
-        public long GetLong(string key, long fallback = 0) => values.TryGetValue(key, out var v) && v is long l ? l : fallback;
-        public void PutParcelable(string key, IParcelable value) => values[key] = value;
-        public Java.Lang.Object GetParcelable(string key) => values.TryGetValue(key, out var v) ? v as Java.Lang.Object : null;
-        public bool ContainsKey(string key) => values.ContainsKey(key);
-        public object Get(string key) => values.TryGetValue(key, out var v) ? v : null;
-        public ICollection<string> KeySet() => values.Keys;
     }
 
     public interface IParcelable : IJavaObject { }
@@ -98,7 +80,6 @@ namespace Android.OS
 
         /// <summary>Android answers Long.MIN_VALUE for a property the device does not report.</summary>
         public long GetLongProperty(int id) => HostDevice.Get("battery.properties." + Enum.GetName(typeof(BatteryProperty), id), long.MinValue);
-        public int GetIntProperty(int id) => HostDevice.Get("battery.properties." + Enum.GetName(typeof(BatteryProperty), id), int.MinValue);
     }
 
     public class StatFs : Java.Lang.Object
@@ -108,9 +89,6 @@ namespace Android.OS
         {
             drive = new System.IO.DriveInfo(System.IO.Directory.Exists(path) ? path : "/");
         }
-        public long TotalBytes => drive.TotalSize;
-        public long AvailableBytes => drive.AvailableFreeSpace;
-        public long FreeBytes => drive.TotalFreeSpace;
         public long BlockSizeLong => 4096;
         public long BlockCountLong => drive.TotalSize / 4096;
         public long AvailableBlocksLong => drive.AvailableFreeSpace / 4096;
@@ -148,9 +126,6 @@ namespace Android.OS
 
     public class Looper : Java.Lang.Object
     {
-        private static readonly Looper main = new Looper();
-        public static Looper MainLooper => main;
-        public static Looper MyLooper() => UiQueue.IsUiThread ? main : null;
     }
 
     public class Handler : Java.Lang.Object
@@ -159,13 +134,6 @@ namespace Android.OS
         public Handler(Looper looper) { }
         public bool Post(Action action) { UiQueue.Post(action, 0); return true; }
         public bool PostDelayed(Action action, long delayMillis) { UiQueue.Post(action, delayMillis); return true; }
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) { }
-    }
-
-    public static class Process
-    {
-        public static int MyPid() => System.Environment.ProcessId;
-        public static int MyUid() => HostDevice.Get("app.uid", 10000);
     }
 }
 
@@ -175,6 +143,5 @@ namespace Android.OS
     public static class SystemClock
     {
         public static long ElapsedRealtime() => System.Environment.TickCount64;
-        public static long UptimeMillis() => System.Environment.TickCount64;
     }
 }

@@ -14,19 +14,6 @@ namespace Android.Runtime
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class GeneratedEnumAttribute : Attribute { }
 
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class RegisterAttribute : Attribute
-    {
-        public RegisterAttribute(string name) { }
-        public RegisterAttribute(string name, string signature, string connector) { }
-    }
-
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class PreserveAttribute : Attribute
-    {
-        public bool AllMembers { get; set; }
-    }
-
     public static class ResourceIdManager
     {
         public static void UpdateIdValues() { }

@@ -38,23 +38,14 @@ namespace Android.Views
         public Android.Graphics.Drawables.Drawable Background { get; set; }
         public int BackgroundColor { get; private set; }
         public TextAlignment TextAlignment { get; set; }
-        public float Alpha { get; set; } = 1;
         public int PaddingLeft { get; private set; }
         public int PaddingTop { get; private set; }
         public int PaddingRight { get; private set; }
         public int PaddingBottom { get; private set; }
-        public int MinimumHeight { get; private set; }
-        public int MinimumWidth { get; private set; }
         public virtual int Width => LayoutParameters?.Width > 0 ? LayoutParameters.Width : 0;
         public virtual int Height => LayoutParameters?.Height > 0 ? LayoutParameters.Height : 0;
 
         public event EventHandler Click;
-        public event EventHandler<LongClickEventArgs> LongClick;
-
-        public class LongClickEventArgs : EventArgs
-        {
-            public bool Handled { get; set; } = true;
-        }
 
         /// <summary>What a tap does: the click listeners run, as Android runs them.</summary>
         public virtual bool PerformClick()
@@ -67,22 +58,11 @@ namespace Android.Views
             return true;
         }
 
-        public bool PerformLongClick()
-        {
-            LongClick?.Invoke(this, new LongClickEventArgs());
-            return LongClick != null;
-        }
 
         public bool HasClickListener => Click != null;
 
         public void SetBackgroundColor(Android.Graphics.Color color) { BackgroundColor = color; Background = new Android.Graphics.Drawables.ColorDrawable(color); }
-        public void SetBackgroundResource(int resId) { Background = Context.GetDrawable(resId); }
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) { Background = drawable; }
         public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
-        public void SetMinimumHeight(int height) { MinimumHeight = height; }
-        public void SetMinimumWidth(int width) { MinimumWidth = width; }
-        public void Invalidate() { }
-        public void RequestLayout() { }
         public bool Post(Action action) { UiQueue.Post(action, 0); return true; }
         public bool PostDelayed(Action action, long delay) { UiQueue.Post(action, delay); return true; }
 
@@ -134,7 +114,6 @@ namespace Android.Views
             }
         }
 
-        public void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
 
         public void RemoveViews(int start, int count)
         {
@@ -151,7 +130,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
             public int Width { get; set; }
             public int Height { get; set; }

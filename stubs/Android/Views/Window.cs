@@ -16,7 +16,6 @@ namespace Android.Views
     public class Display : Java.Lang.Object
     {
         public void GetRealMetrics(Android.Util.DisplayMetrics metrics) => metrics.SetToDevice();
-        public void GetMetrics(Android.Util.DisplayMetrics metrics) => metrics.SetToDevice();
         public float RefreshRate => HostDevice.Get("display.refreshRate", 60f);
         public bool IsHdr => HostDevice.Get("display.hdr", false);
     }

@@ -53,7 +53,6 @@ namespace Android.Widget
         public void SetTypeface(Typeface typeface, TypefaceStyle style) { Typeface = Typeface.Create(typeface, style); }
         public void SetTextIsSelectable(bool selectable) { TextIsSelectable = selectable; }
         public void SetSingleLine(bool singleLine) { MaxLines = singleLine ? 1 : int.MaxValue; }
-        public void SetMaxLines(int lines) { MaxLines = lines; }
 
         public event EventHandler<Android.Text.TextChangedEventArgs> TextChanged;
         public event EventHandler<Android.Text.AfterTextChangedEventArgs> AfterTextChanged;
@@ -115,17 +114,13 @@ namespace Android.Widget
     {
         public ImageView(Context context) : base(context) { }
         public Android.Graphics.Drawables.Drawable Drawable { get; private set; }
-        public ScaleType ScaleType { get; private set; }
         public int ColorFilter { get; private set; }
         public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) { Drawable = drawable; }
         public void SetImageResource(int resId) { Drawable = Context.GetDrawable(resId); }
         public void SetImageBitmap(Bitmap bitmap) { Drawable = new Android.Graphics.Drawables.BitmapDrawable(bitmap); }
         public void SetColorFilter(Color color) { ColorFilter = color; }
-        public void SetScaleType(ScaleType scaleType) { ScaleType = scaleType; }
         public void SetAdjustViewBounds(bool adjust) { }
     }
-
-    public enum ScaleType { Matrix = 0, FitXy = 1, FitStart = 2, FitCenter = 3, FitEnd = 4, Center = 5, CenterCrop = 6, CenterInside = 7 }
 
     public class ImageButton : ImageView
     {
@@ -160,9 +155,6 @@ namespace Android.Widget
         public TableLayout(Context context) : base(context) { Orientation = Orientation.Vertical; }
         public void SetColumnStretchable(int column, bool value) { if (value) stretchable.Add(column); else stretchable.Remove(column); }
         public void SetColumnShrinkable(int column, bool value) { if (value) shrinkable.Add(column); else shrinkable.Remove(column); }
-        public bool IsColumnStretchable(int column) => stretchable.Contains(column);
-        public bool StretchAllColumns { get; set; }
-        public bool ShrinkAllColumns { get; set; }
 
         public new class LayoutParams : LinearLayout.LayoutParams
         {
@@ -240,7 +232,6 @@ namespace Android.Widget
         public int Width { get; set; }
         public int Height { get; set; }
         public bool Focusable { get; set; }
-        public bool OutsideTouchable { get; set; }
         public bool IsShowing => Showing.Contains(this);
 
         public PopupWindow(View contentView, int width, int height, bool focusable) { ContentView = contentView; Width = width; Height = height; Focusable = focusable; }
@@ -248,7 +239,6 @@ namespace Android.Widget
         public PopupWindow(Context context) { }
 
         public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y) { if (!IsShowing) Showing.Add(this); }
-        public void ShowAsDropDown(View anchor) { if (!IsShowing) Showing.Add(this); }
         public void Dismiss()
         {
             if (Showing.Remove(this))

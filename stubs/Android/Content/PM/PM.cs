@@ -43,7 +43,6 @@ namespace Android.Content.PM
         public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => new ApplicationInfo(Find(packageName));
 
         public IList<ApplicationInfo> GetInstalledApplications(PackageInfoFlags flags) => HostDevice.Packages.Select(p => new ApplicationInfo(p)).ToList();
-        public IList<PackageInfo> GetInstalledPackages(PackageInfoFlags flags) => HostDevice.Packages.Select(p => new PackageInfo(p)).ToList();
 
         /// <summary>Home intents resolve to the package the device file marks as the launcher.</summary>
         public ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags)
@@ -58,9 +57,6 @@ namespace Android.Content.PM
             return package == null || !package.Get("launchable", true) ? null : new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).SetPackage(packageName);
         }
 
-        public bool HasSystemFeature(string name) => HostDevice.Get<string[]>("systemFeatures", new string[0]).Contains(name);
-
-        public string GetInstallerPackageName(string packageName) => Find(packageName).Get<string>("installer");
     }
 
     public class PackageItemInfo : Java.Lang.Object
@@ -87,7 +83,6 @@ namespace Android.Content.PM
         public IList<string> SharedLibraryFiles => Source.Get<string[]>("sharedLibraryFiles");
         public ApplicationCategories Category => (ApplicationCategories)Source.Get("category", -1);
         public bool Enabled => Source.Get("enabled", true);
-        public int Uid => Source.Get("uid", 10000);
     }
 
     public class ComponentInfo : PackageItemInfo
@@ -122,7 +117,6 @@ namespace Android.Content.PM
         private readonly Signature[] signers;
         public SigningInfo(Signature[] signers) { this.signers = signers; }
         public Signature[] GetApkContentsSigners() => signers;
-        public bool HasMultipleSigners => signers.Length > 1;
     }
 
     public class PackageInfo : Java.Lang.Object

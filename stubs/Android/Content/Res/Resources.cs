@@ -23,7 +23,6 @@ namespace Android.Content.Res
 
         private readonly Dictionary<int, (string Type, string Name)> names = new Dictionary<int, (string, string)>();
         private readonly Dictionary<(string, string), string> values = new Dictionary<(string, string), string>();
-        private readonly Dictionary<(string, string), List<string>> arrays = new Dictionary<(string, string), List<string>>();
         public string Directory { get; private set; }
 
         /// <summary>Reads every designer class given (nested String, Id, Layout, ... classes) and the resource folder.</summary>
@@ -52,14 +51,7 @@ namespace Android.Content.Res
                 {
                     var type = e.Name.LocalName;
                     var name = (string)e.Attribute("name");
-                    if (type.EndsWith("-array"))
-                    {
-                        arrays[(type == "string-array" ? "array" : "array", name)] = e.Elements("item").Select(i => Unescape(i.Value)).ToList();
-                    }
-                    else
-                    {
-                        values[(type == "item" ? (string)e.Attribute("type") : type, name)] = Unescape(e.Value);
-                    }
+                    values[(type == "item" ? (string)e.Attribute("type") : type, name)] = Unescape(e.Value);
                 }
             }
         }
@@ -80,9 +72,7 @@ namespace Android.Content.Res
 
         public string GetString(int id) => Value(id, "string");
         public string GetText(int id) => GetString(id);
-        public string[] GetStringArray(int id) => arrays.TryGetValue(("array", NameOf(id).Name), out var a) ? a.ToArray() : throw new NotFoundException("array/" + NameOf(id).Name);
         public int GetInteger(int id) => int.Parse(Value(id, "integer"));
-        public bool GetBoolean(int id) => bool.Parse(Value(id, "bool"));
 
         /// <summary>Colours are #RGB, #ARGB, #RRGGBB or #AARRGGBB, or a reference to another colour.</summary>
         public int GetColor(int id) => ParseColor(Value(id, "color"));
@@ -94,12 +84,6 @@ namespace Android.Content.Res
                 return ParseColor(values[("color", value.Substring(7))]);
             }
             return Android.Graphics.Color.ParseColor(value).ToArgb();
-        }
-
-        public float GetDimension(int id)
-        {
-            var v = Value(id, "dimen");
-            return float.Parse(new string(v.TakeWhile(c => char.IsDigit(c) || c == '.' || c == '-').ToArray()), global::System.Globalization.CultureInfo.InvariantCulture) * DisplayMetrics.Density;
         }
 
         /// <summary>The file of a file resource (drawable, mipmap, raw, layout, menu, xml), whatever its ending.</summary>
@@ -138,20 +122,7 @@ namespace Android.Content.Res
         public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
 
         public Android.Util.DisplayMetrics DisplayMetrics => Android.Util.DisplayMetrics.FromDevice();
-        public Configuration Configuration => new Configuration();
 
         public class Theme : Java.Lang.Object { }
     }
-
-    public class Configuration : Java.Lang.Object
-    {
-        public UiMode UiMode => (UiMode)HostDevice.Get("uiMode.modeType", 1);
-        public Android.Content.Res.Orientation Orientation => Android.Content.Res.Orientation.Portrait;
-        public int ScreenLayout => HostDevice.Get("display.screenLayout", 2);
-        public int DensityDpi => HostDevice.Get("display.densityDpi", 420);
-        public float FontScale => HostDevice.Get("display.fontScale", 1f);
-        public Java.Util.Locale Locale => Java.Util.Locale.Default;
-    }
-
-    public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2 }
 }

@@ -159,7 +159,6 @@ namespace AndroidHost
         /// <summary>The shown views of the screen, the open dialogs and popups, top first.</summary>
         private IEnumerable<View> AllShown() =>
             PopupWindow.Showing.AsEnumerable().Reverse().SelectMany(p => Shown(p.ContentView))
-            .Concat(AlertDialog.Showing.AsEnumerable().Reverse().SelectMany(d => Shown(d.View)))
             .Concat(Shown(Activity.ContentView));
 
         /// <summary>A shown view by id name, else by its text or the first line of it, else an image by its drawable's name.</summary>
@@ -201,7 +200,6 @@ namespace AndroidHost
             {
                 sb.AppendLine("== dialog: " + dialog.Title + " ==");
                 if (dialog.Message != null) sb.AppendLine(dialog.Message);
-                Print(sb, dialog.View, 1);
                 sb.AppendLine("buttons: " + string.Join(" | ", dialog.Buttons.Values.Select(b => "[" + b.Text + "]")));
             }
             foreach (var popup in PopupWindow.Showing)

@@ -88,12 +88,6 @@ namespace Android.App
                 a.OnStop();
                 foreach (var c in Callbacks(a)) c.OnActivityStopped(a);
             }
-
-            public static void Destroy(Activity a)
-            {
-                a.OnDestroy();
-                foreach (var c in Callbacks(a)) c.OnActivityDestroyed(a);
-            }
         }
     }
 
@@ -153,7 +147,6 @@ namespace Android.App
 
         public string Title { get; private set; }
         public string Message { get; private set; }
-        public View View { get; private set; }
         public Dictionary<string, (string Text, EventHandler<DialogClickEventArgs> Handler)> Buttons { get; } = new Dictionary<string, (string, EventHandler<DialogClickEventArgs>)>();
         public bool IsShowing => Showing.Contains(this);
 
@@ -183,7 +176,6 @@ namespace Android.App
             public Builder SetTitle(int resId) => SetTitle(context.GetString(resId));
             public Builder SetMessage(string message) { dialog.Message = message; return this; }
             public Builder SetMessage(int resId) => SetMessage(context.GetString(resId));
-            public Builder SetView(View view) { dialog.View = view; return this; }
             public Builder SetCancelable(bool cancelable) => this;
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.Buttons["positive"] = (text, handler); return this; }
             public Builder SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context.GetString(resId), handler);

@@ -14,11 +14,9 @@ namespace Android.Runtime
         private static readonly object gate = new object();
         private static readonly List<Item> items = new List<Item>();
         private static long order;
-        [ThreadStatic] private static bool onUiThread;
 
         /// <summary>The host's clock in milliseconds; the queue runs what is due by it.</summary>
         public static long Now { get; private set; }
-        public static bool IsUiThread => onUiThread;
 
         private static int pendingOperations;
 
@@ -28,7 +26,6 @@ namespace Android.Runtime
         /// </summary>
         public static void BecomeUiThread()
         {
-            onUiThread = true;
             SynchronizationContext.SetSynchronizationContext(new UiSynchronizationContext());
         }
 

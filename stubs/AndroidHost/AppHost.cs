@@ -82,8 +82,7 @@ namespace AndroidHost
 
         /// <summary>
         /// One user action: wait:MS, menu:ID, toolbar:ID, tap:ID-or-text, type:TEXT or
-        /// type:ID=TEXT, press:BUTTON (a dialog's), close (a popup's close button is tapped
-        /// with tap), grant, deny, back, pause, resume.
+        /// type:ID=TEXT, press:BUTTON (a dialog's), grant, deny, back, pause, resume.
         /// </summary>
         public void Do(string action)
         {

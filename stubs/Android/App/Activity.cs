@@ -32,8 +32,6 @@ namespace Android.App
         protected virtual void OnStart() { }
         protected virtual void OnResume() { }
         protected virtual void OnPause() { }
-        protected virtual void OnStop() { }
-        protected virtual void OnDestroy() { }
         public virtual void Finish() { IsFinishing = true; }
         public virtual void OnBackPressed() { Finish(); }
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
@@ -82,12 +80,6 @@ namespace Android.App
                 a.OnPause();
                 foreach (var c in Callbacks(a)) c.OnActivityPaused(a);
             }
-
-            public static void Stop(Activity a)
-            {
-                a.OnStop();
-                foreach (var c in Callbacks(a)) c.OnActivityStopped(a);
-            }
         }
     }
 
@@ -100,8 +92,6 @@ namespace Android.App
         public virtual void OnStart() { }
         public virtual void OnResume() { }
         public virtual void OnPause() { }
-        public virtual void OnStop() { }
-        public virtual void OnDestroy() { }
     }
 
     public class FragmentManager : Java.Lang.Object

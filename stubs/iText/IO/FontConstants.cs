@@ -7,18 +7,5 @@ namespace iText.IO.Font.Constants
         private StandardFonts() { }
 
         public const string COURIER = "Courier";
-        public const string COURIER_BOLD = "Courier-Bold";
-        public const string COURIER_OBLIQUE = "Courier-Oblique";
-        public const string COURIER_BOLDOBLIQUE = "Courier-BoldOblique";
-        public const string HELVETICA = "Helvetica";
-        public const string HELVETICA_BOLD = "Helvetica-Bold";
-        public const string HELVETICA_OBLIQUE = "Helvetica-Oblique";
-        public const string HELVETICA_BOLDOBLIQUE = "Helvetica-BoldOblique";
-        public const string TIMES_ROMAN = "Times-Roman";
-        public const string TIMES_BOLD = "Times-Bold";
-        public const string TIMES_ITALIC = "Times-Italic";
-        public const string TIMES_BOLDITALIC = "Times-BoldItalic";
-        public const string SYMBOL = "Symbol";
-        public const string ZAPFDINGBATS = "ZapfDingbats";
     }
 }

@@ -1,5 +1,5 @@
 // A small stand-in for iText 7 (iText.Kernel.Events) that hands the work to iTextSharp.LGPLv2.Core.
-// START_PAGE is raised from iTextSharp's OnStartPage, END_PAGE from OnEndPage.
+// START_PAGE is raised from iTextSharp's OnStartPage.
 using iText.Kernel.Pdf;
 
 namespace iText.Kernel.Events
@@ -7,8 +7,6 @@ namespace iText.Kernel.Events
     public abstract class Event
     {
         protected string type;
-
-        public virtual string GetEventType() => type;
     }
 
     public interface IEventHandler
@@ -19,7 +17,6 @@ namespace iText.Kernel.Events
     public class PdfDocumentEvent : Event
     {
         public const string START_PAGE = "StartPdfPage";
-        public const string END_PAGE = "EndPdfPage";
 
         private readonly PdfPage page;
 

@@ -7,19 +7,12 @@ namespace iText.Kernel.Font
 {
     public class PdfFont
     {
-        // Bold and italic simulation is done by switching to the matching standard font.
+        // Bold is done by switching to the matching standard font.
         private static readonly Dictionary<string, string> BoldOf = new Dictionary<string, string>
         {
             ["Helvetica"] = "Helvetica-Bold", ["Helvetica-Oblique"] = "Helvetica-BoldOblique",
             ["Courier"] = "Courier-Bold", ["Courier-Oblique"] = "Courier-BoldOblique",
             ["Times-Roman"] = "Times-Bold", ["Times-Italic"] = "Times-BoldItalic",
-        };
-
-        private static readonly Dictionary<string, string> ItalicOf = new Dictionary<string, string>
-        {
-            ["Helvetica"] = "Helvetica-Oblique", ["Helvetica-Bold"] = "Helvetica-BoldOblique",
-            ["Courier"] = "Courier-Oblique", ["Courier-Bold"] = "Courier-BoldOblique",
-            ["Times-Roman"] = "Times-Italic", ["Times-Bold"] = "Times-BoldItalic",
         };
 
         internal readonly string Name;
@@ -34,8 +27,8 @@ namespace iText.Kernel.Font
         /// <summary>Width of the text in points at the given size.</summary>
         public virtual float GetWidth(string text, float fontSize) => BaseFont.GetWidthPoint(text ?? "", fontSize);
 
-        /// <summary>The iTextSharp font to draw with; the flags say whether a bold or italic face is wanted.</summary>
-        internal iTextSharp.text.Font ToSharp(float size, bool bold, bool italic, iTextSharp.text.BaseColor color)
+        /// <summary>The iTextSharp font to draw with, in its bold face if asked.</summary>
+        internal iTextSharp.text.Font ToSharp(float size, bool bold)
         {
             string name = Name;
             int style = iTextSharp.text.Font.NORMAL;
@@ -43,12 +36,8 @@ namespace iText.Kernel.Font
             {
                 if (BoldOf.TryGetValue(name, out string b)) name = b; else style |= iTextSharp.text.Font.BOLD;
             }
-            if (italic)
-            {
-                if (ItalicOf.TryGetValue(name, out string i)) name = i; else style |= iTextSharp.text.Font.ITALIC;
-            }
             BaseFont face = name == Name ? BaseFont : PdfFontFactory.CreateFont(name).BaseFont;
-            return new iTextSharp.text.Font(face, size, style, color ?? iTextSharp.text.BaseColor.Black);
+            return new iTextSharp.text.Font(face, size, style, iTextSharp.text.BaseColor.Black);
         }
     }
 
@@ -59,7 +48,7 @@ namespace iText.Kernel.Font
         /// <summary>Helvetica, as in iText 7.</summary>
         public static PdfFont CreateFont() => CreateFont("Helvetica");
 
-        /// <summary>A standard font by name, e.g. "Helvetica" or StandardFonts.COURIER_BOLD.</summary>
+        /// <summary>A standard font by name, e.g. "Helvetica" or StandardFonts.COURIER.</summary>
         public static PdfFont CreateFont(string fontProgram) => new PdfFont(fontProgram);
     }
 }

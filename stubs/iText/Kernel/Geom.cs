@@ -18,10 +18,7 @@ namespace iText.Kernel.Geom
         public virtual float GetY() => y;
         public virtual float GetWidth() => width;
         public virtual float GetHeight() => height;
-        public virtual float GetLeft() => x;
-        public virtual float GetBottom() => y;
         public virtual float GetRight() => x + width;
-        public virtual float GetTop() => y + height;
 
         internal iTextSharp.text.Rectangle ToSharp() => new iTextSharp.text.Rectangle(x, y, x + width, y + height);
     }

@@ -3,7 +3,7 @@
 //
 // An iText 7 PdfDocument maps onto an iTextSharp Document + PdfWriter pair. iTextSharp builds one
 // page at a time, so only the current page can be drawn on; iText 7 page events are raised from
-// iTextSharp's PdfPageEventHelper (OnStartPage / OnEndPage).
+// iTextSharp's PdfPageEventHelper (OnStartPage).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -60,7 +60,7 @@ namespace iText.Kernel.Pdf
             writer.Document = this;
         }
 
-        /// <summary>Handlers for PdfDocumentEvent.START_PAGE and END_PAGE are called.</summary>
+        /// <summary>Handlers for PdfDocumentEvent.START_PAGE are called.</summary>
         public void AddEventHandler(string type, IEventHandler handler)
         {
             if (!handlers.TryGetValue(type, out List<IEventHandler> list))
@@ -168,11 +168,6 @@ namespace iText.Kernel.Pdf
                 {
                     pdf.Dispatch(PdfDocumentEvent.START_PAGE);
                 }
-            }
-
-            public override void OnEndPage(SharpPdf.PdfWriter writer, iTextSharp.text.Document document)
-            {
-                pdf.Dispatch(PdfDocumentEvent.END_PAGE);
             }
         }
     }

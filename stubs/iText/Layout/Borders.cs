@@ -25,7 +25,7 @@ namespace iText.Layout.Borders
 
     public class SolidBorder : Border
     {
-        public SolidBorder(float width) : base(ColorConstants.BLACK, width)
+        public SolidBorder(float width) : base(new DeviceRgb(0, 0, 0), width)
         {
         }
 

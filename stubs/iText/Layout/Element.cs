@@ -82,10 +82,6 @@ namespace iText.Layout.Element
             Children.Add(element);
             return this;
         }
-
-        public virtual Paragraph SetFixedLeading(float leading) => Set(Prop.FixedLeading, leading);
-
-        public virtual Paragraph SetMultipliedLeading(float leading) => Set(Prop.MultipliedLeading, leading);
     }
 
     /// <summary>A plain container; its children are laid out one after the other.</summary>
@@ -142,9 +138,6 @@ namespace iText.Layout.Element
             Children.Add(cell);
             return this;
         }
-
-        /// <summary>Tables already use the full width unless SetWidth is called.</summary>
-        public virtual Table UseAllAvailableWidth() => SetWidth(UnitValue.CreatePercentValue(100));
     }
 
     /// <summary>A table cell: 2 pt padding and a 0.5 pt black border unless set otherwise.</summary>

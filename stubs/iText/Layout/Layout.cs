@@ -15,12 +15,12 @@ namespace iText.Layout
 {
     internal enum Prop
     {
-        Font, FontSize, Bold, Italic, FontColor, BackgroundColor,
-        TextAlignment, HorizontalAlignment, VerticalAlignment,
-        Border, BorderTop, BorderRight, BorderBottom, BorderLeft,
+        Font, FontSize, Bold, BackgroundColor,
+        TextAlignment, VerticalAlignment,
+        Border, BorderBottom,
         MarginTop, MarginRight, MarginBottom, MarginLeft,
         PaddingTop, PaddingRight, PaddingBottom, PaddingLeft,
-        Width, Height, MinHeight, FixedLeading, MultipliedLeading
+        Width, Height
     }
 
     /// <summary>Read access to properties for SharpLayout, whatever the element type.</summary>
@@ -50,19 +50,13 @@ namespace iText.Layout
         public virtual T SetFont(PdfFont font) => Set(Prop.Font, font);
         public virtual T SetFontSize(float fontSize) => Set(Prop.FontSize, fontSize);
         public virtual T SetBold() => Set(Prop.Bold, true);
-        public virtual T SetItalic() => Set(Prop.Italic, true);
-        public virtual T SetFontColor(Color fontColor) => Set(Prop.FontColor, fontColor);
         public virtual T SetBackgroundColor(Color backgroundColor) => Set(Prop.BackgroundColor, backgroundColor);
         public virtual T SetTextAlignment(TextAlignment? alignment) => Set(Prop.TextAlignment, alignment);
-        public virtual T SetHorizontalAlignment(HorizontalAlignment? horizontalAlignment) => Set(Prop.HorizontalAlignment, horizontalAlignment);
         public virtual T SetVerticalAlignment(VerticalAlignment? verticalAlignment) => Set(Prop.VerticalAlignment, verticalAlignment);
 
-        /// <summary>All four sides; a side set on its own (SetBorderBottom...) wins over this.</summary>
+        /// <summary>All four sides; SetBorderBottom wins over this for the bottom.</summary>
         public virtual T SetBorder(Border border) => Set(Prop.Border, border);
-        public virtual T SetBorderTop(Border border) => Set(Prop.BorderTop, border);
-        public virtual T SetBorderRight(Border border) => Set(Prop.BorderRight, border);
         public virtual T SetBorderBottom(Border border) => Set(Prop.BorderBottom, border);
-        public virtual T SetBorderLeft(Border border) => Set(Prop.BorderLeft, border);
 
         public virtual T SetMargin(float margin) => SetMargins(margin, margin, margin, margin);
         public virtual T SetMargins(float marginTop, float marginRight, float marginBottom, float marginLeft) =>
@@ -86,7 +80,6 @@ namespace iText.Layout
 
         /// <summary>Image: scaled height. Cell: minimum row height (content is never cut off).</summary>
         public virtual T SetHeight(float height) => Set(Prop.Height, height);
-        public virtual T SetMinHeight(float minHeight) => Set(Prop.MinHeight, minHeight);
     }
 
     /// <summary>A reusable set of properties, applied with AddStyle.</summary>

@@ -18,13 +18,6 @@ namespace iText.Layout.Properties
         BOTTOM
     }
 
-    public enum HorizontalAlignment
-    {
-        LEFT,
-        RIGHT,
-        CENTER
-    }
-
     /// <summary>A length in points or in percent.</summary>
     public class UnitValue
     {
@@ -44,36 +37,7 @@ namespace iText.Layout.Properties
 
         public static UnitValue CreatePercentValue(float value) => new UnitValue(PERCENT, value);
 
-        /// <summary>Percent values in the ratio of the given numbers, adding up to 100.</summary>
-        public static UnitValue[] CreatePercentArray(float[] columnWidths)
-        {
-            float sum = 0;
-            foreach (float w in columnWidths)
-            {
-                sum += w;
-            }
-            UnitValue[] result = new UnitValue[columnWidths.Length];
-            for (int i = 0; i < result.Length; i++)
-            {
-                result[i] = CreatePercentValue(sum > 0 ? columnWidths[i] * 100 / sum : 100f / result.Length);
-            }
-            return result;
-        }
-
-        /// <summary>Equal percent values adding up to 100.</summary>
-        public static UnitValue[] CreatePercentArray(int size)
-        {
-            UnitValue[] result = new UnitValue[size];
-            for (int i = 0; i < size; i++)
-            {
-                result[i] = CreatePercentValue(100f / size);
-            }
-            return result;
-        }
-
         public float GetValue() => value;
-
-        public bool IsPercentValue() => unitType == PERCENT;
 
         public bool IsPointValue() => unitType == POINT;
     }

@@ -13,15 +13,14 @@ using SharpPdf = iTextSharp.text.pdf;
 
 namespace iText.Layout
 {
-    /// <summary>The inherited text properties: font, size, bold, italic, colour and alignment.</summary>
+    /// <summary>The inherited text properties: font, size, bold and alignment.</summary>
     internal sealed class TextStyle
     {
         internal static readonly TextStyle Root = new TextStyle { Font = PdfFontFactory.CreateFont(), Size = 12 };
 
         internal PdfFont Font;
         internal float Size;
-        internal bool Bold, Italic;
-        internal Color Color;
+        internal bool Bold;
         internal TextAlignment? Align;
 
         internal TextStyle With(IProps element)
@@ -30,13 +29,11 @@ namespace iText.Layout
             if (element.TryGet(Prop.Font, out object v) && v is PdfFont font) s.Font = font;
             if (element.TryGet(Prop.FontSize, out v) && v is float size) s.Size = size;
             if (element.TryGet(Prop.Bold, out v) && v is bool bold) s.Bold = bold;
-            if (element.TryGet(Prop.Italic, out v) && v is bool italic) s.Italic = italic;
-            if (element.TryGet(Prop.FontColor, out v) && v is Color color) s.Color = color;
             if (element.TryGet(Prop.TextAlignment, out v) && v is TextAlignment align) s.Align = align;
             return s;
         }
 
-        internal Sharp.Font ToSharp() => Font.ToSharp(Size, Bold, Italic, Color?.ToSharp());
+        internal Sharp.Font ToSharp() => Font.ToSharp(Size, Bold);
     }
 
     internal static class SharpLayout
@@ -100,14 +97,7 @@ namespace iText.Layout
         private static Sharp.Paragraph ToParagraph(Paragraph p, TextStyle style)
         {
             Sharp.Paragraph para = new Sharp.Paragraph(ToPhrase(p, style));
-            if (Get(p, Prop.FixedLeading) is float fixedLeading)
-            {
-                para.SetLeading(fixedLeading, 0);
-            }
-            else
-            {
-                para.SetLeading(0, Get(p, Prop.MultipliedLeading) is float m ? m : DefaultLeading);
-            }
+            para.SetLeading(0, DefaultLeading);
             para.Alignment = ToSharp(style.Align);
             para.SpacingBefore = GetFloat(p, Prop.MarginTop, DefaultParagraphMargin) + GetFloat(p, Prop.PaddingTop, 0);
             para.SpacingAfter = GetFloat(p, Prop.MarginBottom, DefaultParagraphMargin) + GetFloat(p, Prop.PaddingBottom, 0);
@@ -135,8 +125,7 @@ namespace iText.Layout
         {
             Sharp.Paragraph para = new Sharp.Paragraph(new Sharp.Chunk(ToSharpImage(image), 0, 0, true));
             para.SetLeading(0, 1);
-            HorizontalAlignment? align = Get(image, Prop.HorizontalAlignment) as HorizontalAlignment?;
-            para.Alignment = align != null ? ToSharp(align) : ToSharp(style.Align);
+            para.Alignment = ToSharp(style.Align);
             para.SpacingBefore = GetFloat(image, Prop.MarginTop, 0);
             para.SpacingAfter = GetFloat(image, Prop.MarginBottom, 0);
             para.IndentationLeft = GetFloat(image, Prop.MarginLeft, 0);
@@ -163,7 +152,7 @@ namespace iText.Layout
                 pdfTable.WidthPercentage = width?.GetValue() ?? 100;
                 tableWidth = availableWidth * pdfTable.WidthPercentage / 100;
             }
-            pdfTable.HorizontalAlignment = ToSharp(Get(table, Prop.HorizontalAlignment) as HorizontalAlignment? ?? HorizontalAlignment.LEFT);
+            pdfTable.HorizontalAlignment = Sharp.Element.ALIGN_LEFT;
             pdfTable.SpacingBefore = GetFloat(table, Prop.MarginTop, 0);
             pdfTable.SpacingAfter = GetFloat(table, Prop.MarginBottom, 0);
             pdfTable.DefaultCell.Border = Sharp.Rectangle.NO_BORDER;
@@ -224,10 +213,6 @@ namespace iText.Layout
         private static SharpPdf.PdfPCell ToCell(Cell cell, TextStyle parent, float width)
         {
             TextStyle style = parent.With(cell);
-            if (style.Align == null && Get(cell, Prop.HorizontalAlignment) is HorizontalAlignment h)
-            {
-                style.Align = h == HorizontalAlignment.CENTER ? TextAlignment.CENTER : h == HorizontalAlignment.RIGHT ? TextAlignment.RIGHT : TextAlignment.LEFT;
-            }
 
             SharpPdf.PdfPCell pdfCell = new SharpPdf.PdfPCell
             {
@@ -236,10 +221,11 @@ namespace iText.Layout
                 UseAscender = true,
                 UseDescender = true,
             };
-            SetBorder(pdfCell, BorderOf(cell, Prop.BorderTop), Sharp.Rectangle.TOP_BORDER);
-            SetBorder(pdfCell, BorderOf(cell, Prop.BorderRight), Sharp.Rectangle.RIGHT_BORDER);
+            Border border = BorderOf(cell, Prop.Border);
+            SetBorder(pdfCell, border, Sharp.Rectangle.TOP_BORDER);
+            SetBorder(pdfCell, border, Sharp.Rectangle.RIGHT_BORDER);
             SetBorder(pdfCell, BorderOf(cell, Prop.BorderBottom), Sharp.Rectangle.BOTTOM_BORDER);
-            SetBorder(pdfCell, BorderOf(cell, Prop.BorderLeft), Sharp.Rectangle.LEFT_BORDER);
+            SetBorder(pdfCell, border, Sharp.Rectangle.LEFT_BORDER);
 
             if (Get(cell, Prop.BackgroundColor) is Color background)
             {
@@ -252,7 +238,7 @@ namespace iText.Layout
             pdfCell.PaddingBottom = GetFloat(cell, Prop.PaddingBottom, DefaultCellPadding) + GetFloat(cell, Prop.MarginBottom, 0);
             pdfCell.PaddingLeft = GetFloat(cell, Prop.PaddingLeft, DefaultCellPadding) + GetFloat(cell, Prop.MarginLeft, 0);
 
-            float minHeight = Math.Max(GetFloat(cell, Prop.Height, 0), GetFloat(cell, Prop.MinHeight, 0));
+            float minHeight = GetFloat(cell, Prop.Height, 0);
             if (minHeight > 0)
             {
                 pdfCell.MinimumHeight = minHeight;
@@ -285,7 +271,7 @@ namespace iText.Layout
             return pdfCell;
         }
 
-        /// <summary>A side set on its own wins over SetBorder, which wins over the 0.5 pt black default.</summary>
+        /// <summary>The bottom set on its own wins over SetBorder, which wins over the 0.5 pt black default.</summary>
         private static Border BorderOf(Cell cell, Prop side)
         {
             if (((IProps)cell).TryGet(side, out object v) || ((IProps)cell).TryGet(Prop.Border, out v))
@@ -318,13 +304,6 @@ namespace iText.Layout
             TextAlignment.RIGHT => Sharp.Element.ALIGN_RIGHT,
             TextAlignment.JUSTIFIED => Sharp.Element.ALIGN_JUSTIFIED,
             TextAlignment.JUSTIFIED_ALL => Sharp.Element.ALIGN_JUSTIFIED_ALL,
-            _ => Sharp.Element.ALIGN_LEFT,
-        };
-
-        private static int ToSharp(HorizontalAlignment? align) => align switch
-        {
-            HorizontalAlignment.CENTER => Sharp.Element.ALIGN_CENTER,
-            HorizontalAlignment.RIGHT => Sharp.Element.ALIGN_RIGHT,
             _ => Sharp.Element.ALIGN_LEFT,
         };
 

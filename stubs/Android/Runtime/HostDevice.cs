@@ -48,10 +48,11 @@ namespace Android.Runtime
             DeviceFileDirectory = directory;
         }
 
-        /// <summary>A dotted path such as "build.version.sdkInt"; missing parts give the default.</summary>
-        public static JToken Token(string path)
+        /// <summary>A dotted path such as "build.version.sdkInt" in the device file; null where a part is missing.</summary>
+        public static JToken Token(string path) => Token(Data, path);
+
+        private static JToken Token(JToken t, string path)
         {
-            JToken t = Data;
             foreach (var part in path.Split('.'))
             {
                 t = (t as JObject)?.Properties().FirstOrDefault(p => string.Equals(p.Name, part, StringComparison.OrdinalIgnoreCase))?.Value;
@@ -60,11 +61,7 @@ namespace Android.Runtime
             return t.Type == JTokenType.Null ? null : t;
         }
 
-        public static T Get<T>(string path, T fallback = default)
-        {
-            var t = Token(path);
-            return t == null ? fallback : t.ToObject<T>();
-        }
+        public static T Get<T>(string path, T fallback = default) => Data.Get(path, fallback);
 
         public static IEnumerable<JObject> List(string path) => (Token(path) as JArray)?.OfType<JObject>() ?? Enumerable.Empty<JObject>();
 
@@ -73,13 +70,8 @@ namespace Android.Runtime
 
         public static T Get<T>(this JToken token, string path, T fallback = default)
         {
-            JToken t = token;
-            foreach (var part in path.Split('.'))
-            {
-                t = (t as JObject)?.Properties().FirstOrDefault(p => string.Equals(p.Name, part, StringComparison.OrdinalIgnoreCase))?.Value;
-                if (t == null) return fallback;
-            }
-            return t.Type == JTokenType.Null ? fallback : t.ToObject<T>();
+            var t = Token(token, path);
+            return t == null ? fallback : t.ToObject<T>();
         }
 
         /// <summary>A path in the device file, relative to the file's folder.</summary>

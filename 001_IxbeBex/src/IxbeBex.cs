@@ -124,10 +124,10 @@ namespace IxbeBex
 
 
   /// <summary>
-  /// Inherits all the main activity's behaviour, adding only a translucent theme and intent filters
-  /// for text content.
+  /// Inherits all the main activity's behaviour and its AppCompat theme, which its toolbar needs,
+  /// adding only intent filters for text content.
   /// </summary>
-  [Activity(Theme = "@android:style/Theme.Translucent.NoTitleBar")]
+  [Activity(Theme = "@style/MyTheme")]
   [IntentFilter(new string[] {Intent.ActionView }, Categories = new string[] {Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = "content", DataMimeType = "text/*")]
     [IntentFilter(new string[] { Intent.ActionSend }, Categories = new string[] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataMimeType = "text/*")]
   public class ExternalTextViewerActivity: IxbeBex

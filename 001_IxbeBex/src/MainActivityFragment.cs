@@ -34,6 +34,8 @@ namespace IxbeBex
 		{
 			// Enable sensor events
 			SensorListener.RegisterForSensorEvents();
+			// Restart the update loop that OnPause stopped
+			if (IsLoaded) OnDataTabsAdapterUpdateHandlerMessage();
 			base.OnResume();
 		}
 		
@@ -41,12 +43,14 @@ namespace IxbeBex
 		{
 			// Disable sensor events
 			SensorListener.UnregisterForSensorEvents();
+			// Stop the update loop while the activity is not in front
+			DataTabsAdapterUpdateHandler?.RemoveCallbacks(OnDataTabsAdapterUpdateHandlerMessage);
 			base.OnPause();
 		}
 
 		/// <summary>
-		/// Re-posts itself every 1000 ms, so once Load starts it the refresh loop runs for the life
-		/// of the process.
+		/// Re-posts itself every 1000 ms, so once Load starts it the refresh loop runs until OnPause
+		/// removes it; OnResume starts it again.
 		/// </summary>
 		public void OnDataTabsAdapterUpdateHandlerMessage()
 		{

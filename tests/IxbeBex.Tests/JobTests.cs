@@ -47,7 +47,7 @@ namespace IxbeBex.Tests
         }
 
         [Fact]
-        public void BatteryCountersAreShownInMilliUnits()
+        public void BatteryCountersAreShownInMilliUnitsAndUpdateWhileResumed()
         {
             using var phone = new TestPhone();
             var host = phone.StartLoaded();
@@ -58,6 +58,13 @@ namespace IxbeBex.Tests
             HostDevice.Data["battery"]["extras"]["level"] = 79;
             host.Do("wait:1000");
             Assert.Contains("Level | 79.0% (Discharging)", host.Screen());
+            // The update loop stops while paused and starts again on resume.
+            host.Do("pause");
+            HostDevice.Data["battery"]["extras"]["level"] = 78;
+            host.Do("wait:2000");
+            Assert.Contains("Level | 79.0% (Discharging)", host.Screen());
+            host.Do("resume");
+            Assert.Contains("Level | 78.0% (Discharging)", host.Screen());
         }
 
         [Fact]

@@ -94,7 +94,7 @@ namespace IxbeBex.Tabs
                 // loads whose callback has delivered a value. A section filled by both the export
                 // load and the UI is counted twice until UpdateUiForExport clears the export
                 // dictionary.
-                return AppSectionList.Count(o => o.Filled) + LoadedAppDetailsForExport.Where(o => o.Value != null).Count();
+                return AppSectionList.Count(o => o.Filled) + (LoadedAppDetailsForExport?.Where(o => o.Value != null).Count() ?? 0);
             }
         }
         public bool IsWaitingForExportLoad
@@ -742,8 +742,9 @@ namespace IxbeBex.Tabs
             {
                 AppInformation.FillDetails(false, Context, appSection.AppDetails, new Action<AppInformation.AppDetails>(app =>
                 {
-                    // Update data
-                    LoadedAppDetailsForExport.TryUpdate(appSection, app, null);
+                    // Update data; a callback that comes after UpdateUiForExport ended the
+                    // export finds no dictionary and records nothing.
+                    LoadedAppDetailsForExport?.TryUpdate(appSection, app, null);
                 }));
             }
         }

@@ -608,7 +608,7 @@ namespace IxbeBex.Tabs
                 // The flag is set before Refresh so that an Update arriving during the refresh
                 // does not start a second one.
                 HasPermissionsChangedToAllow = true;
-                Refresh();
+                RefreshInternal(force);
             }
         }
 

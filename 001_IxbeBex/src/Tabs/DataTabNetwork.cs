@@ -950,8 +950,9 @@ namespace IxbeBex.Tabs
                 int numRows = TableBluetoothBondedDevices.ChildCount;
                 // Clears the device rows from a previous update before they are added again, so
                 // repeated updates do not stack duplicates. It keeps the first two children and
-                // the last one. For a table with 2 + 6 × 3 + 1 = 21 children (three devices), it
-                // removes 18 views starting at index 2.
+                // the last one. For a table with 3 + 13 × 3 = 42 children (title, Count row and
+                // its divider; per device a heading and six rows with their dividers), it removes
+                // 39 views starting at index 2, and the last device's divider stays under Count.
                 TableBluetoothBondedDevices.RemoveViews(2, numRows -  3);
                 int index = 0;
                 // A null bluetooth info or device list gives an empty loop, so only the count row
@@ -987,7 +988,7 @@ namespace IxbeBex.Tabs
             // tab refreshes, unless force is set.
             if(HasInitialDataLoaded && ((IsActive || force)))
             {
-                Refresh();
+                RefreshInternal(force);
             }
         }
 

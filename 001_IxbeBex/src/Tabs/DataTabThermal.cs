@@ -94,7 +94,8 @@ namespace IxbeBex.Tabs
         {
             if (LatestAllThermalInformation?.ThermalZones != null)
             {
-                foreach (var thermalZone in LatestAllThermalInformation?.ThermalZones)
+                // Zones that had no row at the initial load are skipped.
+                foreach (var thermalZone in LatestAllThermalInformation?.ThermalZones.Where(o => CellsThermal.ContainsKey(o.Number)))
                 {
                     // Two decimals in each unit, for example 36.50 ℃ / 97.70 ℉.
                     DataTabTable.SetValueCellValue(CellsThermal[thermalZone.Number], thermalZone.Temperature.ToString("f2") + " ℃ / " + TemperatureUtilities.CelsiusToFahrenheit(thermalZone.Temperature).ToString("f2") + " ℉");

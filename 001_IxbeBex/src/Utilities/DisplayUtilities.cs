@@ -44,6 +44,8 @@ public static class DisplayUtilities
         {
             case UiMode.TypeNormal:
                 return "Normal";
+            case UiMode.TypeDesk:
+                return "Desk";
             case UiMode.TypeCar:
                 return "Car";
             case UiMode.TypeTelevision:

@@ -132,8 +132,9 @@ namespace Android.OS
     {
         public Handler() { }
         public Handler(Looper looper) { }
-        public bool Post(Action action) { UiQueue.Post(action, 0); return true; }
-        public bool PostDelayed(Action action, long delayMillis) { UiQueue.Post(action, delayMillis); return true; }
+        public bool Post(Action action) { UiQueue.Post(action, 0, this); return true; }
+        public bool PostDelayed(Action action, long delayMillis) { UiQueue.Post(action, delayMillis, this); return true; }
+        public void RemoveCallbacks(Action action) => UiQueue.Remove(this, action);
     }
 }
 

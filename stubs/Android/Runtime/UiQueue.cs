@@ -9,7 +9,7 @@ namespace Android.Runtime
 {
     public static class UiQueue
     {
-        private class Item { public long Due; public long Order; public Action Action; }
+        private class Item { public long Due; public long Order; public Action Action; public object Owner; }
 
         private static readonly object gate = new object();
         private static readonly List<Item> items = new List<Item>();
@@ -45,13 +45,19 @@ namespace Android.Runtime
             }
         }
 
-        public static void Post(Action action, long delayMillis)
+        public static void Post(Action action, long delayMillis, object owner = null)
         {
             lock (gate)
             {
-                items.Add(new Item { Due = Now + Math.Max(0, delayMillis), Order = order++, Action = action });
+                items.Add(new Item { Due = Now + Math.Max(0, delayMillis), Order = order++, Action = action, Owner = owner });
                 Monitor.PulseAll(gate);
             }
+        }
+
+        /// <summary>Drops the pending posts of this action that the owner (a Handler) made.</summary>
+        public static void Remove(object owner, Action action)
+        {
+            lock (gate) { items.RemoveAll(i => i.Owner == owner && Equals(i.Action, action)); }
         }
 
         public static void Reset()

@@ -87,8 +87,10 @@ namespace IxbeBex.Tests
             var plain = ImageUtilities.DrawableToBitmap(drawable, null);
             Assert.Equal((48, 24), (plain.Width, plain.Height));
             // A colour has no intrinsic size.
-            var color = ImageUtilities.DrawableToBitmap(new ColorDrawable(Color.White), 2f);
+            var colorDrawable = new ColorDrawable(Color.White);
+            var color = ImageUtilities.DrawableToBitmap(colorDrawable, 2f);
             Assert.Equal((1, 1), (color.Width, color.Height));
+            Assert.Equal((1, 1), (colorDrawable.Bounds.Width(), colorDrawable.Bounds.Height()));
             Assert.Null(ImageUtilities.DrawableToBitmap(null, 1f));
         }
     }

@@ -20,7 +20,8 @@ namespace AndroidUtilities.Utilities
                 Bitmap bitmap;
 
                 // Drawables without an intrinsic size, such as plain colors, report -1.
-                // CreateBitmap rejects sizes of zero or less, so a 1x1 bitmap is used instead.
+                // CreateBitmap rejects sizes of zero or less, so a 1x1 bitmap is used instead,
+                // and the drawable is drawn over the bitmap's own size.
                 if (drawable.IntrinsicWidth <= 0 || drawable.IntrinsicHeight <= 0)
                 {
                     bitmap = Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888); 
@@ -31,7 +32,7 @@ namespace AndroidUtilities.Utilities
                 }
                 
                 var canvas = new Canvas(bitmap);
-                drawable.SetBounds(0, 0, width, height);
+                drawable.SetBounds(0, 0, bitmap.Width, bitmap.Height);
                 drawable.Draw(canvas);
 
                 return bitmap;

@@ -52,6 +52,7 @@ namespace IxbeBex.Tests
         {
             Assert.Equal("Bug reporting", SystemInformation.Types.AppFrameworkType.BugReporting.Description());
             Assert.Equal("Ads", SystemInformation.Types.AppFrameworkType.Ads.Description());
+            Assert.Equal("Read, Write", (Access.Read | Access.Write).Description());
             Assert.Equal("AVC (H.264)", global::IxbeBex.Utilities.CodecProfileLevelUtilities.ProfileLevelType.Avc.Description());
         }
 

@@ -9,9 +9,9 @@ namespace NorvoNex.Extensions
         public static string Description(this Enum value)
         {
             Type type = value.GetType();
-            // For a combined flags value or an undefined number the name has no field, so GetField
-            // returns null and this line throws.
-            object[] attributes = type.GetField(value.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false);
+            // For a combined flags value or an undefined number the name has no field, so the
+            // text of the value itself is returned.
+            object[] attributes = type.GetField(value.ToString())?.GetCustomAttributes(typeof(DescriptionAttribute), false) ?? new object[0];
             if (!attributes.Any())
             {
                 return value.ToString();

@@ -101,14 +101,18 @@ namespace IxbeBex.Tests
         [Fact]
         public void CodecsShowProfileAndLevelNames()
         {
-            using var phone = new TestPhone();
+            using var phone = new TestPhone(device => ((JArray)device["codecs"]).Add(JObject.Parse(
+                @"{ name: 'test.avc.encoder', isEncoder: true, types: { 'video/avc': { encoder: { complexityRange: [ 0, 0 ], qualityRange: [ 0, 100 ], bitrateModes: [ 3 ] },
+                    video: { widths: [ 2, 1920 ], heights: [ 2, 1080 ], frameRates: [ 0, 60 ] } } } }")));
             var host = phone.StartLoaded();
             host.Do("toolbar:menu_tab_codecs");
             host.Do("tap:test.vp8.decoder");
             host.Do("tap:test.vp9.decoder");
+            host.Do("tap:test.avc.encoder");
             var video = host.Screen();
             Assert.Contains("VP8 Main : Version 3", video);
             Assert.Contains("VP9 Profile 2 : Level 6", video);
+            Assert.Contains("Bit rate modes | CBR FD (Constant bitrate with frame drops)", video);
             host.Do("tap:Audio codecs (2)");
             host.Do("tap:test.amrnb.decoder");
             host.Do("tap:test.opus.decoder");

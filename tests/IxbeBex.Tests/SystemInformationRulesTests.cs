@@ -198,9 +198,11 @@ namespace IxbeBex.Tests
             Assert.Equal(ControlAFMode.ContinuousPicture, CameraUtilities.ConvertCamera1ToCamera2FocusMode("continuous-picture"));
             Assert.Equal(ControlAEMode.OnAlwaysFlash, CameraUtilities.ConvertCamera1ToCamera2FlashMode("torch"));
             Assert.Equal(ControlAEMode.OnAutoFlash, CameraUtilities.ConvertCamera1ToCamera2FlashMode("auto"));
+            Assert.Equal(ControlAEMode.On, CameraUtilities.ConvertCamera1ToCamera2FlashMode("off"));
+            Assert.Equal(ControlAEMode.OnAlwaysFlash, CameraUtilities.ConvertCamera1ToCamera2FlashMode("on"));
             Assert.Equal(ControlEffectMode.Off, CameraUtilities.ConvertCamera1ToCamera2ColorEffect("none"));
             Assert.Equal(ControlAwbMode.WarmFluorescent, CameraUtilities.ConvertCamera1ToCamera2WhiteBalance("warm-fluorescent"));
-            Assert.Equal(ControlSceneMode.FacePriority, CameraUtilities.ConvertCamera1ToCamera2SceneMode("auto"));
+            Assert.Equal(ControlSceneMode.Disabled, CameraUtilities.ConvertCamera1ToCamera2SceneMode("auto"));
             Assert.Equal(ControlSceneMode.NightPortrait, CameraUtilities.ConvertCamera1ToCamera2SceneMode("night-portrait"));
             Assert.Null(CameraUtilities.ConvertCamera1ToCamera2SceneMode(""));
         }

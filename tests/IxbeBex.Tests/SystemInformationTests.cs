@@ -1,12 +1,14 @@
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using SystemInformation.DataProvider;
 using SystemInformation.Entities;
 using SystemInformation.Utilities;
 using Xunit;
 
 namespace IxbeBex.Tests
 {
+    [Collection("Device")]
     public class SystemInformationTests
     {
         private static string Data(string name) => Path.Combine(System.AppContext.BaseDirectory, "Data", name);
@@ -37,6 +39,14 @@ namespace IxbeBex.Tests
             Assert.Null(DeviceUtilities.ModelToPopularName("pixel 7"));
             Assert.Equal("Raspberry Pi Foundation", MacVendorUtilities.MapMacAddressToVendor("b8-27-EB:12:34:56"));
             Assert.Null(MacVendorUtilities.MapMacAddressToVendor("3C5AB"));
+        }
+
+        [Fact]
+        public void BatteryTemperatureIsKeptInDegreesCelsius()
+        {
+            var battery = new BatteryInformation(TestDevice.Use("{ battery: { extras: { temperature: 250 } } }"));
+            battery.LoadInitialData(true, null);
+            Assert.Equal(25f, battery.GetAllBatteryInformation().BatteryTemperatureCelsius);
         }
     }
 }

@@ -89,15 +89,14 @@ namespace IxbeBex.Tabs
         /// </summary>
         private void UpdateUI()
         {
-            // Celsius value in Tenth of a °C, hence the 10f.
-            float temperature = (this.LatestAllBatteryInformation?.BatteryTemperatureCelsius ?? 0) / 10f;
+            float temperature = this.LatestAllBatteryInformation?.BatteryTemperatureCelsius ?? 0;
 
             // An unknown health is shown when no snapshot exists.
             DataTabTable.SetValueCellValue(this.CellHealth, BatteryUtilities.BatteryHealthToString(this.LatestAllBatteryInformation?.BatteryHealth ?? global::Android.OS.BatteryHealth.Unknown));
             // With no snapshot the level part is empty, so the cell reads "% (...)" with the
             // status text.
             DataTabTable.SetValueCellValue(this.CellLevel, $"{this.LatestAllBatteryInformation?.BatteryLevel.ToString("f1")}% ({BatteryUtilities.BatteryStatusToString(this.LatestAllBatteryInformation?.BatteryStatus ?? global::Android.OS.BatteryStatus.Unknown)})");
-            // The same tenths-converted value feeds both units, for example 315 becomes 31.5 ℃.
+            // The same value feeds both units, for example 31.5 ℃ / 88.7 ℉.
             DataTabTable.SetValueCellValue(this.CellTemperature, $"{temperature.ToString("f1")} ℃ / {TemperatureUtilities.CelsiusToFahrenheit(temperature)} ℉");
             DataTabTable.SetValueCellValue(this.CellPowerSource, this.LatestAllBatteryInformation?.BatteryPowerSource != null ? BatteryUtilities.BatteryPowerSourceToString(this.LatestAllBatteryInformation.BatteryPowerSource) : null);
 

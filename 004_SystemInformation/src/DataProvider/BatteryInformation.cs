@@ -145,7 +145,8 @@ namespace SystemInformation.DataProvider
 
                 try
                 {
-                    AllBatteryInfo.BatteryTemperatureCelsius = batteryStatusIntent.GetIntExtra(BatteryManager.ExtraTemperature, -1);
+                    // The extra is in tenths of a degree, e.g. 312 for 31.2 ℃.
+                    AllBatteryInfo.BatteryTemperatureCelsius = batteryStatusIntent.GetIntExtra(BatteryManager.ExtraTemperature, -1) / 10f;
                 }
                 catch (Exception) { }
 

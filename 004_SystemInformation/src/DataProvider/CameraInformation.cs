@@ -601,13 +601,12 @@ namespace SystemInformation.DataProvider
                 {
                 }
 
-                // If parameters is null, the array stays all zeros and the stored range becomes 0
-                // to 0.
+                // If parameters is null, the read throws and the range stays null (unread).
                 int[] previewFpsRange;
                 try
                 {
                     previewFpsRange = new int[2];
-                    parameters?.GetPreviewFpsRange(previewFpsRange);
+                    parameters.GetPreviewFpsRange(previewFpsRange);
 
                     // Camera1 reports frames per second scaled by 1000, so 15000 and 30000 become
                     // a range of 15 to 30 fps.

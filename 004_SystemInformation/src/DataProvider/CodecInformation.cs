@@ -422,9 +422,9 @@ public class CodecInformation
                             AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.Cq, 21);
                             AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.Vbr, 21);
                             AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.Cbr, 21);
-                            // Mode value 4 has no named member here, so it is cast directly and
+                            // Mode value 3 (constant bitrate with frame drops) is cast directly and
                             // queried only from API 31.
-                            AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, (BitrateMode)4, 31);
+                            AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, (BitrateMode)3, 31);
                         }
                     }
                     catch { }

@@ -179,10 +179,11 @@ namespace SystemInformation.DataProvider
                     // the method returns null.
                     FileInformationMap.TryGetValue(filename, out var fi);
                     fi.Exists = global::System.IO.File.Exists(fi.Filename);
-                    fi.LastUpdate = DateTime.UtcNow;
                     // Content keeps its previous value when the file no longer exists, while
                     // Exists becomes false.
                     if (fi.Exists) fi.Content = global::System.IO.File.ReadAllText(fi.Filename);
+                    // Set only once the read has gone through.
+                    fi.LastUpdate = DateTime.UtcNow;
                     return new FileInformation(fi);
                 }
                 catch (Exception) { }

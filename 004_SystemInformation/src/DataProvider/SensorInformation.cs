@@ -22,7 +22,7 @@ namespace SystemInformation.DataProvider
         /// Each read returns a new copy, so callers cannot alter the internal list, and the copy
         /// holds whatever Fill has added so far.
         /// </summary>
-        public IReadOnlyList<Sensor> Sensors => SensorsInternal.ToList();
+        public IReadOnlyList<Sensor> Sensors { get { lock (SensorsInternal) return SensorsInternal.ToList(); } }
         private Interfaces.ISensorValuesProvider SensorValuesProvider { get; set; }
 
         public SensorInformation(Interfaces.ISensorValuesProvider sensorValuesProvider)
@@ -168,7 +168,7 @@ namespace SystemInformation.DataProvider
                     sensor.Values = GetSensorValues(sensorInfo.Name);
                     // Fill only appends and never clears, so each call to LoadInitialData adds
                     // another full set with fresh Ids.
-                    SensorsInternal.Add(sensor);
+                    lock (SensorsInternal) SensorsInternal.Add(sensor);
                 }
         }
 

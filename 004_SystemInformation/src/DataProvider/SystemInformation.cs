@@ -440,7 +440,7 @@ namespace SystemInformation.DataProvider
                 string vmVersion = JavaSystem.GetProperty("java.vm.version") ?? "";
                 // A VM that reports itself as Dalvik with a version starting "2." is shown as ART,
                 // e.g. "Dalvik 2.1.0" becomes "ART 2.1.0".
-                if (vmVersion.StartsWith("2.") && vmName.ToUpper() == "DALVIK")
+                if (vmVersion.StartsWith("2.") && vmName.ToUpperInvariant() == "DALVIK")
                 {
                     vmName = "ART";
                 }

@@ -46,8 +46,8 @@ namespace SystemInformation.Utilities
 		}
 
 		/// <summary>
-		/// Flash names map to auto-exposure modes. Torch becomes OnAlwaysFlash and auto becomes
-		/// OnAutoFlash, so "off" disables auto-exposure too, not only the flash.
+		/// Flash names map to auto-exposure modes. Torch and on become OnAlwaysFlash, auto becomes
+		/// OnAutoFlash, and off keeps auto-exposure on without the flash.
 		/// </summary>
 		public static ControlAEMode? ConvertCamera1ToCamera2FlashMode(string flashModeString)
 		{
@@ -55,8 +55,8 @@ namespace SystemInformation.Utilities
 			switch (flashModeString?.ToLower() ?? "")
 			{
 				case "auto": res = ControlAEMode.OnAutoFlash; break;
-				case "off": res = ControlAEMode.Off; break;
-				case "on": res = ControlAEMode.On; break;
+				case "off": res = ControlAEMode.On; break;
+				case "on": res = ControlAEMode.OnAlwaysFlash; break;
 				case "red-eye": res = ControlAEMode.OnAutoFlashRedeye; break;
 				case "torch": res = ControlAEMode.OnAlwaysFlash; break;
 			}
@@ -110,9 +110,8 @@ namespace SystemInformation.Utilities
 
 			switch (sceneModeString?.ToLower() ?? "")
 			{
-				// Scene "auto" maps to FacePriority, not to a scene called auto. Callers comparing
-				// results must expect FacePriority here.
-				case "auto": res = ControlSceneMode.FacePriority; break;
+				// Scene "auto" means no scene mode.
+				case "auto": res = ControlSceneMode.Disabled; break;
 				case "action": res = ControlSceneMode.Action; break;
 				case "barcode": res = ControlSceneMode.Barcode; break;
 				case "beach": res = ControlSceneMode.Beach; break;

@@ -38,8 +38,7 @@ namespace SystemInformation.Utilities
             /// </summary>
             public string FullName { get { return string.IsNullOrEmpty(ImplementerName) ? null : ImplementerName + " " + ModelName; } }
             /// <summary>
-            /// The only settable member. Table entries are shared objects, so setting this on a
-            /// returned entry changes it for every later caller that gets the same entry.
+            /// The only settable member. GetCpuInfo sets it on a copy of the shared table entry.
             /// </summary>
             public string Features { get; set; }
 
@@ -309,9 +308,8 @@ namespace SystemInformation.Utilities
 
             if (cpuInfo != null)
             {
-                // This can overwrite Features on a shared table entry; see the note on the
-                // property.
-                cpuInfo.Features = features;
+                // A copy, so the shared table entry keeps no caller's features.
+                cpuInfo = new CpuInfo(cpuInfo.Implementer, cpuInfo.Part, cpuInfo.Variant, cpuInfo.ModelName) { Features = features };
             }
 
             return cpuInfo;

@@ -26,7 +26,7 @@ namespace SystemInformation.Utilities
 
 		public class GeoLocationResponse
 		{
-			public object        RequestId          { set; private get; } = default;
+			public object        RequestId          { get; set; }         = default;
 			public GeoLocation   GeoLocation        { get; set; }         = null;
 		}
 

@@ -60,6 +60,11 @@ namespace SystemInformation.Utilities
 
 						foreach( var dir in extDirs )
 						{
+							// An unmounted volume gives a null entry.
+							if( dir == null )
+							{
+								continue;
+							}
 							if( !string.IsNullOrEmpty( defaultPath ) )
 							{
 								if( dir.AbsolutePath.IndexOf( defaultPath, System.StringComparison.InvariantCultureIgnoreCase ) >= 0 )

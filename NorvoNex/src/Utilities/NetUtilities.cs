@@ -63,15 +63,11 @@ namespace NorvoNex.Utilities
 
         public static async Task<string> LoadStringFromUrl(string url)
         {
-            string o = null;
-            
             // A new client is created and disposed on every call.
             using (HttpClient httpClient = new HttpClient())
             {
-                o = await httpClient.GetStringAsync(url);
+                return await httpClient.GetStringAsync(url);
             }
-            
-            return o;
         }
     }
 }

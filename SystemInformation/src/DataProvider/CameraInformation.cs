@@ -118,7 +118,7 @@ namespace SystemInformation.DataProvider
             {
                 foreach (IndividualCameraInformation individualCameraInformation in AllCameraInfo.IndividualCameraInformations)
                 {
-                    FillIdividualCameraInfo(individualCameraInformation, hasCameraPermission);
+                    FillIndividualCameraInfo(individualCameraInformation, hasCameraPermission);
                 }
             }
         }
@@ -170,7 +170,7 @@ namespace SystemInformation.DataProvider
             return individualCameraInformation;
         }
 
-        private void FillIdividualCameraInfo(IndividualCameraInformation individualCameraInformation, bool hasCameraPermission)
+        private void FillIndividualCameraInfo(IndividualCameraInformation individualCameraInformation, bool hasCameraPermission)
         {
             // The permission-free part runs at most once per camera. After it,
             // FilledNoPermissionRequired stays true even if every read below failed, so failed

@@ -37,7 +37,7 @@ namespace SystemInformation.DataProvider
         {
             try
             {
-                CameraManager = Application.Context.GetSystemService("camera").JavaCast<CameraManager>();
+                CameraManager = Application.Context.GetSystemService(Context.CameraService).JavaCast<CameraManager>();
             }
             catch (Exception)
             {

@@ -38,7 +38,7 @@ namespace SystemInformation.DataProvider
         {
             try
             {
-                ActivityManager = Application.Context.GetSystemService("activity").JavaCast<ActivityManager>();
+                ActivityManager = Application.Context.GetSystemService(Context.ActivityService).JavaCast<ActivityManager>();
             }
             catch (Exception ex)
             {
@@ -78,7 +78,7 @@ namespace SystemInformation.DataProvider
             IWindowManager windowManager = null;
             try
             {
-                windowManager = context.GetSystemService("window").JavaCast<IWindowManager>();
+                windowManager = context.GetSystemService(Context.WindowService).JavaCast<IWindowManager>();
             }
             catch (Exception ex)
             {
@@ -87,7 +87,7 @@ namespace SystemInformation.DataProvider
             UiModeManager uiModeManager = null;
             try
             {
-                uiModeManager = context.GetSystemService("uimode").JavaCast<UiModeManager>();
+                uiModeManager = context.GetSystemService(Context.UiModeService).JavaCast<UiModeManager>();
             }
             catch (Exception ex)
             {

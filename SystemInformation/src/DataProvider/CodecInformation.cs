@@ -291,7 +291,7 @@ public class CodecInformation
 
             // The hardware, software-only, vendor and alias queries exist only from API 29. On
             // older devices these stay null.
-            if ((int)Build.VERSION.SdkInt >= 29)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
             {
                 try
                 {

@@ -137,7 +137,7 @@ namespace SystemInformation.Utilities
             try
             {
                 // Android 8.0 (API level 26) and higher  
-                if ((int)Build.VERSION.SdkInt >= 26)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                     return Build.GetSerial();
                 else
                     return Build.Serial;

@@ -68,7 +68,7 @@ namespace SystemInformation.Utilities
 
 				// From API 28 the signers come from SigningInfo, and the deprecated Signatures
 				// field is used only when that yields nothing.
-				if( (int)Build.VERSION.SdkInt >= 28 /* Build.VERSION_CODES.P */ )
+				if( Build.VERSION.SdkInt >= BuildVersionCodes.P )
 				{
 					try
 					{

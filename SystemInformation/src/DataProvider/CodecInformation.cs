@@ -422,9 +422,8 @@ public class CodecInformation
                             AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.Cq, 21);
                             AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.Vbr, 21);
                             AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.Cbr, 21);
-                            // Mode value 3 (constant bitrate with frame drops) is cast directly and
-                            // queried only from API 31.
-                            AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, (BitrateMode)3, 31);
+                            // Constant bitrate with frame drops is queried only from API 31.
+                            AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.CbrFd, 31);
                         }
                     }
                     catch { }

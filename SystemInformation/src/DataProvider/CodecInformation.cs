@@ -333,7 +333,7 @@ public class CodecInformation
 
             // A codec with no readable types gets no SupportedTypes, which makes it invalid and
             // drops it below.
-            if (supportedTypeList != null && supportedTypeList != null && supportedTypeList.Length >= 1)
+            if (supportedTypeList != null && supportedTypeList.Length >= 1)
             {
                 foreach (string supportedTypeItem in supportedTypeList)
                 {

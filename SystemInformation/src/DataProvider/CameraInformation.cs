@@ -227,7 +227,7 @@ namespace SystemInformation.DataProvider
                     Android.Util.SizeF size = cameraCharacteristics?.Get(CameraCharacteristics.SensorInfoPhysicalSize) as Android.Util.SizeF;
                     // The sensor's physical size is in millimetres. Zero or missing dimensions
                     // become null so the pixel-size calculation can skip them.
-                    individualCameraInformation.SensorSize = (size != null && size.Width > 0 && size != null && size.Height > 0) ? size.ToDotNet() : null;
+                    individualCameraInformation.SensorSize = (size != null && size.Width > 0 && size.Height > 0) ? size.ToDotNet() : null;
                 }
                 catch (Exception)
                 {

@@ -23,11 +23,11 @@ namespace SystemInformation.DataProvider
         /// Live snapshot that Fill and UpdateInternal write in place. Outside this class it is
         /// reached only through the copy made under the lock.
         /// </summary>
-        private AllDeviceInformation lc = new AllDeviceInformation();
+        private AllDeviceInformation allDeviceInfo = new AllDeviceInformation();
 
         private ActivityManager ActivityManager { get; set; }
 
-        private AllDeviceInformation AllDeviceInfo { get { return lc; } }
+        private AllDeviceInformation AllDeviceInfo { get { return allDeviceInfo; } }
 
         /// <summary>
         /// If the activity service lookup fails, ActivityManager stays null. The later memory and

@@ -21,11 +21,10 @@ namespace SystemInformation.Utilities
 {
     public class DeviceUtilities
     {
-        static readonly object DeviceModelCacheLock = new object();
+        static readonly object DefaultScreenDensityCacheLock = new object();
         /// <summary>
         /// Holds only models that were found. A model missing from the resource is never cached, so
-        /// each call for it reads the whole resource again. Access here is not under
-        /// DeviceModelCacheLock.
+        /// each call for it reads the whole resource again. Access here is not under any lock.
         /// </summary>
         static readonly Dictionary<string, DeviceModel> DeviceModelCache = new Dictionary<string, DeviceModel>();
 
@@ -103,7 +102,7 @@ namespace SystemInformation.Utilities
         {
             // Lookup is cached once it succeeds. A failure leaves the cache null, so the next call
             // tries again.
-            lock (DeviceModelCacheLock)
+            lock (DefaultScreenDensityCacheLock)
             {
                 if (DefaultScreenDensityCache == null)
                 {

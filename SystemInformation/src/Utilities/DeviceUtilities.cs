@@ -85,17 +85,17 @@ namespace SystemInformation.Utilities
                 }
             }
 
-            var dbg = (model != null && DeviceModelCache.ContainsKey(model)) ? DeviceModelCache[model] : null;
+            var cachedModel = (model != null && DeviceModelCache.ContainsKey(model)) ? DeviceModelCache[model] : null;
 
             // A model without a marketing name gives null, even when its branding is known.
-            if ((dbg == null) || (string.IsNullOrWhiteSpace(dbg.MarketingName)))
+            if ((cachedModel == null) || (string.IsNullOrWhiteSpace(cachedModel.MarketingName)))
             {
                 return null;
             }
 
             // Example: branding "Google" with name "Pixel 4" gives "Google Pixel 4". Blank
             // branding gives the name alone.
-            return (string.IsNullOrWhiteSpace(dbg.RetailBranding) ? "" : dbg.RetailBranding + " ") + dbg.MarketingName;
+            return (string.IsNullOrWhiteSpace(cachedModel.RetailBranding) ? "" : cachedModel.RetailBranding + " ") + cachedModel.MarketingName;
         }
 
         public static DisplayMetricsDensity? GetDefaultScreenDensity()

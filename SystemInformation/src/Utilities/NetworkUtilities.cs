@@ -158,7 +158,7 @@ namespace SystemInformation.Utilities
 			var supportPSK = false;
 			var support8021x = false;
 			var supportWEP = false;
-			var supportWPA3 = false;
+			var supportWPA2 = false;
 
 			try
 			{
@@ -188,9 +188,8 @@ namespace SystemInformation.Utilities
 
 			try
 			{
-				// An RSN protocol flag is treated as the WPA3 marker, which adds a "2" to the PSK
-				// label.
-				supportWPA3 = config?.AllowedProtocols.Get( (int) ProtocolType.Rsn ) ?? false;
+				// An RSN protocol flag marks WPA2, which adds a "2" to the PSK label.
+				supportWPA2 = config?.AllowedProtocols.Get( (int) ProtocolType.Rsn ) ?? false;
 			}
 			catch( Exception exc )
 			{
@@ -201,7 +200,7 @@ namespace SystemInformation.Utilities
 			if( supportPSK )
 			{
 				return "WPA" + 
-					   ( supportWPA3
+					   ( supportWPA2
 						? "2"
 						: "" ) +
 				       ( support8021x

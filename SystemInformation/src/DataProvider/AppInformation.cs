@@ -346,27 +346,27 @@ namespace SystemInformation.DataProvider {
                 appDetails.AppSignatures.AddRange(SecurityUtilities.GetApkSignatures(pInfo));
 
                 //gather frameworks from various properties
-                List<string> combinedManifestEntries1 = new List<string>()
+                List<string> engineManifestEntries = new List<string>()
                     .AddRangeSafe(appDetails.Activities)
                     .AddRangeSafe(appDetails.Receivers)
                     .AddRangeSafe(appDetails.Services);
                 // The engine search uses only activities, receivers and services, while the
                 // framework search also includes libraries and providers.
-                List<string> combinedManifestEntries2 = new List<string>()
+                List<string> frameworkManifestEntries = new List<string>()
                     .AddRangeSafe(appDetails.Libraries)
                     .AddRangeSafe(appDetails.SharedLibraries)
                     .AddRangeSafe(appDetails.Activities)
                     .AddRangeSafe(appDetails.Providers)
                     .AddRangeSafe(appDetails.Receivers)
                     .AddRangeSafe(appDetails.Services);
-                frameworks.AddRange(combinedManifestEntries2
+                frameworks.AddRange(frameworkManifestEntries
                     .Select(o => AppFrameworkUtilities.GetAppFrameworkByEntityName(o))
                     .Where(o => o != AppFramework.Unknown));
                 // Distinct removes frameworks found both in the APK and in the manifest entries.
                 appDetails.AppFrameworks = frameworks.Distinct().ToList();
 
                 //attempt to grab the app engine from the manifest entries
-                appDetails.AppEngine = appDetails.AppEngine == AppEngine.Unknown && combinedManifestEntries1.Any() ? combinedManifestEntries1
+                appDetails.AppEngine = appDetails.AppEngine == AppEngine.Unknown && engineManifestEntries.Any() ? engineManifestEntries
                     .Select(o => AppEngineUtilities.GetEngineByManifestEntry(o))
                     .Where(o => o != AppEngine.Unknown)
                     .FirstOrDefault()

@@ -227,8 +227,8 @@ namespace SystemInformation.Utilities
 		public static string GetCordovaVersion(ZipFile zipFile, ZipEntry entry)
 		{
 			string res = "";
-			using Stream value = zipFile.GetInputStream(entry);
-			using StreamReader streamReader = new(value);
+			using Stream stream = zipFile.GetInputStream(entry);
+			using StreamReader streamReader = new(stream);
 			try
 			{
 				string cordovaJs = streamReader.ReadToEnd();
@@ -256,7 +256,7 @@ namespace SystemInformation.Utilities
 			}
 
 			streamReader.Close();
-			value.Close();
+			stream.Close();
 
 			return (res);
 		}

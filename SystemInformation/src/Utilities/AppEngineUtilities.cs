@@ -195,7 +195,7 @@ namespace SystemInformation.Utilities
 				// A zero at index 0 means an empty string, so it is left as "".
 				if (nullIndex >= 1)
 				{
-					value = Convert.ToString(System.Text.Encoding.UTF8.GetString(arr, 0, nullIndex));
+					value = System.Text.Encoding.UTF8.GetString(arr, 0, nullIndex);
 				}
 				// For non-data entries a missing or very short value (two characters or fewer)
 				// triggers a second try. That try starts 28 bytes into the same 60-byte buffer,
@@ -207,7 +207,7 @@ namespace SystemInformation.Utilities
 					if (nullIndex >= 1)
 					{
 						// Length is end minus start, e.g. a zero at 33 gives 33 - 28 = 5 bytes.
-						value = Convert.ToString(System.Text.Encoding.UTF8.GetString(arr, offset, nullIndex - offset));
+						value = System.Text.Encoding.UTF8.GetString(arr, offset, nullIndex - offset);
 					}
 				}
 			}

@@ -127,14 +127,12 @@ namespace SystemInformation.Utilities
 
 						if( string.Equals( link.InterfaceName, interfaceName, StringComparison.InvariantCultureIgnoreCase ) )
 						{
-							var result = new NativeNetworkInformation()
+							return new NativeNetworkInformation()
 							{
 								Network = network,
 								NetworkInfo = info,
 								LinkProperties = link
 							};
-
-							return result;
 						}
 					}
 					catch( Exception exc )

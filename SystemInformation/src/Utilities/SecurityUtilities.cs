@@ -33,7 +33,7 @@ namespace SystemInformation.Utilities
 				{
 					using( var x509Certificate = new X509Certificate( signature.ToByteArray() ) )
 					{
-						var ret = new AppSignature()
+						return new AppSignature()
 						{
 							Format       = x509Certificate.GetFormat(),
 							ValidFrom    = x509Certificate.GetEffectiveDateString(),
@@ -43,8 +43,6 @@ namespace SystemInformation.Utilities
 							Serial       = x509Certificate.GetSerialNumberString(),
 							KeyAlgorithm = x509Certificate.GetKeyAlgorithm()
 						};
-
-						return ret;
 					}
 				}
 				catch( System.Exception )

@@ -287,13 +287,13 @@ namespace SystemInformation.DataProvider {
                 try {
                     //add the split apks
                     if (aInfo.SplitPublicSourceDirs != null) {
-                        foreach (string direcotryApk in aInfo.SplitPublicSourceDirs) {
-                            FileInfo apkDetails = new FileInfo(direcotryApk);
+                        foreach (string directoryApk in aInfo.SplitPublicSourceDirs) {
+                            FileInfo apkDetails = new FileInfo(directoryApk);
                             AppDetailsApk info = new AppDetailsApk() {
                                 ApkName = apkDetails.Name,
                                 ApkSize = apkDetails.Length,
                                 IsApk64Bit = (aInfo?.NativeLibraryDir ?? "").Contains("64"),   //this has flaws but the only way I know
-                                DirectoryPublicSource = direcotryApk
+                                DirectoryPublicSource = directoryApk
                             };
 
                             appDetails.Apks.Add(info);

@@ -157,7 +157,7 @@ public class CodecInformation
     /// devices never show features they cannot be asked about. Support and required flags stay null
     /// when the platform query throws, which keeps "unknown" distinct from false.
     /// </summary>
-    static void AddCapabilityFeature(List<CodecSupportedTypeFeature> codecSupportedTypeFeaureList, MediaCodecInfo.CodecCapabilities capabilities, CodecSupportedTypeFeatureType type, string feature, int minimumVersion)
+    static void AddCapabilityFeature(List<CodecSupportedTypeFeature> codecSupportedTypeFeatureList, MediaCodecInfo.CodecCapabilities capabilities, CodecSupportedTypeFeatureType type, string feature, int minimumVersion)
     {
         if ((int)Build.VERSION.SdkInt >= minimumVersion)
         {
@@ -178,7 +178,7 @@ public class CodecInformation
             }
             catch { }
 
-            codecSupportedTypeFeaureList.Add(codecSupportedTypeFeature);
+            codecSupportedTypeFeatureList.Add(codecSupportedTypeFeature);
         }
     }
 
@@ -210,7 +210,7 @@ public class CodecInformation
     /// That keeps the preset list the same length for every video type. Frame-rate ranges are only
     /// asked for sizes reported as supported.
     /// </summary>
-    static CodecVideoResolutionInfo AddVideoResolutionData(List<CodecVideoResolutionInfo> codecVideoResultionInfoList, MediaCodecInfo.VideoCapabilities videoCapabilities, int width, int height, string name)
+    static CodecVideoResolutionInfo AddVideoResolutionData(List<CodecVideoResolutionInfo> codecVideoResolutionInfoList, MediaCodecInfo.VideoCapabilities videoCapabilities, int width, int height, string name)
     {
         CodecVideoResolutionInfo codecVideoResolutionInfo = new()
         {
@@ -248,7 +248,7 @@ public class CodecInformation
             catch { }
         }
 
-        codecVideoResultionInfoList.Add(codecVideoResolutionInfo);
+        codecVideoResolutionInfoList.Add(codecVideoResolutionInfo);
 
         return codecVideoResolutionInfo;
     }

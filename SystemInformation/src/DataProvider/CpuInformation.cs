@@ -356,7 +356,7 @@ namespace SystemInformation.DataProvider
                 {
                     var cpuChunkLines = cpuChunk.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
-                    int? cpuImplimenter = null;
+                    int? cpuImplementer = null;
                     int? cpuPart = null;
                     int? cpuVariant = null;
                     string cpuFeatures = null;
@@ -375,7 +375,7 @@ namespace SystemInformation.DataProvider
                                     case "cpu implementer":
                                         // Implementer, part and variant are hex fields; a value
                                         // that fails to parse leaves that field unset.
-                                        cpuImplimenter = Convert.ToInt32(splitLine[1].Trim(), 16);
+                                        cpuImplementer = Convert.ToInt32(splitLine[1].Trim(), 16);
                                         break;
                                     case "cpu part":
                                         cpuPart = Convert.ToInt32(splitLine[1].Trim(), 16);
@@ -395,9 +395,9 @@ namespace SystemInformation.DataProvider
 
                     // Implementer and part are both needed; the variant and features may be
                     // missing.
-                    if (cpuImplimenter != null && cpuPart != null)
+                    if (cpuImplementer != null && cpuPart != null)
                     {
-                        var cpu = Utilities.CpuUtilities.GetCpuInfo(cpuImplimenter.Value, cpuPart.Value, cpuVariant, cpuFeatures);
+                        var cpu = Utilities.CpuUtilities.GetCpuInfo(cpuImplementer.Value, cpuPart.Value, cpuVariant, cpuFeatures);
                         if (cpu != null) result.Add(cpu);
                     }
                 }

@@ -112,8 +112,8 @@ namespace SystemInformation.DataProvider
                 if (Directory.Exists("/sys/devices/system/cpu/"))
                 {
                     var counter = 0;
-                    var maxCpuCount = 16;
-                    while (--maxCpuCount >= 0)
+                    var probesLeft = 16;
+                    while (--probesLeft >= 0)
                     {
                         if (Directory.Exists("/sys/devices/system/cpu/cpufreq/policy%index%/".Replace("%index%", counter.ToString())))
                         {
@@ -134,7 +134,7 @@ namespace SystemInformation.DataProvider
                             PolicyStatesInternal.Enqueue(policyState);
                             // Resets the miss budget after each hit so a later gap of up to 16 is
                             // tolerated again.
-                            maxCpuCount = 16;
+                            probesLeft = 16;
                         }
                         counter++;
                     }

@@ -200,9 +200,9 @@ namespace SystemInformation.DataProvider
         /// </summary>
         public void Refresh()
         {
-            foreach (var gfi in FileInformationMap.Values)
+            foreach (var fileInformation in FileInformationMap.Values)
             {
-                LoadFileDetailsInternal(gfi.Filename);
+                LoadFileDetailsInternal(fileInformation.Filename);
             }
         }
 

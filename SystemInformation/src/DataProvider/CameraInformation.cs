@@ -37,7 +37,7 @@ namespace SystemInformation.DataProvider
         {
             try
             {
-                CameraManager = Application.Context.GetSystemService("camera").JavaCast<CameraManager>();
+                CameraManager = Application.Context.GetSystemService(Context.CameraService).JavaCast<CameraManager>();
             }
             catch (Exception)
             {
@@ -118,7 +118,7 @@ namespace SystemInformation.DataProvider
             {
                 foreach (IndividualCameraInformation individualCameraInformation in AllCameraInfo.IndividualCameraInformations)
                 {
-                    FillIdividualCameraInfo(individualCameraInformation, hasCameraPermission);
+                    FillIndividualCameraInfo(individualCameraInformation, hasCameraPermission);
                 }
             }
         }
@@ -170,7 +170,7 @@ namespace SystemInformation.DataProvider
             return individualCameraInformation;
         }
 
-        private void FillIdividualCameraInfo(IndividualCameraInformation individualCameraInformation, bool hasCameraPermission)
+        private void FillIndividualCameraInfo(IndividualCameraInformation individualCameraInformation, bool hasCameraPermission)
         {
             // The permission-free part runs at most once per camera. After it,
             // FilledNoPermissionRequired stays true even if every read below failed, so failed
@@ -227,7 +227,7 @@ namespace SystemInformation.DataProvider
                     Android.Util.SizeF size = cameraCharacteristics?.Get(CameraCharacteristics.SensorInfoPhysicalSize) as Android.Util.SizeF;
                     // The sensor's physical size is in millimetres. Zero or missing dimensions
                     // become null so the pixel-size calculation can skip them.
-                    individualCameraInformation.SensorSize = (size != null && size.Width > 0 && size != null && size.Height > 0) ? size.ToDotNet() : null;
+                    individualCameraInformation.SensorSize = (size != null && size.Width > 0 && size.Height > 0) ? size.ToDotNet() : null;
                 }
                 catch (Exception)
                 {

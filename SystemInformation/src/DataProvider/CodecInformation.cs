@@ -157,7 +157,7 @@ public class CodecInformation
     /// devices never show features they cannot be asked about. Support and required flags stay null
     /// when the platform query throws, which keeps "unknown" distinct from false.
     /// </summary>
-    static void AddCapabilityFeature(List<CodecSupportedTypeFeature> codecSupportedTypeFeaureList, MediaCodecInfo.CodecCapabilities capabilities, CodecSupportedTypeFeatureType type, string feature, int minimumVersion)
+    static void AddCapabilityFeature(List<CodecSupportedTypeFeature> codecSupportedTypeFeatureList, MediaCodecInfo.CodecCapabilities capabilities, CodecSupportedTypeFeatureType type, string feature, int minimumVersion)
     {
         if ((int)Build.VERSION.SdkInt >= minimumVersion)
         {
@@ -178,7 +178,7 @@ public class CodecInformation
             }
             catch { }
 
-            codecSupportedTypeFeaureList.Add(codecSupportedTypeFeature);
+            codecSupportedTypeFeatureList.Add(codecSupportedTypeFeature);
         }
     }
 
@@ -210,7 +210,7 @@ public class CodecInformation
     /// That keeps the preset list the same length for every video type. Frame-rate ranges are only
     /// asked for sizes reported as supported.
     /// </summary>
-    static CodecVideoResolutionInfo AddVideoResolutionData(List<CodecVideoResolutionInfo> codecVideoResultionInfoList, MediaCodecInfo.VideoCapabilities videoCapabilities, int width, int height, string name)
+    static CodecVideoResolutionInfo AddVideoResolutionData(List<CodecVideoResolutionInfo> codecVideoResolutionInfoList, MediaCodecInfo.VideoCapabilities videoCapabilities, int width, int height, string name)
     {
         CodecVideoResolutionInfo codecVideoResolutionInfo = new()
         {
@@ -248,7 +248,7 @@ public class CodecInformation
             catch { }
         }
 
-        codecVideoResultionInfoList.Add(codecVideoResolutionInfo);
+        codecVideoResolutionInfoList.Add(codecVideoResolutionInfo);
 
         return codecVideoResolutionInfo;
     }
@@ -291,7 +291,7 @@ public class CodecInformation
 
             // The hardware, software-only, vendor and alias queries exist only from API 29. On
             // older devices these stay null.
-            if ((int)Build.VERSION.SdkInt >= 29)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
             {
                 try
                 {
@@ -333,7 +333,7 @@ public class CodecInformation
 
             // A codec with no readable types gets no SupportedTypes, which makes it invalid and
             // drops it below.
-            if (supportedTypeList != null && supportedTypeList != null && supportedTypeList.Length >= 1)
+            if (supportedTypeList != null && supportedTypeList.Length >= 1)
             {
                 foreach (string supportedTypeItem in supportedTypeList)
                 {
@@ -422,9 +422,8 @@ public class CodecInformation
                             AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.Cq, 21);
                             AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.Vbr, 21);
                             AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.Cbr, 21);
-                            // Mode value 3 (constant bitrate with frame drops) is cast directly and
-                            // queried only from API 31.
-                            AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, (BitrateMode)3, 31);
+                            // Constant bitrate with frame drops is queried only from API 31.
+                            AddEncoderBitrateMode(codecSupportedType.EncoderBitrates, codecCapabilities.EncoderCapabilities, BitrateMode.CbrFd, 31);
                         }
                     }
                     catch { }

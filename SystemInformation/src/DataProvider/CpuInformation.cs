@@ -112,8 +112,8 @@ namespace SystemInformation.DataProvider
                 if (Directory.Exists("/sys/devices/system/cpu/"))
                 {
                     var counter = 0;
-                    var maxCpuCount = 16;
-                    while (--maxCpuCount >= 0)
+                    var probesLeft = 16;
+                    while (--probesLeft >= 0)
                     {
                         if (Directory.Exists("/sys/devices/system/cpu/cpufreq/policy%index%/".Replace("%index%", counter.ToString())))
                         {
@@ -134,7 +134,7 @@ namespace SystemInformation.DataProvider
                             PolicyStatesInternal.Enqueue(policyState);
                             // Resets the miss budget after each hit so a later gap of up to 16 is
                             // tolerated again.
-                            maxCpuCount = 16;
+                            probesLeft = 16;
                         }
                         counter++;
                     }
@@ -356,7 +356,7 @@ namespace SystemInformation.DataProvider
                 {
                     var cpuChunkLines = cpuChunk.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
-                    int? cpuImplimenter = null;
+                    int? cpuImplementer = null;
                     int? cpuPart = null;
                     int? cpuVariant = null;
                     string cpuFeatures = null;
@@ -375,7 +375,7 @@ namespace SystemInformation.DataProvider
                                     case "cpu implementer":
                                         // Implementer, part and variant are hex fields; a value
                                         // that fails to parse leaves that field unset.
-                                        cpuImplimenter = Convert.ToInt32(splitLine[1].Trim(), 16);
+                                        cpuImplementer = Convert.ToInt32(splitLine[1].Trim(), 16);
                                         break;
                                     case "cpu part":
                                         cpuPart = Convert.ToInt32(splitLine[1].Trim(), 16);
@@ -395,9 +395,9 @@ namespace SystemInformation.DataProvider
 
                     // Implementer and part are both needed; the variant and features may be
                     // missing.
-                    if (cpuImplimenter != null && cpuPart != null)
+                    if (cpuImplementer != null && cpuPart != null)
                     {
-                        var cpu = Utilities.CpuUtilities.GetCpuInfo(cpuImplimenter.Value, cpuPart.Value, cpuVariant, cpuFeatures);
+                        var cpu = Utilities.CpuUtilities.GetCpuInfo(cpuImplementer.Value, cpuPart.Value, cpuVariant, cpuFeatures);
                         if (cpu != null) result.Add(cpu);
                     }
                 }

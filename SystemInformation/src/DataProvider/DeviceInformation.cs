@@ -23,11 +23,11 @@ namespace SystemInformation.DataProvider
         /// Live snapshot that Fill and UpdateInternal write in place. Outside this class it is
         /// reached only through the copy made under the lock.
         /// </summary>
-        private AllDeviceInformation lc = new AllDeviceInformation();
+        private AllDeviceInformation allDeviceInfo = new AllDeviceInformation();
 
         private ActivityManager ActivityManager { get; set; }
 
-        private AllDeviceInformation AllDeviceInfo { get { return lc; } }
+        private AllDeviceInformation AllDeviceInfo { get { return allDeviceInfo; } }
 
         /// <summary>
         /// If the activity service lookup fails, ActivityManager stays null. The later memory and
@@ -38,7 +38,7 @@ namespace SystemInformation.DataProvider
         {
             try
             {
-                ActivityManager = Application.Context.GetSystemService("activity").JavaCast<ActivityManager>();
+                ActivityManager = Application.Context.GetSystemService(Context.ActivityService).JavaCast<ActivityManager>();
             }
             catch (Exception ex)
             {
@@ -78,7 +78,7 @@ namespace SystemInformation.DataProvider
             IWindowManager windowManager = null;
             try
             {
-                windowManager = context.GetSystemService("window").JavaCast<IWindowManager>();
+                windowManager = context.GetSystemService(Context.WindowService).JavaCast<IWindowManager>();
             }
             catch (Exception ex)
             {
@@ -87,7 +87,7 @@ namespace SystemInformation.DataProvider
             UiModeManager uiModeManager = null;
             try
             {
-                uiModeManager = context.GetSystemService("uimode").JavaCast<UiModeManager>();
+                uiModeManager = context.GetSystemService(Context.UiModeService).JavaCast<UiModeManager>();
             }
             catch (Exception ex)
             {

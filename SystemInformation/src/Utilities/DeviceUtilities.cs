@@ -21,11 +21,10 @@ namespace SystemInformation.Utilities
 {
     public class DeviceUtilities
     {
-        static readonly object DeviceModelCacheLock = new object();
+        static readonly object DefaultScreenDensityCacheLock = new object();
         /// <summary>
         /// Holds only models that were found. A model missing from the resource is never cached, so
-        /// each call for it reads the whole resource again. Access here is not under
-        /// DeviceModelCacheLock.
+        /// each call for it reads the whole resource again. Access here is not under any lock.
         /// </summary>
         static readonly Dictionary<string, DeviceModel> DeviceModelCache = new Dictionary<string, DeviceModel>();
 
@@ -86,24 +85,24 @@ namespace SystemInformation.Utilities
                 }
             }
 
-            var dbg = (model != null && DeviceModelCache.ContainsKey(model)) ? DeviceModelCache[model] : null;
+            var cachedModel = (model != null && DeviceModelCache.ContainsKey(model)) ? DeviceModelCache[model] : null;
 
             // A model without a marketing name gives null, even when its branding is known.
-            if ((dbg == null) || (string.IsNullOrWhiteSpace(dbg.MarketingName)))
+            if ((cachedModel == null) || (string.IsNullOrWhiteSpace(cachedModel.MarketingName)))
             {
                 return null;
             }
 
             // Example: branding "Google" with name "Pixel 4" gives "Google Pixel 4". Blank
             // branding gives the name alone.
-            return (string.IsNullOrWhiteSpace(dbg.RetailBranding) ? "" : dbg.RetailBranding + " ") + dbg.MarketingName;
+            return (string.IsNullOrWhiteSpace(cachedModel.RetailBranding) ? "" : cachedModel.RetailBranding + " ") + cachedModel.MarketingName;
         }
 
         public static DisplayMetricsDensity? GetDefaultScreenDensity()
         {
             // Lookup is cached once it succeeds. A failure leaves the cache null, so the next call
             // tries again.
-            lock (DeviceModelCacheLock)
+            lock (DefaultScreenDensityCacheLock)
             {
                 if (DefaultScreenDensityCache == null)
                 {
@@ -137,7 +136,7 @@ namespace SystemInformation.Utilities
             try
             {
                 // Android 8.0 (API level 26) and higher  
-                if ((int)Build.VERSION.SdkInt >= 26)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                     return Build.GetSerial();
                 else
                     return Build.Serial;

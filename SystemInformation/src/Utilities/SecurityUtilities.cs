@@ -33,7 +33,7 @@ namespace SystemInformation.Utilities
 				{
 					using( var x509Certificate = new X509Certificate( signature.ToByteArray() ) )
 					{
-						var ret = new AppSignature()
+						return new AppSignature()
 						{
 							Format       = x509Certificate.GetFormat(),
 							ValidFrom    = x509Certificate.GetEffectiveDateString(),
@@ -43,8 +43,6 @@ namespace SystemInformation.Utilities
 							Serial       = x509Certificate.GetSerialNumberString(),
 							KeyAlgorithm = x509Certificate.GetKeyAlgorithm()
 						};
-
-						return ret;
 					}
 				}
 				catch( System.Exception )
@@ -68,7 +66,7 @@ namespace SystemInformation.Utilities
 
 				// From API 28 the signers come from SigningInfo, and the deprecated Signatures
 				// field is used only when that yields nothing.
-				if( (int)Build.VERSION.SdkInt >= 28 /* Build.VERSION_CODES.P */ )
+				if( Build.VERSION.SdkInt >= BuildVersionCodes.P )
 				{
 					try
 					{

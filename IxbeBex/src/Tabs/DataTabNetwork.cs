@@ -1102,10 +1102,10 @@ namespace IxbeBex.Tabs
             Page page = DataExportUtilities.ExportMultiTable(Caption, DataView);
 
             // Assign icons to sections
-            page.Sections[0].IconResourceId = 2131427336;
-            page.Sections[1].IconResourceId = 2131427335;
-            page.Sections[2].IconResourceId = 2131427329;
-            page.Sections[3].IconResourceId = 2131427332;
+            page.Sections[0].IconResourceId = Resource.Raw.internet_black_36dp;
+            page.Sections[1].IconResourceId = Resource.Raw.ic_wifi_black_36dp;
+            page.Sections[2].IconResourceId = Resource.Raw.cellular_black_36dp;
+            page.Sections[3].IconResourceId = Resource.Raw.ic_bluetooth_black_36dp;
 
             return page;
         }

@@ -422,7 +422,7 @@ namespace IxbeBex.Tabs
                     // activity's permission result. The current activity comes from the
                     // application's lifecycle handler, and it is passed on as null if none is
                     // known.
-                    PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, 1001, Android.Manifest.Permission.Camera, Context.Resources.GetString(Resource.String.permissionrationale_message));
+                    PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, PermissionUtilities.REQUEST_CODE_PERMISSION_CAMERA, Android.Manifest.Permission.Camera, Context.Resources.GetString(Resource.String.permissionrationale_message));
                 };
             });
         }

@@ -489,7 +489,7 @@ namespace IxbeBex.Tabs
             phoneNumberCells.AddRangeSafe(CellCellularSimMeids);
             // The request goes through the current activity, which may be null if the context is
             // not a MainApplication or no activity is tracked.
-            phoneNumberCells.ForEach(o => o.Click += (sender, e) => { PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, 1000, Android.Manifest.Permission.ReadPhoneState, Context.Resources.GetString(Resource.String.permissionrationale_message)); });
+            phoneNumberCells.ForEach(o => o.Click += (sender, e) => { PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, PermissionUtilities.REQUEST_CODE_PERMISSION_READ_PHONE_STATE, Android.Manifest.Permission.ReadPhoneState, Context.Resources.GetString(Resource.String.permissionrationale_message)); });
 
             return row;
         }

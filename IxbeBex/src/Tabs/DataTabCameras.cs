@@ -176,7 +176,7 @@ namespace IxbeBex.Tabs
 
             // When LensFacing is unknown, the header falls back to the plain word "Camera" and no
             // facing is named.
-            string cameraFacing = camera.LensFacing != null ? CameraUtilities.LensFacingToString((Android.Hardware.Camera2.LensFacing)camera.LensFacing) + " camera" : "Camera";
+            string cameraFacing = camera.LensFacing != null ? CameraUtilities.LensFacingToString(camera.LensFacing) + " camera" : "Camera";
             cameraSection.HeaderRow = DataTabTable.CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.ic_photo_camera_black_36dp), null, cameraFacing, null, false);
             // Headers of sections created already expanded get the selected background, the same
             // one OnCameraClick sets.
@@ -469,9 +469,7 @@ namespace IxbeBex.Tabs
                     cameraSection.CellAdvancedSceneModeSupported.SetValue(camera?.SupportedSceneModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedSceneModes?.Select(o => CameraUtilities.SceneModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
                     cameraSection.CellAdvancedColorEffectModeSupported.SetValue(camera?.SupportedColorEffectModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedColorEffectModes?.Select(o => CameraUtilities.ControlEffectModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
                     cameraSection.CellAdvancedAutoFocusModeSupported.SetValue(camera?.SupportedAutoFocusModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedAutoFocusModes?.Select(o => CameraUtilities.AutoFocusModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
-                    // The stored modes are cast to ControlAEMode before they are converted to
-                    // names.
-                    cameraSection.CellAdvancedAutoExposureModeSupported.SetValue(camera?.SupportedAutoExposureModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedAutoExposureModes?.Select(o => CameraUtilities.AutoExposureModeToString((global::Android.Hardware.Camera2.ControlAEMode)o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
+                    cameraSection.CellAdvancedAutoExposureModeSupported.SetValue(camera?.SupportedAutoExposureModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedAutoExposureModes?.Select(o => CameraUtilities.AutoExposureModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
                     cameraSection.CellAdvancedAutoExposureAntibandingModeSupported.SetValue(camera?.SupportedAutoExposureAntibandingModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedAutoExposureAntibandingModes?.Select(o => CameraUtilities.AutoExposureAntibandingModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
 
                     cameraSection.CellAdvancedCapabilitiesSupported.SetValue(camera?.Capabilities?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.Capabilities?.Select(o => CameraUtilities.RequestAvailableCapabilityToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);

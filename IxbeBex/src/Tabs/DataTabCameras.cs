@@ -446,8 +446,8 @@ namespace IxbeBex.Tabs
                     // The text is left blank unless width, height and megapixels are all positive.
                     // For example, a 4000 by 3000 size with 12.0 megapixels gives the size as
                     // ToStringX formats it, followed by " (12.0 Megapixel)".
-                    string cameraResulutionText = camera?.PictureSize?.Width > 0 && camera?.PictureSize?.Height > 0 && camera?.ResolutionMegaPixel > 0 ? camera.PictureSize.Value.ToStringX() + " (" + camera.ResolutionMegaPixel.Value.ToString("f1") + " Megapixel)" : "";
-                    cameraSection.CellBasicImageResolution.SetValue(cameraResulutionText);
+                    string cameraResolutionText = camera?.PictureSize?.Width > 0 && camera?.PictureSize?.Height > 0 && camera?.ResolutionMegaPixel > 0 ? camera.PictureSize.Value.ToStringX() + " (" + camera.ResolutionMegaPixel.Value.ToString("f1") + " Megapixel)" : "";
+                    cameraSection.CellBasicImageResolution.SetValue(cameraResolutionText);
                     // A missing size and a size of zero both leave the cell blank. A value of 1.4
                     // shows as "1.40 μm".
                     cameraSection.CellBasicPixelSize.SetValue(camera?.PixelSizeMicrometer > 0 ? camera?.PixelSizeMicrometer?.ToString("f2") + " μm" : null);

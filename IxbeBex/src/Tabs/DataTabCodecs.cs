@@ -207,8 +207,8 @@ namespace IxbeBex.Tabs
 				DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Alias for", codec.AliasForName));
 			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Direction", codec.IsEncoder ? "Encoder" : "Decoder"));
 			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Provided by", CodecProviderToString(codec.Provider)));
-			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Hardware\naccelerated", codec.IsHardwareAccelerated.HasValue ? codec.IsHardwareAccelerated.Value ? "Yes" : "No" : (string)null));
-			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Software only", codec.IsSoftwareOnly.HasValue ? codec.IsSoftwareOnly.Value ? "Yes" : "No" : (string)null));
+			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Hardware\naccelerated", codec.IsHardwareAccelerated.HasValue ? codec.IsHardwareAccelerated.Value ? "Yes" : "No" : null));
+			DataTabTable.AddDataRow(Context, result, DataTabTable.CreateDataRow(Context, "Software only", codec.IsSoftwareOnly.HasValue ? codec.IsSoftwareOnly.Value ? "Yes" : "No" : null));
 
 			return result;
 		}

@@ -166,16 +166,16 @@ namespace IxbeBex.Tabs
 				// The per-type number is only added to section titles when a codec has more than
 				// one supported type. For example, two MIME types give "Advanced information (1)"
 				// and "(2)", while a single type gets no suffix.
-				int? supportTypeCount = codec.SupportedTypes.Count > 1 ? (int?)(i + 1) : null;
-				tables.Add(CreateCodecDetailsSupportedType(codec, codec.SupportedTypes[i], supportTypeCount));
+				int? supportedTypeNumber = codec.SupportedTypes.Count > 1 ? (int?)(i + 1) : null;
+				tables.Add(CreateCodecDetailsSupportedType(codec, codec.SupportedTypes[i], supportedTypeNumber));
 				// The audio and video builders return null when the type has none of their data,
 				// so such tables are left out rather than shown empty.
-				TableLayout audioTable = CreateCodecDetailsSupportedTypeAudio(codec.SupportedTypes[i], supportTypeCount);
+				TableLayout audioTable = CreateCodecDetailsSupportedTypeAudio(codec.SupportedTypes[i], supportedTypeNumber);
 
 				if(audioTable != null)
 					tables.Add(audioTable);
 
-				TableLayout videoTable = CreateCodecDetailsSupportedTypeVideo(codec.SupportedTypes[i], supportTypeCount);
+				TableLayout videoTable = CreateCodecDetailsSupportedTypeVideo(codec.SupportedTypes[i], supportedTypeNumber);
 
 				if (videoTable != null)
 					tables.Add(videoTable);
@@ -213,9 +213,9 @@ namespace IxbeBex.Tabs
 			return result;
 		}
 
-		private TableLayout CreateCodecDetailsSupportedType(Codec codec, CodecSupportedTypes supportedType, int? supportTypeCount)
+		private TableLayout CreateCodecDetailsSupportedType(Codec codec, CodecSupportedTypes supportedType, int? supportedTypeNumber)
 		{
-			TableLayout result = DataTabTable.CreateAppDetailsSectionTable(Context, $"Advanced information{(supportTypeCount != null ? $" ({supportTypeCount.Value})" : "")}");
+			TableLayout result = DataTabTable.CreateAppDetailsSectionTable(Context, $"Advanced information{(supportedTypeNumber != null ? $" ({supportedTypeNumber.Value})" : "")}");
 
 			Utilities.CodecProfileLevelUtilities.ProfileLevelType? profileType = Utilities.CodecProfileLevelUtilities.MapMimeToProfileLevelType(supportedType.MimeType, codec.Name);
 
@@ -244,7 +244,7 @@ namespace IxbeBex.Tabs
 			return result;
 		}
 
-		private TableLayout CreateCodecDetailsSupportedTypeAudio(CodecSupportedTypes supportedType, int? supportTypeCount)
+		private TableLayout CreateCodecDetailsSupportedTypeAudio(CodecSupportedTypes supportedType, int? supportedTypeNumber)
 		{
 			// If every audio field is null or empty, no table is built and the caller skips it.
 			if (supportedType.AudioBitrateMin == null &&
@@ -254,7 +254,7 @@ namespace IxbeBex.Tabs
 			    (supportedType.AudioSampleRatesDiscreteValues == null || !supportedType.AudioSampleRatesDiscreteValues.Any()))
 				return null;
 
-			TableLayout result = DataTabTable.CreateAppDetailsSectionTable(Context, $"Audio{(supportTypeCount != null ? $" ({supportTypeCount.Value})" : "")}");
+			TableLayout result = DataTabTable.CreateAppDetailsSectionTable(Context, $"Audio{(supportedTypeNumber != null ? $" ({supportedTypeNumber.Value})" : "")}");
 
 			DataTabTable.AddDataRow(Context,
 			                        result,
@@ -274,7 +274,7 @@ namespace IxbeBex.Tabs
 			return result;
 		}
 
-		private TableLayout CreateCodecDetailsSupportedTypeVideo(CodecSupportedTypes supportedType, int? supportTypeCount)
+		private TableLayout CreateCodecDetailsSupportedTypeVideo(CodecSupportedTypes supportedType, int? supportedTypeNumber)
 		{
 			// Ranges whose bounds are both at most zero count as absent, the same as null, when
 			// deciding whether the video table is needed.
@@ -298,7 +298,7 @@ namespace IxbeBex.Tabs
 			                                                     .ThenByDescending(o => o.IsMax)
 			                                                     .ThenBy(o => o.Width)
 			                                                     .Select(o => $"{o.Width} x {o.Height}{(!string.IsNullOrEmpty(o.Name) ? " (" + o.Name + ")" : "")}\n{(!o.IsSupported ? "Not supported" : "")}{(!o.IsSupported ? "" : (o.AchievableFpsRange.From <= 0 && o.AchievableFpsRange.To <= 0 ? "FPS" : "Supported FPS") + ": " + o.SupportedFpsRange.ToRangeString() + "\n")}{(!o.IsSupported || (o.AchievableFpsRange.From <= 0 && o.AchievableFpsRange.To <= 0) ? "" : "Achievable FPS: " + o.AchievableFpsRange.ToRangeString())}");
-			TableLayout result = DataTabTable.CreateAppDetailsSectionTable(Context, $"Video{(supportTypeCount != null ? $" ({supportTypeCount.Value})" : "")}");
+			TableLayout result = DataTabTable.CreateAppDetailsSectionTable(Context, $"Video{(supportedTypeNumber != null ? $" ({supportedTypeNumber.Value})" : "")}");
 			
 			DataTabTable.AddDataRow(Context,
 			                        result,

@@ -348,11 +348,11 @@ namespace IxbeBex.Tabs
 			// the video list) get the video icon. For example, 12 video cards and 30 audio cards
 			// give sections 0-11 the video icon and 12-41 the audio icon. Reordering the AddView
 			// calls in OnInitialDataLoaded would swap the icons.
-			int codeTypeVideoCount = CodecTypeSectionVideo.CodecListView.ChildCount;
+			int codecTypeVideoCount = CodecTypeSectionVideo.CodecListView.ChildCount;
 
 			for (int i = 0; i < result.Sections.Count; i++)
 			{
-				result.Sections[i].IconResourceId = i < codeTypeVideoCount ? Resource.Raw.baseline_videocam_black_36 : Resource.Raw.baseline_volume_up_black_36;
+				result.Sections[i].IconResourceId = i < codecTypeVideoCount ? Resource.Raw.baseline_videocam_black_36 : Resource.Raw.baseline_volume_up_black_36;
 			}
 
 			return result;

@@ -122,7 +122,7 @@ namespace IxbeBex.Tabs
         protected override void CreateView(bool blockThread)
         {
             CreateContainer(true, OnSearchValueChange, OnIncludeSystemAppsChange);
-            AppsInformation.LoadInitialData(Context, blockThread, new Action(OnInitialDataLoaded));
+            AppsInformation.LoadInitialData(Context, blockThread, OnInitialDataLoaded);
         }
         private void OnInitialDataLoaded()
         {
@@ -425,7 +425,7 @@ namespace IxbeBex.Tabs
                 ViewGroup appDetailsRowPlaceHolderParentTable = (appSection.DetailsRowPlaceHolder.Parent as ViewGroup);
                 int appDetailsRowPlaceholderIndex = appDetailsRowPlaceHolderParentTable.IndexOfChild(appSection.DetailsRowPlaceHolder);
                 appDetailsRowPlaceHolderParentTable.RemoveView(appSection.DetailsRowPlaceHolder);
-                appDetailsRowPlaceHolderParentTable.AddView((View)appSection.DetailsRow, appDetailsRowPlaceholderIndex);
+                appDetailsRowPlaceHolderParentTable.AddView(appSection.DetailsRow, appDetailsRowPlaceholderIndex);
                 appSection.DetailsRowPlaceHolder = null;
             }
         }
@@ -740,12 +740,12 @@ namespace IxbeBex.Tabs
             // views are filled later on the caller's thread in UpdateUiForExport.
             foreach (AppSection appSection in unfilledAppSectionList)
             {
-                AppInformation.FillDetails(false, Context, appSection.AppDetails, new Action<AppInformation.AppDetails>(app =>
+                AppInformation.FillDetails(false, Context, appSection.AppDetails, app =>
                 {
                     // Update data; a callback that comes after UpdateUiForExport ended the
                     // export finds no dictionary and records nothing.
                     LoadedAppDetailsForExport?.TryUpdate(appSection, app, null);
-                }));
+                });
             }
         }
         public void UpdateUiForExport()

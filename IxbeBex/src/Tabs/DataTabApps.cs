@@ -544,7 +544,7 @@ namespace IxbeBex.Tabs
                 {
                     AppFramework appFramework = appFrameworks[frameworkIndex];
                     List<AppFrameworkType> appFrameworkTypes = SystemInformation.Utilities.AppFrameworkUtilities.GetAppFrameworkTypes(appFramework);
-                    Drawable appFrameowkrIcon = global::IxbeBex.Utilities.AppFrameworkUtilities.GetAppFrameworkIcon(Context, appFramework);
+                    Drawable appFrameworkIcon = global::IxbeBex.Utilities.AppFrameworkUtilities.GetAppFrameworkIcon(Context, appFramework);
                     TableRow dataRow = new TableRow(Context);
                     LinearLayout linearLayout = new LinearLayout(Context);
                     linearLayout.Orientation = Orientation.Vertical;
@@ -565,16 +565,16 @@ namespace IxbeBex.Tabs
                         // each new label is added to it. The queue keeps every label for the type
                         // across all apps, so marking a type highlights it everywhere.
                         AppFrameworkTypeLabels.TryAdd(frameworkType, new ConcurrentQueue<TextView>());
-                        AppFrameworkTypeLabels.TryGetValue(frameworkType, out ConcurrentQueue<TextView> cellFrameowkrTypeLabelList);
-                        cellFrameowkrTypeLabelList.Enqueue(cellFrameworkTypeLabel);
+                        AppFrameworkTypeLabels.TryGetValue(frameworkType, out ConcurrentQueue<TextView> cellFrameworkTypeLabelList);
+                        cellFrameworkTypeLabelList.Enqueue(cellFrameworkTypeLabel);
                         cellFrameworkTypeLabel.Click += (sender, e) => OnFrameworkTypeLabelboxClick(frameworkType);
                         tagFlowLayout.AddView(cellFrameworkTypeLabel);
                     }
                     linearLayout.AddView(tagFlowLayout);
                     ImageView imageView = new ImageView(Context);
-                    if (appFrameowkrIcon != null)
+                    if (appFrameworkIcon != null)
                     {
-                        imageView.SetImageDrawable(appFrameowkrIcon);
+                        imageView.SetImageDrawable(appFrameworkIcon);
                         imageView.SetPadding(0, 16, 48, 16);
                         imageView.SetGravity(GravityFlags.Right);
                     }

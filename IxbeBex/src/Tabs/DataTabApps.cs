@@ -452,8 +452,8 @@ namespace IxbeBex.Tabs
         /// <summary>
         /// With reApply false this is a toggle: it clears the labels of the marked type, marks the
         /// labels of the clicked type unless it was already marked, and stores the new mark, where
-        /// a second click on the same type gives None. With reApply true it only re-marks the
-        /// current type's labels, which covers labels just created for a newly filled app. None is
+        /// a second click on the same type gives Unknown. With reApply true it only re-marks the
+        /// current type's labels, which covers labels just created for a newly filled app. Unknown is
         /// never used as a key, because no labels are stored under it.
         /// </summary>
         private void SetFrameworkTypeLabelboxState(AppFrameworkType appFrameworkType, bool reApply)

@@ -60,9 +60,9 @@ namespace IxbeBex.Tabs
 		{
 			// Sorting by name fixes the on-screen order, which is also the section order
 			// ExportMultiTable reads from DataView.
-			SensorInformation.Sensors.OrderBy(app => app.Name).ToList().ForEach(app =>
+			SensorInformation.Sensors.OrderBy(sensor => sensor.Name).ToList().ForEach(sensor =>
 			{
-				View sensorView = CreateSensorView(app);
+				View sensorView = CreateSensorView(sensor);
 				DataView.AddView(sensorView);
 			});
 
@@ -133,25 +133,25 @@ namespace IxbeBex.Tabs
 
 		private TableLayout CreateSensorDetailsBasic(SensorSection sensorSection)
 		{
-			TableLayout layoutApp = DataTabTable.CreateAppDetailsSectionTable(Context, "Basic information");
+			TableLayout tableLayout = DataTabTable.CreateAppDetailsSectionTable(Context, "Basic information");
 
-			DataTabTable.AddDataRow(Context, layoutApp, DataTabTable.CreateDataRow(Context, "Vendor", sensorSection.Sensor.VendorName));
+			DataTabTable.AddDataRow(Context, tableLayout, DataTabTable.CreateDataRow(Context, "Vendor", sensorSection.Sensor.VendorName));
 
-			DataTabTable.AddDataRow(Context, layoutApp, DataTabTable.CreateDataRow(Context, "Accuracy", string.Empty, out sensorSection.CellAccuracy));
+			DataTabTable.AddDataRow(Context, tableLayout, DataTabTable.CreateDataRow(Context, "Accuracy", string.Empty, out sensorSection.CellAccuracy));
 
-			DataTabTable.AddDataRow(Context, layoutApp, DataTabTable.CreateDataRow(Context, "Max Range", SensorUtilities.GetSensorValueFormatted(sensorSection.Sensor.SensorType, null, sensorSection.Sensor.MaximumRange, true)));
+			DataTabTable.AddDataRow(Context, tableLayout, DataTabTable.CreateDataRow(Context, "Max Range", SensorUtilities.GetSensorValueFormatted(sensorSection.Sensor.SensorType, null, sensorSection.Sensor.MaximumRange, true)));
 
-			DataTabTable.AddDataRow(Context, layoutApp, DataTabTable.CreateDataRow(Context, "Resolution", SensorUtilities.GetSensorValueFormatted(sensorSection.Sensor.SensorType, null, sensorSection.Sensor.Resolution, true)));
+			DataTabTable.AddDataRow(Context, tableLayout, DataTabTable.CreateDataRow(Context, "Resolution", SensorUtilities.GetSensorValueFormatted(sensorSection.Sensor.SensorType, null, sensorSection.Sensor.Resolution, true)));
 
-			DataTabTable.AddDataRow(Context, layoutApp, DataTabTable.CreateDataRow(Context, "Min Delay", sensorSection.Sensor.MinimumDelay + " μs"));
+			DataTabTable.AddDataRow(Context, tableLayout, DataTabTable.CreateDataRow(Context, "Min Delay", sensorSection.Sensor.MinimumDelay + " μs"));
 
-			DataTabTable.AddDataRow(Context, layoutApp, DataTabTable.CreateDataRow(Context, "Max Delay", sensorSection.Sensor.MaximumDelay + " μs"));
+			DataTabTable.AddDataRow(Context, tableLayout, DataTabTable.CreateDataRow(Context, "Max Delay", sensorSection.Sensor.MaximumDelay + " μs"));
 
-			DataTabTable.AddDataRow(Context, layoutApp, DataTabTable.CreateDataRow(Context, "Power", sensorSection.Sensor.PowerConsumption.ToString("f2") + " mA"));
+			DataTabTable.AddDataRow(Context, tableLayout, DataTabTable.CreateDataRow(Context, "Power", sensorSection.Sensor.PowerConsumption.ToString("f2") + " mA"));
 
-			DataTabTable.AddDataRow(Context, layoutApp, DataTabTable.CreateDataRow(Context, "Version", sensorSection.Sensor.Version.ToString()));
+			DataTabTable.AddDataRow(Context, tableLayout, DataTabTable.CreateDataRow(Context, "Version", sensorSection.Sensor.Version.ToString()));
 
-			return layoutApp;
+			return tableLayout;
 		}
 
 		private TableLayout CreateSensorDetailsValues(SensorSection sensorSection)

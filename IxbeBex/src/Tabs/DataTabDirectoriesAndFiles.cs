@@ -107,7 +107,7 @@ namespace IxbeBex.Tabs
             directoriesDetails.Visibility = expandableSection.Expanded ? ViewStates.Visible : ViewStates.Gone;
             LinearLayout linearLayout = DataTabTable.SetColSpan(new LinearLayout(Context), 2);
             linearLayout.Orientation = Orientation.Vertical;
-            List<TableLayout> orderedAppOperations = new List<TableLayout>();
+            List<TableLayout> orderedTables = new List<TableLayout>();
             IReadOnlyDictionary<DirectoriesAndFilesInformation.OSDirectory, string> allDirectoriesInformation = FilesInformation.AllDirectoriesInformation;
 
             TableLayout systemDirView = DataTabTable.CreateAppDetailsSectionTable(Context, "System", 1);
@@ -117,7 +117,7 @@ namespace IxbeBex.Tabs
                 allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.Data) ?? "-"));
             DataTabTable.AddDataRow(Context, systemDirView, DataTabTable.CreateDataRow(Context, "Download cache",
                 allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.DownloadCache) ?? "-"));
-            orderedAppOperations.Add(systemDirView);
+            orderedTables.Add(systemDirView);
 
             TableLayout externalDirView = DataTabTable.CreateAppDetailsSectionTable(Context, "External", 1);
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Storage",
@@ -142,13 +142,13 @@ namespace IxbeBex.Tabs
                 allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalPodcasts) ?? "-"));
             DataTabTable.AddDataRow(Context, externalDirView, DataTabTable.CreateDataRow(Context, "Ringtones",
                 allDirectoriesInformation.GetValueOrDefault(DirectoriesAndFilesInformation.OSDirectory.ExternalRingtones) ?? "-"));
-            orderedAppOperations.Add(externalDirView);
+            orderedTables.Add(externalDirView);
 
             // Adds a divider between consecutive tables, never before the first one.
-            for (int i = 0; i < orderedAppOperations.Count; i++)
+            for (int i = 0; i < orderedTables.Count; i++)
             {
                 if (i > 0) linearLayout.AddView(DataTabTable.CreateAppDetailsSectionDivider(Context));
-                linearLayout.AddView(orderedAppOperations[i]);
+                linearLayout.AddView(orderedTables[i]);
             }
             directoriesDetails.AddView(linearLayout);
             return directoriesDetails;
@@ -175,32 +175,32 @@ namespace IxbeBex.Tabs
 
         private TableRow CreateFileDetailsView(ExpandableSectionFile expandableSectionFile)
         {
-            TableRow appDetails = DataTabTable.CreateAppDetailsRow(Context);
-            appDetails.Visibility = expandableSectionFile.Expanded ? ViewStates.Visible : ViewStates.Gone;
+            TableRow fileDetails = DataTabTable.CreateAppDetailsRow(Context);
+            fileDetails.Visibility = expandableSectionFile.Expanded ? ViewStates.Visible : ViewStates.Gone;
             LinearLayout linearLayout = DataTabTable.SetColSpan(new LinearLayout(Context), 2);
             linearLayout.Orientation = Orientation.Vertical;
-            List<TableLayout> orderedAppOperations = new List<TableLayout>()
+            List<TableLayout> orderedTables = new List<TableLayout>()
             {
                     CreateFileDetailsOperations(expandableSectionFile)
             };
 
-            TableLayout appDetailsView = DataTabTable.CreateAppDetailsSectionTable(Context);
+            TableLayout contentView = DataTabTable.CreateAppDetailsSectionTable(Context);
             // The out argument stores the value cell on the section. FillFileDetails, LoadAll and
             // CopyToClipboard all write or read the content through it.
-            DataTabTable.AddDataRow(Context, appDetailsView, DataTabTable.CreateDataRow(Context, Context.Resources.GetString(Resource.String.content), out expandableSectionFile.Cell));
+            DataTabTable.AddDataRow(Context, contentView, DataTabTable.CreateDataRow(Context, Context.Resources.GetString(Resource.String.content), out expandableSectionFile.Cell));
             expandableSectionFile.Cell.SetTypeface(Typeface.Monospace, Android.Graphics.TypefaceStyle.Normal);
-            orderedAppOperations.Add(appDetailsView);
+            orderedTables.Add(contentView);
 
             // Same divider rule as the directories details: the operations table comes first, then
             // the content table, with one divider between them.
-            for (int i = 0; i < orderedAppOperations.Count; i++)
+            for (int i = 0; i < orderedTables.Count; i++)
             {
                 if (i > 0) linearLayout.AddView(DataTabTable.CreateAppDetailsSectionDivider(Context));
-                linearLayout.AddView(orderedAppOperations[i]);
+                linearLayout.AddView(orderedTables[i]);
             }
 
-            appDetails.AddView(linearLayout);
-            return appDetails;
+            fileDetails.AddView(linearLayout);
+            return fileDetails;
         }
 
         private TableLayout CreateFileDetailsOperations(ExpandableSectionFile expandableSectionFile)

@@ -76,8 +76,7 @@ namespace IxbeBex.Tabs
             }
             else
             {
-                TextView CellNoData;
-                DataTabTable.AddDataRow(Context, TableData, DataTabTable.CreateDataRow(Context, "Access denied", out CellNoData));
+                DataTabTable.AddDataRow(Context, TableData, DataTabTable.CreateDataRow(Context, "Access denied", out _));
             }
 
             DataView.AddView(TableData);

@@ -122,7 +122,7 @@ namespace IxbeBex.Tabs
         protected override void CreateView(bool blockThread)
         {
             CreateContainer(true, OnSearchValueChange, OnIncludeSystemAppsChange);
-            AppsInformation.LoadInitialData(Context, blockThread, new Action(OnInitialDataLoaded));
+            AppsInformation.LoadInitialData(Context, blockThread, OnInitialDataLoaded);
         }
         private void OnInitialDataLoaded()
         {
@@ -425,7 +425,7 @@ namespace IxbeBex.Tabs
                 ViewGroup appDetailsRowPlaceHolderParentTable = (appSection.DetailsRowPlaceHolder.Parent as ViewGroup);
                 int appDetailsRowPlaceholderIndex = appDetailsRowPlaceHolderParentTable.IndexOfChild(appSection.DetailsRowPlaceHolder);
                 appDetailsRowPlaceHolderParentTable.RemoveView(appSection.DetailsRowPlaceHolder);
-                appDetailsRowPlaceHolderParentTable.AddView((View)appSection.DetailsRow, appDetailsRowPlaceholderIndex);
+                appDetailsRowPlaceHolderParentTable.AddView(appSection.DetailsRow, appDetailsRowPlaceholderIndex);
                 appSection.DetailsRowPlaceHolder = null;
             }
         }
@@ -452,8 +452,8 @@ namespace IxbeBex.Tabs
         /// <summary>
         /// With reApply false this is a toggle: it clears the labels of the marked type, marks the
         /// labels of the clicked type unless it was already marked, and stores the new mark, where
-        /// a second click on the same type gives None. With reApply true it only re-marks the
-        /// current type's labels, which covers labels just created for a newly filled app. None is
+        /// a second click on the same type gives Unknown. With reApply true it only re-marks the
+        /// current type's labels, which covers labels just created for a newly filled app. Unknown is
         /// never used as a key, because no labels are stored under it.
         /// </summary>
         private void SetFrameworkTypeLabelboxState(AppFrameworkType appFrameworkType, bool reApply)
@@ -544,7 +544,7 @@ namespace IxbeBex.Tabs
                 {
                     AppFramework appFramework = appFrameworks[frameworkIndex];
                     List<AppFrameworkType> appFrameworkTypes = SystemInformation.Utilities.AppFrameworkUtilities.GetAppFrameworkTypes(appFramework);
-                    Drawable appFrameowkrIcon = global::IxbeBex.Utilities.AppFrameworkUtilities.GetAppFrameworkIcon(Context, appFramework);
+                    Drawable appFrameworkIcon = global::IxbeBex.Utilities.AppFrameworkUtilities.GetAppFrameworkIcon(Context, appFramework);
                     TableRow dataRow = new TableRow(Context);
                     LinearLayout linearLayout = new LinearLayout(Context);
                     linearLayout.Orientation = Orientation.Vertical;
@@ -565,16 +565,16 @@ namespace IxbeBex.Tabs
                         // each new label is added to it. The queue keeps every label for the type
                         // across all apps, so marking a type highlights it everywhere.
                         AppFrameworkTypeLabels.TryAdd(frameworkType, new ConcurrentQueue<TextView>());
-                        AppFrameworkTypeLabels.TryGetValue(frameworkType, out ConcurrentQueue<TextView> cellFrameowkrTypeLabelList);
-                        cellFrameowkrTypeLabelList.Enqueue(cellFrameworkTypeLabel);
+                        AppFrameworkTypeLabels.TryGetValue(frameworkType, out ConcurrentQueue<TextView> cellFrameworkTypeLabelList);
+                        cellFrameworkTypeLabelList.Enqueue(cellFrameworkTypeLabel);
                         cellFrameworkTypeLabel.Click += (sender, e) => OnFrameworkTypeLabelboxClick(frameworkType);
                         tagFlowLayout.AddView(cellFrameworkTypeLabel);
                     }
                     linearLayout.AddView(tagFlowLayout);
                     ImageView imageView = new ImageView(Context);
-                    if (appFrameowkrIcon != null)
+                    if (appFrameworkIcon != null)
                     {
-                        imageView.SetImageDrawable(appFrameowkrIcon);
+                        imageView.SetImageDrawable(appFrameworkIcon);
                         imageView.SetPadding(0, 16, 48, 16);
                         imageView.SetGravity(GravityFlags.Right);
                     }
@@ -740,12 +740,12 @@ namespace IxbeBex.Tabs
             // views are filled later on the caller's thread in UpdateUiForExport.
             foreach (AppSection appSection in unfilledAppSectionList)
             {
-                AppInformation.FillDetails(false, Context, appSection.AppDetails, new Action<AppInformation.AppDetails>(app =>
+                AppInformation.FillDetails(false, Context, appSection.AppDetails, app =>
                 {
                     // Update data; a callback that comes after UpdateUiForExport ended the
                     // export finds no dictionary and records nothing.
                     LoadedAppDetailsForExport?.TryUpdate(appSection, app, null);
-                }));
+                });
             }
         }
         public void UpdateUiForExport()

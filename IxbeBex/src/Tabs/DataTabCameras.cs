@@ -176,7 +176,7 @@ namespace IxbeBex.Tabs
 
             // When LensFacing is unknown, the header falls back to the plain word "Camera" and no
             // facing is named.
-            string cameraFacing = camera.LensFacing != null ? CameraUtilities.LensFacingToString((Android.Hardware.Camera2.LensFacing)camera.LensFacing) + " camera" : "Camera";
+            string cameraFacing = camera.LensFacing != null ? CameraUtilities.LensFacingToString(camera.LensFacing) + " camera" : "Camera";
             cameraSection.HeaderRow = DataTabTable.CreateIconHeaderRow(Context, Context.GetDrawable(Resource.Drawable.ic_photo_camera_black_36dp), null, cameraFacing, null, false);
             // Headers of sections created already expanded get the selected background, the same
             // one OnCameraClick sets.
@@ -422,7 +422,7 @@ namespace IxbeBex.Tabs
                     // activity's permission result. The current activity comes from the
                     // application's lifecycle handler, and it is passed on as null if none is
                     // known.
-                    PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, 1001, Android.Manifest.Permission.Camera, Context.Resources.GetString(Resource.String.permissionrationale_message));
+                    PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, PermissionUtilities.REQUEST_CODE_PERMISSION_CAMERA, Android.Manifest.Permission.Camera, Context.Resources.GetString(Resource.String.permissionrationale_message));
                 };
             });
         }
@@ -446,8 +446,8 @@ namespace IxbeBex.Tabs
                     // The text is left blank unless width, height and megapixels are all positive.
                     // For example, a 4000 by 3000 size with 12.0 megapixels gives the size as
                     // ToStringX formats it, followed by " (12.0 Megapixel)".
-                    string cameraResulutionText = camera?.PictureSize?.Width > 0 && camera?.PictureSize?.Height > 0 && camera?.ResolutionMegaPixel > 0 ? camera.PictureSize.Value.ToStringX() + " (" + camera.ResolutionMegaPixel.Value.ToString("f1") + " Megapixel)" : "";
-                    cameraSection.CellBasicImageResolution.SetValue(cameraResulutionText);
+                    string cameraResolutionText = camera?.PictureSize?.Width > 0 && camera?.PictureSize?.Height > 0 && camera?.ResolutionMegaPixel > 0 ? camera.PictureSize.Value.ToStringX() + " (" + camera.ResolutionMegaPixel.Value.ToString("f1") + " Megapixel)" : "";
+                    cameraSection.CellBasicImageResolution.SetValue(cameraResolutionText);
                     // A missing size and a size of zero both leave the cell blank. A value of 1.4
                     // shows as "1.40 μm".
                     cameraSection.CellBasicPixelSize.SetValue(camera?.PixelSizeMicrometer > 0 ? camera?.PixelSizeMicrometer?.ToString("f2") + " μm" : null);
@@ -469,9 +469,7 @@ namespace IxbeBex.Tabs
                     cameraSection.CellAdvancedSceneModeSupported.SetValue(camera?.SupportedSceneModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedSceneModes?.Select(o => CameraUtilities.SceneModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
                     cameraSection.CellAdvancedColorEffectModeSupported.SetValue(camera?.SupportedColorEffectModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedColorEffectModes?.Select(o => CameraUtilities.ControlEffectModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
                     cameraSection.CellAdvancedAutoFocusModeSupported.SetValue(camera?.SupportedAutoFocusModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedAutoFocusModes?.Select(o => CameraUtilities.AutoFocusModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
-                    // The stored modes are cast to ControlAEMode before they are converted to
-                    // names.
-                    cameraSection.CellAdvancedAutoExposureModeSupported.SetValue(camera?.SupportedAutoExposureModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedAutoExposureModes?.Select(o => CameraUtilities.AutoExposureModeToString((global::Android.Hardware.Camera2.ControlAEMode)o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
+                    cameraSection.CellAdvancedAutoExposureModeSupported.SetValue(camera?.SupportedAutoExposureModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedAutoExposureModes?.Select(o => CameraUtilities.AutoExposureModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
                     cameraSection.CellAdvancedAutoExposureAntibandingModeSupported.SetValue(camera?.SupportedAutoExposureAntibandingModes?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.SupportedAutoExposureAntibandingModes?.Select(o => CameraUtilities.AutoExposureAntibandingModeToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);
 
                     cameraSection.CellAdvancedCapabilitiesSupported.SetValue(camera?.Capabilities?.Count > 0 ? string.Join(System.Environment.NewLine, camera?.Capabilities?.Select(o => CameraUtilities.RequestAvailableCapabilityToString(o)).Where(o => !string.IsNullOrEmpty(o)).OrderBy(o => o)) : null);

@@ -489,7 +489,7 @@ namespace IxbeBex.Tabs
             phoneNumberCells.AddRangeSafe(CellCellularSimMeids);
             // The request goes through the current activity, which may be null if the context is
             // not a MainApplication or no activity is tracked.
-            phoneNumberCells.ForEach(o => o.Click += (sender, e) => { PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, 1000, Android.Manifest.Permission.ReadPhoneState, Context.Resources.GetString(Resource.String.permissionrationale_message)); });
+            phoneNumberCells.ForEach(o => o.Click += (sender, e) => { PermissionUtilities.AskForPermission((Context as MainApplication)?.ActivityLifecycleHandler?.CurrentActivity, PermissionUtilities.REQUEST_CODE_PERMISSION_READ_PHONE_STATE, Android.Manifest.Permission.ReadPhoneState, Context.Resources.GetString(Resource.String.permissionrationale_message)); });
 
             return row;
         }
@@ -1102,10 +1102,10 @@ namespace IxbeBex.Tabs
             Page page = DataExportUtilities.ExportMultiTable(Caption, DataView);
 
             // Assign icons to sections
-            page.Sections[0].IconResourceId = 2131427336;
-            page.Sections[1].IconResourceId = 2131427335;
-            page.Sections[2].IconResourceId = 2131427329;
-            page.Sections[3].IconResourceId = 2131427332;
+            page.Sections[0].IconResourceId = Resource.Raw.internet_black_36dp;
+            page.Sections[1].IconResourceId = Resource.Raw.ic_wifi_black_36dp;
+            page.Sections[2].IconResourceId = Resource.Raw.cellular_black_36dp;
+            page.Sections[3].IconResourceId = Resource.Raw.ic_bluetooth_black_36dp;
 
             return page;
         }

@@ -125,7 +125,7 @@ namespace IxbeBex
 			MenuInflater.Inflate(Resource.Menu.top_menus, menu);
 
 			// Added subgroup separators by API level
-			if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.P)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.P)
 			{
 				menu.SetGroupDividerEnabled(true);
 			}

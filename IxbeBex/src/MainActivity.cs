@@ -238,9 +238,7 @@ namespace IxbeBex
 		private void ExportWaitForPreloads()
 		{
 			var dataTab = MainActivityFragment.DataTabsAdapter.DataTabCatalog.DataTabs.FirstOrDefault(o => o is DataTabApps) as DataTabApps;
-			string statusText = "";
-			
-			statusText = Resources.GetString(Resource.String.exporting_text).Replace("%message%", Resources.GetString(Resource.String.export_status_calculating));
+			string statusText = Resources.GetString(Resource.String.exporting_text).Replace("%message%", Resources.GetString(Resource.String.export_status_calculating));
 			
 			// Update UI thread again and wait 500 ms - to be sure UI is updated
 			var handler = new Handler();
@@ -264,8 +262,8 @@ namespace IxbeBex
 			// document; both update views, so they are expected to run on the UI thread.
 			DataExportUtilities.GatherDataForExport(this, MainActivityFragment.DataTabsAdapter.DataTabCatalog, (statusText) =>
 			{
-				string statusTextX = Resources.GetString(Resource.String.exporting_text).Replace("%message%", statusText);
-				ShowLoadingScreen(statusTextX);
+				string statusTextFull = Resources.GetString(Resource.String.exporting_text).Replace("%message%", statusText);
+				ShowLoadingScreen(statusTextFull);
 			}, (exportData) =>
 			{
 				// Data ready to export

@@ -47,7 +47,7 @@ namespace IxbeBex.Export
             // The logo is drawn straight onto page 1, aligned right by the left-margin width and
             // raised 10 pt into the top margin.
             PdfCanvas canvas = new PdfCanvas(pdf.AddNewPage());
-            iText.IO.Image.ImageData logo = ImageDataByResourceId(2131427330);
+            iText.IO.Image.ImageData logo = ImageDataByResourceId(Resource.Raw.export_logo);
             canvas.AddImage(logo, pageSize.GetWidth() - (logo.GetWidth() + document.GetLeftMargin()), pageSize.GetHeight() - (logo.GetHeight() + document.GetTopMargin()) + 10, false);
             document.Add(TextElement.P(TextElement.TextType.H1, exportData.Title));
 
@@ -77,7 +77,7 @@ namespace IxbeBex.Export
             {
                 // %tab% in the resource string is replaced with the tab title, then the section
                 // number is added after it.
-                onStatusChange.Invoke(context.Resources.GetString(2131492873).Replace("%tab%", page.Title) + " " + statusText);
+                onStatusChange.Invoke(context.Resources.GetString(Resource.String.export_status_creating_tab).Replace("%tab%", page.Title) + " " + statusText);
             },
             () =>
             {
@@ -87,7 +87,7 @@ namespace IxbeBex.Export
                 }
                 else
                 {
-                    onStatusChange.Invoke(context.Resources.GetString(2131492873).Replace("%tab%", exportData.Pages[pageIndex + 1].Title));
+                    onStatusChange.Invoke(context.Resources.GetString(Resource.String.export_status_creating_tab).Replace("%tab%", exportData.Pages[pageIndex + 1].Title));
 
                     Android.OS.Handler handler = new Android.OS.Handler();
                     handler.PostDelayed(() =>

@@ -88,8 +88,8 @@ public class DataExportUtilities
     {
         var entry = new Entry
         {
-            Key = (((ViewGroup) row).GetChildAt(0) as TextView).Text,
-            Value = (((ViewGroup) row).GetChildAt(1) as TextView).Text
+            Key = (row.GetChildAt(0) as TextView).Text,
+            Value = (row.GetChildAt(1) as TextView).Text
         };
 
         // A value of exactly "Show" is taken to be a button caption rather than data, so it is
@@ -114,7 +114,7 @@ public class DataExportUtilities
             Title = title
         };
         var section = page.Sections.AddAndGet(new Section());
-        var tableLayout = dataView?.GetChildAt(0) is TableLayout ? ((TableLayout)dataView.GetChildAt(0)) : null;
+        var tableLayout = dataView?.GetChildAt(0) as TableLayout;
 
         // Null-conditional comparison: with no table, 0 < null is false and the loop never runs.
         for (var j = 0; j < tableLayout?.ChildCount; j++)
@@ -152,14 +152,14 @@ public class DataExportUtilities
             // rows 0 and 3 are ignored.
             if (dataView?.GetChildAt(i) is TableLayout table && table.ChildCount == 4)
             {
-                var tableRowHeader = table?.GetChildAt(1) is TableRow ? ((TableRow)table.GetChildAt(1)) : null;
-                var tableRowData = table?.GetChildAt(2) is TableRow ? ((TableRow)table.GetChildAt(2)) : null;
+                var tableRowHeader = table?.GetChildAt(1) as TableRow;
+                var tableRowData = table?.GetChildAt(2) as TableRow;
 
                 // The header row's second cell holds a title TextView and, optionally, a subtitle
                 // TextView.
                 if (tableRowHeader is { ChildCount: 2 })
                 {
-                    var tableLayoutHeader = tableRowHeader.GetChildAt(1) is ViewGroup ? tableRowHeader.GetChildAt(1) as ViewGroup : null;
+                    var tableLayoutHeader = tableRowHeader.GetChildAt(1) as ViewGroup;
 
                     section.Title = (tableLayoutHeader?.GetChildAt(0) as TextView)?.Text;
                     // A missing subtitle becomes an empty string rather than null.
@@ -170,13 +170,13 @@ public class DataExportUtilities
 
                 if (tableRowData is { ChildCount: 1 })
                 {
-                    var viewGroupData = tableRowData.GetChildAt(0) is ViewGroup ? ((ViewGroup)tableRowData.GetChildAt(0)) : null;
+                    var viewGroupData = tableRowData.GetChildAt(0) as ViewGroup;
 
                     for (var j = 0; j < viewGroupData?.ChildCount; j++)
                     {
                         // Each child group of the data cell becomes one subsection.
                         var s = section.Sections.AddAndGet(new Section());
-                        var viewGroupTable = viewGroupData.GetChildAt(j) is ViewGroup ? ((ViewGroup)viewGroupData.GetChildAt(j)) : null;
+                        var viewGroupTable = viewGroupData.GetChildAt(j) as ViewGroup;
 
                         for (var k = 0; k < viewGroupTable?.ChildCount; k++)
                         {
@@ -187,7 +187,7 @@ public class DataExportUtilities
                             }
                             else
                             {
-                                var viewGroup = viewGroupTable.GetChildAt(k) is ViewGroup ? ((ViewGroup)viewGroupTable.GetChildAt(k)) : null;
+                                var viewGroup = viewGroupTable.GetChildAt(k) as ViewGroup;
 
                                 if (viewGroup is { ChildCount: 1 })
                                 {
@@ -210,11 +210,11 @@ public class DataExportUtilities
                                     {
                                         // Otherwise the group wraps a table of framework rows:
                                         // name and labels on the left, icon on the right.
-                                        var tableLayout = viewGroup.GetChildAt(0) is TableLayout ? ((TableLayout)viewGroup.GetChildAt(0)) : null;
+                                        var tableLayout = viewGroup.GetChildAt(0) as TableLayout;
 
                                         for (var l = 0; l < tableLayout?.ChildCount; l++)
                                         {
-                                            var view = tableLayout.GetChildAt(l) is TableRow ? ((TableRow)tableLayout.GetChildAt(l)) : null;
+                                            var view = tableLayout.GetChildAt(l) as TableRow;
 
                                             if (view is { ChildCount: 2 })
                                             {
@@ -261,7 +261,7 @@ public class DataExportUtilities
 
         for (var i = 1; i < dataView?.ChildCount; i++)
         {
-            ViewGroup? itemView = dataView?.GetChildAt(i) is ViewGroup ? ((ViewGroup)dataView.GetChildAt(i)) : null;
+            ViewGroup? itemView = dataView?.GetChildAt(i) as ViewGroup;
             Page page = ExportMultiTable(title, itemView);
 
             pages.Add(page);

@@ -175,7 +175,7 @@ public class DataExportUtilities
                     for (var j = 0; j < viewGroupData?.ChildCount; j++)
                     {
                         // Each child group of the data cell becomes one subsection.
-                        var s = section.Sections.AddAndGet(new Section());
+                        var subSection = section.Sections.AddAndGet(new Section());
                         var viewGroupTable = viewGroupData.GetChildAt(j) as ViewGroup;
 
                         for (var k = 0; k < viewGroupTable?.ChildCount; k++)
@@ -183,7 +183,7 @@ public class DataExportUtilities
                             if (viewGroupTable.GetChildAt(k) is DataTableRow row)
                             {
                                 var entry = ParseDataTableRow(row);
-                                s.Entries.Add(entry);
+                                subSection.Entries.Add(entry);
                             }
                             else
                             {
@@ -197,11 +197,11 @@ public class DataExportUtilities
                                         // title; later ones become heading entries.
                                         if (k == 0)
                                         {
-                                            s.Title = (viewGroup.GetChildAt(0) as TextView)?.Text;
+                                            subSection.Title = (viewGroup.GetChildAt(0) as TextView)?.Text;
                                         }
                                         else
                                         {
-                                            var entry = s.Entries.AddAndGet(new Entry());
+                                            var entry = subSection.Entries.AddAndGet(new Entry());
                                             entry.Key = (viewGroup.GetChildAt(0) as TextView)?.Text;
                                             entry.IsHeading = true;
                                         }
@@ -218,7 +218,7 @@ public class DataExportUtilities
 
                                             if (view is { ChildCount: 2 })
                                             {
-                                                var entry = s.Entries.AddAndGet(new Entry());
+                                                var entry = subSection.Entries.AddAndGet(new Entry());
                                                 entry.IsFramework = true;
                                                 // The name sits three levels deep: row, then left
                                                 // cell, then its first group, then its first

@@ -14,7 +14,7 @@ namespace IxbeBex.Controls
         /// <summary>
         /// Switches the label between its plain and its highlighted look; the text stays the same.
         /// </summary>
-        public static void SelectLabelBoxSelected(this TextView labelBox, bool selected)
+        public static void SetLabelBoxSelected(this TextView labelBox, bool selected)
         {
             Context context = labelBox.Context;
 

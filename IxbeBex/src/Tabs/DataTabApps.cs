@@ -462,7 +462,7 @@ namespace IxbeBex.Tabs
             {
                 foreach (TextView labelButton in AppFrameworkTypeLabels[CurrentMarkedAppFrameworkType])
                 {
-                    labelButton.SelectLabelBoxSelected(false);
+                    labelButton.SetLabelBoxSelected(false);
                 }
             }
             if (reApply || (CurrentMarkedAppFrameworkType != appFrameworkType))
@@ -471,7 +471,7 @@ namespace IxbeBex.Tabs
                 {
                     foreach (TextView labelButton in AppFrameworkTypeLabels[appFrameworkType])
                     {
-                        labelButton.SelectLabelBoxSelected(true);
+                        labelButton.SetLabelBoxSelected(true);
                     }
                 }
             }

@@ -151,7 +151,7 @@ public static class DataTabTable
     }
 
     /// <summary>
-    /// A label box for a flow of tags. It starts unselected; SelectLabelBoxSelected switches its
+    /// A label box for a flow of tags. It starts unselected; SetLabelBoxSelected switches its
     /// look.
     /// </summary>
     public static TextView CreateLabelBox(Context context, string text, ViewGroup.LayoutParams layoutParams)
@@ -163,7 +163,7 @@ public static class DataTabTable
         labelBox.SetPadding(Dp(context, 6), Dp(context, 2), Dp(context, 6), Dp(context, 2));
         labelBox.Clickable = true;
         labelBox.LayoutParameters = layoutParams;
-        labelBox.SelectLabelBoxSelected(false);
+        labelBox.SetLabelBoxSelected(false);
         return labelBox;
     }
 

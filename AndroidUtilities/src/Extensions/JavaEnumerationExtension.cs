@@ -10,7 +10,7 @@ namespace AndroidUtilities.Extensions
         /// Consumes the enumeration as it goes. IEnumeration cannot be reset, so a second pass
         /// yields nothing.
         /// </summary>
-        public static IEnumerable GetEnumerator(this IEnumeration iterator)
+        public static IEnumerable AsEnumerable(this IEnumeration iterator)
         {
             while (iterator.HasMoreElements)
                 yield return iterator.NextElement();
@@ -18,15 +18,15 @@ namespace AndroidUtilities.Extensions
 
         public static List<T> ToList<T>(this IEnumeration list) where T : class
         {
-            var t = new List<T>();
+            var items = new List<T>();
 
-            foreach (var e in list.GetEnumerator())
+            foreach (var e in list.AsEnumerable())
             {
                 // Elements that are not a T are added as null, not skipped.
-                t.Add(e as T);
+                items.Add(e as T);
             }
 
-            return t;
+            return items;
         }
     }
 }

@@ -12,10 +12,10 @@ namespace AndroidUtilities.Utilities
             // "geo:52.5,13.4" in every locale.
             var uri = string.Format(CultureInfo.InvariantCulture, "geo:{0},{1}", latitude, longitude);
 
-            using (var geoUri = new Intent(Intent.ActionView, Uri.Parse(uri)))
+            using (var intent = new Intent(Intent.ActionView, Uri.Parse(uri)))
             {
                 // Throws ActivityNotFoundException when no installed app handles geo: URIs.
-                context.StartActivity(geoUri);
+                context.StartActivity(intent);
             }
         }
     }

@@ -97,12 +97,12 @@ namespace IxbeBex
         getDrawerTabController().createTab(tab);
     }
 
-    protected void showPopupWindow(Java.Lang.String headline, Java.Lang.String strings, Android.Views.View view, bool forceFullsize)
+    protected void showPopupWindow(Java.Lang.String headline, Java.Lang.String text, Android.Views.View view, bool forceFullsize)
     {
       TabManager.Tab tab = getDrawerTabController().getCurrentStackingTab();
       // With no current stacking tab, the popup is skipped without any error.
       if (tab != null)
-        tab.showPopup(headline, strings, view, forceFullsize);
+        tab.showPopup(headline, text, view, forceFullsize);
     }
 
     /// <summary>

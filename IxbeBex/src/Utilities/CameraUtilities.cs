@@ -14,9 +14,9 @@ namespace IxbeBex.Utilities
         /// <summary>
         /// Null and unlisted values produce an empty string, not "Unknown".
         /// </summary>
-        public static string LensFacingToString(LensFacing? lenseFacing)
+        public static string LensFacingToString(LensFacing? lensFacing)
         {
-            return lenseFacing switch
+            return lensFacing switch
             {
                 LensFacing.Back => "Back",
                 LensFacing.Front => "Front",

@@ -11,7 +11,7 @@ using EGLDisplay = Javax.Microedition.Khronos.Egl.EGLDisplay;
 
 namespace IxbeBex
 {
-	/// Renderer that sets the background color and renders prepared graphics
+	/// Renderer that only logs its calls; it sets no colour and draws nothing
 	public class OpenGlTestViewRenderer : Object, GLSurfaceView.IRenderer
 	{
 		public void OnDrawFrame(IGL10 gl)
@@ -31,7 +31,7 @@ namespace IxbeBex
 		}
 	}
 	
-	/// Factory which creates an Context for the background surface
+	/// Context factory that only logs its calls; it creates no context
 	public class OpenGlTestViewFactory : Object, GLSurfaceView.IEGLContextFactory
 	{
 		public EGLContext CreateContext(IEGL10 egl, EGLDisplay display, EGLConfig eglConfig)
